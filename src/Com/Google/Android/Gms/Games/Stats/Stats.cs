@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Com.Google.Android.Gms.Games.Stats {
+/// <summary>
+/// Loads player stats and returns a pending result.
+/// </summary>
+public interface Stats {
+    Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+}
+}

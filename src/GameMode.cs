@@ -1,0 +1,9 @@
+/// <summary>
+/// normal, ranked endless, or a quest to kill enemies.
+/// </summary>
+public enum GameMode
+{
+    normal,
+    rankEndless,
+    questKillEnemies
+}

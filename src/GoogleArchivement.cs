@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members, so adding this component has no effect.
+/// </summary>
+public class GoogleArchivement : MonoBehaviour
+{
+}

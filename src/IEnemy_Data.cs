@@ -1,0 +1,7 @@
+/// <summary>
+/// Exposes the enemy's EnemyData.
+/// </summary>
+public interface IEnemy_Data
+{
+    EnemyData enemyData { get; }
+}

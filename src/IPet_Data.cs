@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.PlayerLoop;
+
+/// <summary>
+/// Pet voice and a settable UI control.
+/// </summary>
+public interface IPet_Data
+{
+    string voice { get; }
+    PetUI_Control petUI_Control { get; set; }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Whether hell fire is active on this land.
+/// </summary>
+public interface ITowerLand_HellFire
+{
+    bool isHellFire { get; }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Prepares the upgrade display.
+/// </summary>
+public interface IUpgradeTower
+{
+    void Setup();
+}

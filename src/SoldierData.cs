@@ -1,0 +1,6 @@
+using UnityEngine;
+[CreateAssetMenu(menuName ="Soldier/SoldierData")]
+public class SoldierData : ArmyData
+{
+
+}

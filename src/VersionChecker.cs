@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VersionChecker
+{
+    public static string GetVersion()
+    {
+        return null;
+    }
+}

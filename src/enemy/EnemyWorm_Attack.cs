@@ -1,0 +1,61 @@
+using UnityEngine;
+using Spine;
+
+
+namespace enemy
+{
+    public class EnemyWorm_Attack : EnemyMelee_Attack
+    {
+        [SerializeField]
+        [Spine.Unity.SpineAnimation]
+        private string stateUp;
+
+        protected override void Start()
+        {
+            base.Start();
+            enemy_Control.AddEventComplete(OnStateComplete);
+        }
+
+        void OnStateComplete(TrackEntry trackEntry)
+        {
+            if (trackEntry.Animation.Name == stateUp)
+            {
+                // Attack starts only once the rise animation completes, against the opponent
+                // stored at that time.
+                base.AttackOpponent(oppt);
+            }
+        }
+
+        protected override void OnChangeAttack(bool isAttack)
+        {
+            base.OnChangeAttack(isAttack);
+            // Stays fixed in place while attacking and stops moving otherwise.
+            enemy_Control.enemyData.typeMove = isAttack ? TypeCharacterMove.Fixed : TypeCharacterMove.StopMove;
+
+            if (!isAttack)
+            {
+                enemy_Control.CleanEffect();
+            }
+        }
+
+        GameObject oppt;
+
+        protected override void AttackOpponent(GameObject opponent)
+        {
+            // Attacks straight away only when already idle above ground; otherwise it first plays
+            // the rise animation.
+            if (enemy_Control.AnimationCurrent == stateIdle)
+            {
+                base.AttackOpponent(opponent);
+            }
+            else
+            {
+                oppt = opponent;
+                if (enemy_Control.isLife())
+                {
+                    enemy_Control.CallAnimation(stateUp, false, 1, true);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace showInfoWave
+{
+    /// <summary>
+    /// The wave info panel. It sizes the board, fills in the enemy entries and follows a target,
+    /// all through sibling components.
+    /// </summary>
+    public class InfoWave_Control : MonoBehaviour
+    {
+        private InfoWave_SetupBoard infoWave_SetupBoard;
+        private InfoWave_SetupInfo infoWave_SetupInfo;
+        private InfoWave_Follow infoWave_Follow;
+        void Awake()
+        {
+            infoWave_SetupBoard = GetComponent<InfoWave_SetupBoard>();
+            infoWave_SetupInfo = GetComponent<InfoWave_SetupInfo>();
+            infoWave_Follow = GetComponent<InfoWave_Follow>();
+        }
+        public void SetSize( int x, int y)
+        {
+            infoWave_SetupBoard.SetSize(x, y);
+        }
+        public void SetUpInfo(InfoItemEmemyInWave[] infos)
+        {
+            infoWave_SetupInfo.SetUpInfo(infos);
+        }
+        public void FollowTarget(Transform target)
+        {
+            infoWave_Follow.Follow(target);
+        }
+        /// <summary>
+        /// Turning the object off also stops InfoWave_Follow's Update.
+        /// </summary>
+        public void Active(bool active)
+        {
+            gameObject.SetActive(active);
+        }
+    }
+}

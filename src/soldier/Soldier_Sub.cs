@@ -1,0 +1,60 @@
+using DG.Tweening;
+using Game;
+using Spine.Unity;
+using tower;
+using UnityEngine;
+
+namespace soldier
+{
+    /// <summary>
+    /// Forwards selection, tower links and the fire shield to Soldier_Control, which holds the
+    /// actual state.
+    /// </summary>
+    public class Soldier_Sub : Army_Sub, ISoldier
+    {
+        private Soldier_Control soldier_Control;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            soldier_Control = GetComponent<Soldier_Control>();
+        }
+
+        public void Selected(bool selected)
+        {
+            soldier_Control.Selected(selected);
+        }
+
+        /// <summary>
+        /// Reads and writes go to Soldier_Control, so this wrapper keeps no copy of its own.
+        /// </summary>
+        public ITowerLand iTowerLand
+        {
+            get
+            {
+                return soldier_Control.iTowerLand;
+            }
+            set
+            {
+                soldier_Control.iTowerLand = value;
+            }
+        }
+
+        public ITowerSoldier iTowerSoldier
+        {
+            get
+            {
+                return soldier_Control.iTowerSoldier;
+            }
+            set
+            {
+                soldier_Control.iTowerSoldier = value;
+            }
+        }
+
+        public void CallShieldHellFire(float time)
+        {
+            soldier_Control.CallShieldHellFire(time);
+        }
+    }
+}
