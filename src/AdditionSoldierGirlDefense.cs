@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spine.Unity;
-using DG.Tweening;
 
 public class AdditionSoldierGirlDefense : MonoBehaviour, IAddition
 {

@@ -18,6 +18,6 @@ public class AirBalloon_Life : MonoBehaviour {
 
     void EndLife() {
         // Deals damage equal to current Hp to end the balloon through normal death.
-        airBalloon_Control.Hit(airBalloon_Control.Hp);
+        airBalloon_Control.Hit(airBalloon_Control.Hp, null, 0);
     }
 }

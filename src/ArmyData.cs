@@ -1,5 +1,4 @@
 using UnityEngine;
-using shared;
 [CreateAssetMenu(menuName ="Army/Data army")]
 [System.Serializable]
 public class ArmyData : CharacterData

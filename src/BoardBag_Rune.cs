@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using language;
 using rune;
-using State;
 using TMPro;
-using unit;
 using UnityEngine;
 using UnityEngine.UI;
-using utils;
 
 public class BoardBag_Rune : MonoBehaviour, ITab
 {

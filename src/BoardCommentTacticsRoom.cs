@@ -1,4 +1,3 @@
-using Proyecto26;
 using System.Collections;
 using System.Collections.Generic;
 using TMPro;

@@ -13,7 +13,7 @@ public class BoardConfirm : MonoBehaviour {
     System.Action onOk;
     System.Action onCancel;
 
-    public void Confirm(string describe, System.Action onOk, System.Action onCancel) {
+    public void Confirm(string describe, System.Action onOk, System.Action onCancel = null) {
         // Toggling off then on replays OnEnable even when the board is already visible.
         gameObject.SetActive(false);
         gameObject.SetActive(true);

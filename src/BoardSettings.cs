@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Assertions;
-using UnityEngine.Assertions.Must;
 using static language.LanguageManager;
 
 /// <summary>

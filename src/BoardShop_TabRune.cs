@@ -1,7 +1,6 @@
 using rune;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 using static language.LanguageManager;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using shared;
 public class BoardStar : MonoBehaviour
 {
     [SerializeField]

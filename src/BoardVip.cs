@@ -1,5 +1,4 @@
 using UnityEngine;
-using shared;
 public class BoardVip : MonoBehaviour
 { 
     [SerializeField]

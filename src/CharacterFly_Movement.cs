@@ -1,4 +1,3 @@
-using Dragons.Army;
 using UnityEngine;
 
 public class CharacterFly_Movement : Army_Movement

@@ -6,6 +6,7 @@ using UnityEngine;
 public class CharacterOneHp_Die : Character_Die
 {
     [SpineAnimation] [SerializeField] protected string stateDie;
+    protected virtual string StateDie => stateDie;
 
     public override void CallDie()
     {
@@ -18,7 +19,7 @@ public class CharacterOneHp_Die : Character_Die
     /// </summary>
     void CallStateDie()
     {
-        character_Control.CallAnimation(stateDie, false, 1f, false);
+        character_Control.CallAnimation(StateDie, false, 1f, false);
         GameObject effdie = CallEffect.Call(20);
         effdie.SetActive(true);
 
@@ -37,7 +38,7 @@ public class CharacterOneHp_Die : Character_Die
         StartCoroutine(Fade());
     }
 
-    protected float timeDie => character_Control.GetDuration(stateDie);
+    protected float timeDie => character_Control.GetDuration(StateDie);
 
     /// <summary>
     /// Waits for the death animation plus 0.5 s, then fades alpha to zero in about 0.2 s (speed 5),

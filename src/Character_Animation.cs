@@ -79,7 +79,7 @@ public class Character_Animation : MonoBehaviour
 
     internal float timeScaleAnimation => skeletonAnimation.timeScale;
 
-    public void CallAnimation(string animationName, bool loop, float timeScale, bool mix)
+    public void CallAnimation(string animationName, bool loop, float timeScale = 1, bool mix = true)
     {
         // Unknown names or a missing skeleton are ignored silently rather than throwing.
         if (skeletonAnimation && ExistAnimation(animationName))
@@ -111,7 +111,7 @@ public class Character_Animation : MonoBehaviour
         }
     }
 
-    public void ForceAnimation(string animationName, bool loop, float timeScale)
+    public void ForceAnimation(string animationName, bool loop, float timeScale = 1)
     {
         if (skeletonAnimation && ExistAnimation(animationName))
         {

@@ -41,12 +41,12 @@ public class Character_Control : MonoBehaviour
         character_Animation.CallAnimation(animationName, loop, timeScale, mix);
     }
 
-    public void AddAnimation(string animationName, bool loop, float timeScale = 1, bool mix = true)
+    public void AddAnimation(string animationName, bool loop = true, float timeScale = 1, bool mix = true)
     {
         character_Animation.AddAnimation(animationName, loop, timeScale, mix);
     }
 
-    public void ForceAnimation(string animationName, bool loop, float timeScale = 1)
+    public void ForceAnimation(string animationName, bool loop = false, float timeScale = 1)
     {
         character_Animation.ForceAnimation(animationName, loop, timeScale);
     }
@@ -155,7 +155,7 @@ public class Character_Control : MonoBehaviour
 
     public bool isCanHeal() => Hp < MaxHp && isLife();
 
-    virtual public void Hit(float loss, GameObject attacker, float timeAttack)
+    virtual public void Hit(float loss, GameObject attacker, float timeAttack = 0)
     {
         character_Receive.Hit(loss, attacker, timeAttack);
     }

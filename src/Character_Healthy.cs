@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
 using System;
-using Dragons.Army;
 
 public class Character_Healthy : MonoBehaviour
 {
@@ -58,5 +57,10 @@ public class Character_Healthy : MonoBehaviour
         {
             onChangeHp += action;
         }
+    }
+
+    public void RemoveEventOnChangeHp(Action<float> action)
+    {
+        onChangeHp -= action;
     }
 }

@@ -367,7 +367,7 @@ public class Character_Receive : MonoBehaviour
 
             if (character_Control.canMove)
             {
-                character_Control.CallAnimation(stateIdle);
+                character_Control.CallAnimation(stateIdle, true);
             }
         }
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spine.Unity;
-using DG.Tweening;
 using Spine;
 
 public class ChildDragon_Attack : Army_Attack

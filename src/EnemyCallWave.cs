@@ -1,4 +1,3 @@
-using PathologicalGames;
 using Spine;
 using Spine.Unity;
 using UnityEngine;

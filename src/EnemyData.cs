@@ -1,6 +1,5 @@
 using UnityEngine;
 using TMPro;
-using shared;
 using language;
 [CreateAssetMenu(menuName = "Enemy/Enemy Data")]
 public class EnemyData : CharacterData

@@ -60,7 +60,7 @@ public class Enemy_Data : Character_Data
 
             if (GameSetup.map == 1)
             {
-                if (GameSetup.gameMode == GameMode.level)
+                if (GameSetup.gameMode == GameMode.normal)
                 {
                     if (DataClone.index == 7)
                     {

@@ -8,4 +8,5 @@ public class Fort_Data : Character_Data
     [SerializeField] private CharacterData fortData;
 
     public override CharacterData characterData => fortData;
+    public GameObject self => gameObject;
 }

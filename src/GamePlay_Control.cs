@@ -173,7 +173,7 @@ public class GamePlay_Control : MonoBehaviour
         AudioManager.PlayMusicStatic("LoseGame");
         // Only story mode opens the lose board; ranked endless and kill quests show their
         // statistics screen instead.
-        if(GameSetup.gameMode == GameMode.story)
+        if(GameSetup.gameMode == GameMode.normal)
         {
             gameState = GamePlay_GameState.GameState.endGame;
             gamePlay_HandleBoard.OpenBoardLose(true, () =>
@@ -196,7 +196,7 @@ public class GamePlay_Control : MonoBehaviour
         // priority.
         if(!gamePlay_EndGame.endGame && Healthy > 0)
         {
-            if(GameSetup.gameMode == GameMode.story)
+            if(GameSetup.gameMode == GameMode.normal)
             {
                 gamePlay_EndGame.endGame = true;
                 gamePlay_EndGame.CallWinGame();

@@ -24,7 +24,7 @@ public class GamePlay_Display : MonoBehaviour
 
     public void DisplayWave(int index, int max)
     {
-        if (GameSetup.gameMode == GameMode.storyLine)
+        if (GameSetup.gameMode == GameMode.normal)
         {
             // Story mode shows "Waves 3/10" style until the last wave, then "LAST WAVE".
             textCountWaves.text = index < max ? "Waves " + index.ToString() + "/" + max.ToString() : "LAST WAVE";
@@ -88,7 +88,7 @@ public class GamePlay_Display : MonoBehaviour
 
     void SetupBGWavesWithLevel()
     {
-        if(GameSetup.gameMode == GameMode.storyLine)
+        if(GameSetup.gameMode == GameMode.normal)
         {
             // Story background sprite index is level minus one, so level 1 uses sprite 0.
             bgWaves.SetSprite(GameSetup.level - 1);

@@ -89,7 +89,7 @@ public class GamePlay_EndGame : MonoBehaviour {
             gamePlay_Control.gameState = GamePlay_GameState.GameState.endGame;
         });
 
-        if (GameSetup.gameMode == GameMode.storyLine)
+        if (GameSetup.gameMode == GameMode.normal)
         {
             int mapHas = StaticData.mapCurrent;
             // Progress only moves forward; replaying an older map keeps the higher value.
@@ -120,7 +120,7 @@ public class GamePlay_EndGame : MonoBehaviour {
         if (GameSetup.openHero)
             StaticData.SetExpExtra(GameSetup.heroUsed, StaticData.GetExpExtra(GameSetup.heroUsed) + expReward);
 
-        if (GameSetup.gameMode == GameMode.storyLine)
+        if (GameSetup.gameMode == GameMode.normal)
         {
             string level = null;
             if (GameSetup.level == 1)

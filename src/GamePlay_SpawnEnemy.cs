@@ -279,7 +279,7 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
             allListEnemy[i] = new List<GameObject>();
         }
 
-        if (GameSetup.gameMode == GameMode.level)
+        if (GameSetup.gameMode == GameMode.normal)
         {
             // Asset name includes a double space before Map; the assets must be named to match.
             data_Spawn_Enemy = Resources.Load<DataSpawnEnemy>("Level1/Data Spawn Enemy " + " Map " + GameSetup.map);

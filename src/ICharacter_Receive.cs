@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public interface ICharacter_Receive
 {
-    void Hit(float loss, GameObject attacker, float timeAttack);
+    void Hit(float loss, GameObject attacker, float timeAttack = 0);
     void HitRange(float loss, float time, GameObject attacker);
     void Slow(float timeSlow, float ratioSlow);
     void Dizzy(float timeDizzy);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.PlayerLoop;
 
 /// <summary>
 /// Pet voice and a settable UI control.

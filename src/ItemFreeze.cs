@@ -63,7 +63,7 @@ public class ItemFreeze : AdditionItem
                 {
                     iBase.Freeze(timeFreeze);
 
-                    if (iBase.characterData.typeMove == TypeCharacterMove.walk)
+                    if (iBase.characterData.typeMove == TypeCharacterMove.run)
                     {
                         effec = CallEffect.Call(EffectName.EffectFreezedGround);
                         effec.transform.position = cols[i].transform.position + new Vector3(0f, 0, -0.001f);

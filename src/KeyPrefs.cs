@@ -34,8 +34,8 @@ public class KeyPrefs : MonoBehaviour
         {
             TypeHero typeHero = (TypeHero)i;
             int unlockValue = 0;
-            // Only David starts unlocked.
-            if (typeHero == TypeHero.David)
+            // Only the archer starts unlocked.
+            if (typeHero == TypeHero.heroArcher)
             {
                 unlockValue = 1;
             }

@@ -1,6 +1,5 @@
 using TMPro;
 using UnityEngine;
-using shared;
 public class PageEnemies : MonoBehaviour, IPageWiki
 {
     [SerializeField]

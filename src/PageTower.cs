@@ -40,7 +40,7 @@ public class PageTower : MonoBehaviour, IPageWiki
         // Towers show tower stats and 0 hp; the soldier tower shows its soldier's stats instead.
         float speedAtk = 1 / towerLevel.TowerData.timeAttack;
         float hp = 0;
-        if(towerLevel.TypeTower == TypeTower.tower_1_soldier)
+        if(towerLevel.TypeTower == TypeTower.towerSoldier)
         {
             damage = towerLevel.SoldierData.damage;
             speedAtk = 1 / towerLevel.SoldierData.timeAttack;

@@ -6,10 +6,10 @@ using hero;
 public class PropertySkillHero {
 
     /// <summary>
-    /// Priestess skill 1 heals; every other skill deals damage.
+    /// Archer skill 1 heals; every other skill deals damage.
     /// </summary>
     public static string GetNameProperty(TypeHero typeHero, int skillIndex) {
-        if (typeHero == TypeHero.heroPriestess && skillIndex == 1) {
+        if (typeHero == TypeHero.heroArcher && skillIndex == 1) {
             return LanguageManager.GetText("heal") + ": ";
         } else {
             return LanguageManager.GetText("damage") + ": ";
@@ -17,7 +17,7 @@ public class PropertySkillHero {
     }
 
     private static string GetExtentionProperty(TypeHero typeHero, int skillIndex) {
-        if(typeHero == TypeHero.heroPriestess && skillIndex == 1) {
+        if(typeHero == TypeHero.heroArcher && skillIndex == 1) {
             return " hp/s";
         } else {
             return " dmg";
@@ -39,7 +39,7 @@ public class PropertySkillHero {
     }
 
     /// <summary>
-    /// Shows base value plus the green level bonus, e.g. base 3000 and level 2 for priestess skill
+    /// Shows base value plus the green level bonus, e.g. base 3000 and level 2 for archer skill
     /// 1 gives "3000 + 900 hp/s".
     /// </summary>
     public static string GetDescribePropertySkill(TypeHero typeHero, int skillIndex, int level) {
@@ -60,7 +60,7 @@ public class PropertySkillHero {
         }
 
         switch(typeHero) {
-            case TypeHero.heroPriestess:
+            case TypeHero.heroArcher:
                 switch(skillIndex) {
                     case 1:
                         // Other skills grow 15% of their base per level: 3000 at level 2 gives

@@ -1,4 +1,3 @@
-using ValnoTec;
 using UnityEngine;
 
 public class RateAutoPopup : MonoBehaviour

@@ -24,8 +24,8 @@ public class SelectTower : MonoBehaviour
 
     public bool Active
     {
-        // Selection works only in the ingame and free states.
-        get => (gamePlay_GameState.gameState == GamePlay_GameState.GameState.ingame || gamePlay_GameState.gameState == GamePlay_GameState.GameState.free) && active;
+        // Selection works only in the playing and free states.
+        get => (gamePlay_GameState.gameState == GamePlay_GameState.GameState.playing || gamePlay_GameState.gameState == GamePlay_GameState.GameState.free) && active;
         set => active = value;
         
     }

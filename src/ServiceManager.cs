@@ -84,7 +84,7 @@ public class ServiceManager : MonoBehaviour
     /// <summary>
     /// When not signed in, the call returns without reporting and without invoking callBack.
     /// </summary>
-    public static void ReportProgresschivement(string achievementID, double progress,Action<bool> callBack)
+    public static void ReportProgresschivement(string achievementID, double progress,Action<bool> callBack = null)
     {
         if (IsSignInService())
         {

@@ -1,6 +1,5 @@
 using Spine.Unity;
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Keeps the bird calm and untargetable until the last wave, then transforms it into its active

@@ -1,4 +1,3 @@
-using shared;
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using shared;
 using System.Collections.Generic;
 using TMPro;
 using UIButton;

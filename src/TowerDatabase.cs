@@ -1,5 +1,4 @@
 using UnityEngine;
-using shared;
 
 [CreateAssetMenu(menuName = "Tower/Tower Database")]
 public class TowerDatabase : ScriptableObject

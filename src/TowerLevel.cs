@@ -41,7 +41,7 @@ public class TowerLevel : MonoBehaviour
         TowerDatabase database = Resources.Load<TowerDatabase>(typeTower.ToString());
         icon.sprite = database.GetIcon(level);
         towerData = database.towerSource.GetComponent<Tower_Data>().GetDataWithLevel(level);
-        if(typeTower == TypeTower.tower_1_soldier)
+        if(typeTower == TypeTower.towerSoldier)
         {
             soldierData = database.towerSource.GetComponent<TowerSoldier_DataSoldier>().GetDataSoldierWithLevel(level);
             // Soldier towers only hit running targets; the list is rebuilt here rather than read

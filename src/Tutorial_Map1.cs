@@ -44,7 +44,7 @@ public class Tutorial_Map1 : MonoBehaviour
     private void Start()
     {
         // The loading object is only hidden on first play of map 1 (mapCurrent equals 1).
-        if (GameSetup.gameMode == GameSetup.GameMode.Story && GameSetup.map == 1)
+        if (GameSetup.gameMode == GameMode.normal && GameSetup.map == 1)
         {
             if (StaticData.mapCurrent == 1)
             {
@@ -223,7 +223,7 @@ public class Tutorial_Map1 : MonoBehaviour
             ISoldier iSoldier = item.GetComponent<ISoldier>();
             // Soldiers leave one at a time, 0.3 s apart, each ending up standing where MoveTo
             // sends it.
-            iSoldier.posStand = iSoldier.MoveTo(posInitSoldier[i].position);
+            iSoldier.posStand = iSoldier.MoveTo(posInitSoldier[i].position, null);
             yield return new WaitForSeconds(0.3f);
         }
         yield return new WaitForSeconds(3f);

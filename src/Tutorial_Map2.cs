@@ -50,7 +50,7 @@ public class Tutorial_Map2 : MonoBehaviour
     void Start()
     {
         // On any other map or mode the component disables itself and does nothing.
-        if (GameSetup.gameMode == GameSetup.GameMode.normal && GameSetup.map == 2)
+        if (GameSetup.gameMode == GameMode.normal && GameSetup.map == 2)
         {
             actionControl = StartCoroutine(ActionControl());
             return;

@@ -37,7 +37,7 @@ public class Tutorial_Map3 : MonoBehaviour
     GameObject skip;
     void Start()
     {
-        if (GameSetup.gameMode == GameSetup.GameMode.normal && GameSetup.map == 3)
+        if (GameSetup.gameMode == GameMode.normal && GameSetup.map == 3)
         {
             actionControl = StartCoroutine(ActionControl());
             return;

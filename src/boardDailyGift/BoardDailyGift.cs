@@ -1,4 +1,3 @@
-using ValnoTec;
 using System;
 using System.Linq;
 using UnityEngine;
@@ -25,7 +24,7 @@ namespace boardDailyGift
                 for(int i = 0; i < tabWeeks.Length; i++)
                 {
                     tabWeeks[i].SetActive((i == value - 1));
-                    maskTabs[i].SetSprite((i == value - 1) ? UIButton.ButtonAvatar.Sprite.Normal : UIButton.ButtonAvatar.Sprite.Lock);
+                    maskTabs[i].SetSprite((i == value - 1) ? 0 : 1);
                 }
             }
         }

@@ -1,7 +1,6 @@
 using boardHero;
 using TMPro;
 using UnityEngine;
-using PlayerInfo = PlayerInfomation.player_infomation;
 
 namespace boardDailyGift
 {

@@ -1,6 +1,5 @@
 using TMPro;
 using UnityEngine;
-using PlayerInfo = PlayerInfomation.player_infomation;
 
 namespace boardDailyGift
 {

@@ -2,7 +2,6 @@ using boardHero;
 using language;
 using TMPro;
 using UnityEngine;
-using PlayerInfo = PlayerInfomation.player_infomation;
 
 namespace boardDailyGift
 {

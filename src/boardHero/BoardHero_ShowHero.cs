@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using TMPro;
 
-using static UIButton;
+using UIButton;
 using static Extension;
 using hero;
 using rune;
@@ -125,7 +125,7 @@ namespace boardHero
                 for (int i = 0; i < tabs.Length;i++)
                 {
                     tabs[i].SetActive(i == (value - 1));
-                    maskTabs[i].SetSprite((i == value - 1) ? ButtonAvatar.Sprite.Lock : ButtonAvatar.Sprite.Normal);
+                    maskTabs[i].SetSprite((i == value - 1) ? 1 : 0);
                 }
             } }
 
@@ -316,7 +316,7 @@ namespace boardHero
 
         private void ActiveButtonUpgrade(ButtonAvatar button, bool active)
         {
-            button.SetSprite(active? ButtonAvatar.Sprite.Normal : ButtonAvatar.Sprite.Lock);
+            button.SetSprite(active? 0 : 1);
         }
 
         int GetLevelSkill(int skillIndex)

@@ -29,8 +29,8 @@ namespace enemy
         protected override void OnChangeAttack(bool isAttack)
         {
             base.OnChangeAttack(isAttack);
-            // Stays fixed in place while attacking and stops moving otherwise.
-            enemy_Control.enemyData.typeMove = isAttack ? TypeCharacterMove.Fixed : TypeCharacterMove.StopMove;
+            // Surfaced, a ground target, while attacking; back under the ground otherwise.
+            enemy_Control.enemyData.typeMove = isAttack ? TypeCharacterMove.run : TypeCharacterMove.inLand;
 
             if (!isAttack)
             {

@@ -1,5 +1,4 @@
 using System;
-using fastJSON;
 using UnityEngine;
 
 namespace gameServer

@@ -221,7 +221,7 @@ namespace hero
                     hero_Control.CallAnimation(stateAttack, false,
                       Mathf.Max(hero_Control.GetDuration(stateAttack) / timeAttack, 1), false);
 
-                    hero_Control.AddAnimation(stateIdle, true, 1, forceAdd: true);
+                    hero_Control.AddAnimation(stateIdle, true, 1);
                 }
             });
         }

@@ -72,7 +72,7 @@ namespace hero
                     heroWizart_Control.CallAnimation(stateAttack, false,
                       Mathf.Max(hero_Control.GetDuration(stateAttack) / timeAttack, 1), true);
 
-                    heroWizart_Control.AddAnimation(stateIdle, true, 1, forceAdd: true);
+                    heroWizart_Control.AddAnimation(stateIdle, true, 1);
                 }
             });
         }

@@ -9,6 +9,7 @@ namespace mainCamera
     public class Camera_Sub : MonoBehaviour
     {
         public static Camera_Sub Instance;
+        public System.Action onStartZoom;
 
         private Camera_Control camera_Control;
 

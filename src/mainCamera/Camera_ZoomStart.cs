@@ -53,6 +53,7 @@ namespace mainCamera
             // Example: a size of 6 starts at 4 and is eased back out to 6.
             cameraView.orthographicSize = sizeCam / 1.5f;
             yield return new WaitUntil(()=>startZoom);
+            Camera_Sub.Instance.onStartZoom?.Invoke();
             float speed = 1;
             yield return new WaitForSeconds(1f);
             while (cameraView.orthographicSize < sizeCam)

@@ -26,7 +26,7 @@ namespace pet
                 {
                     army_Control.RotateFollow(opponent.transform.position);
                     string stateAttack = GetRandomStateAttack();
-                    army_Control.CallAnimation(stateAttack);
+                    army_Control.CallAnimation(stateAttack, false);
                     army_Control.AddAnimation(stateIdle);
                 }
             });

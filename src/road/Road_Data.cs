@@ -113,7 +113,7 @@ namespace road
             {
                 return;
             }
-            Gizmos.color = (typeMove == TypeCharacterMove.enemy ? Color.white : Color.cyan);
+            Gizmos.color = (typeMove == TypeCharacterMove.run ? Color.white : Color.cyan);
             for (int j = 0; j < listPoint.Length; j++)
             {
                 for (int i = 0; i < listPoint[j].Count - 1; i++)

@@ -1,4 +1,3 @@
-using CommonEnum;
 using enemy;
 using Spine;
 using Spine.Unity;

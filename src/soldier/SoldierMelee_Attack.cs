@@ -1,4 +1,3 @@
-using DG.Tweening;
 using Spine;
 using Spine.Unity;
 using tower;

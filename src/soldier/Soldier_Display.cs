@@ -1,6 +1,5 @@
 using UnityEngine;
 using Spine.Unity;
-using Game;
 
 namespace soldier
 {

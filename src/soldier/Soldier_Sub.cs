@@ -1,5 +1,3 @@
-using DG.Tweening;
-using Game;
 using Spine.Unity;
 using tower;
 using UnityEngine;

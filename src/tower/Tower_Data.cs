@@ -1,6 +1,4 @@
 using UnityEngine;
-using system;
-using shared;
 namespace tower
 {
     public class Tower_Data : MonoBehaviour

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using tower;
 using towerLand;
-using towerUI;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

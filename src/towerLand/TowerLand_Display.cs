@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using tower;
 using towerLand;
-using towerUI;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

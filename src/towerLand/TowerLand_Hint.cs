@@ -1,7 +1,6 @@
 using System;
 using tower;
 using towerLand;
-using towerUI;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

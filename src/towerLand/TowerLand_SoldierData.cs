@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using soldier;
 using towerLand;
 using towerMain;
-using towerUI;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

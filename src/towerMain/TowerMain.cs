@@ -1,7 +1,6 @@
 using System;
 using soldier;
 using towerLand;
-using towerUI;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

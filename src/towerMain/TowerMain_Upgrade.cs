@@ -37,7 +37,7 @@ namespace towerMain
 
         public void ShowCircleUpgrade(bool show)
         {
-            var checkGameState = this.gamePlay_Control().gameState == GamePlay_Control.GameState.playing &&
+            var checkGameState = this.gamePlay_Control().gameState == GamePlay_GameState.GameState.playing &&
                                  GetObject.Instance.iAdditionManager == null;
             // The circle only opens while the game is playing and no addition manager is present.
             show &= checkGameState;

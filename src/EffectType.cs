@@ -1,0 +1,7 @@
+/// <summary>
+/// Pop-up text sprite indices for the heroes.
+/// </summary>
+public static class EffectType
+{
+    public const int BuffCrit = 3;
+}

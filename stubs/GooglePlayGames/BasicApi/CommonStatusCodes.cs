@@ -1,0 +1,10 @@
+// Stand-in for Google Play Games' CommonStatusCodes: result codes of the service calls.
+namespace GooglePlayGames.BasicApi
+{
+    public enum CommonStatusCodes
+    {
+        SuccessCached = -1,
+        Success = 0,
+        SignInRequired = 4,
+    }
+}

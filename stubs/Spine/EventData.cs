@@ -1,0 +1,18 @@
+// Stand-in for spine-csharp's EventData: the name shared by the keyframe events of a skeleton.
+namespace Spine
+{
+    public class EventData
+    {
+        public EventData(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

@@ -1,0 +1,214 @@
+// Stand-in for Unity's Coroutine and yield instructions (WaitForSeconds, WaitForSecondsRealtime, WaitUntil, WaitWhile, WaitForEndOfFrame, CustomYieldInstruction); Engine steps them each frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal enum Wait { None, NextFrame, Seconds, EndOfFrame, Other, Async }
+
+        internal MonoBehaviour m_Owner;
+        internal IEnumerator m_Routine;
+        internal bool m_Finished;
+        internal Wait m_Wait;
+        internal int m_WaitFrame;          // Time.frameCount when the wait began
+        internal bool m_WaitInEndOfFrame;  // the wait began during the end-of-frame step
+        internal double m_ResumeAt;
+        internal AsyncOperation m_Async;
+        internal readonly List<Coroutine> m_Waiters = new List<Coroutine>();
+
+        internal Coroutine() { }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal float m_Seconds;
+        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current => null;
+        public bool MoveNext() { return keepWaiting; }
+        public virtual void Reset() { }
+    }
+
+    // Waits on unscaled time (Engine.Tick's step).
+    public class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        private double m_WaitUntilTime = -1;
+
+        public float waitTime { get; set; }
+
+        public WaitForSecondsRealtime(float time) { waitTime = time; }
+
+        public override bool keepWaiting
+        {
+            get
+            {
+                if (m_WaitUntilTime < 0) m_WaitUntilTime = Time.s_UnscaledTime + waitTime;
+                bool wait = Time.s_UnscaledTime + Time.Epsilon < m_WaitUntilTime;
+                if (!wait) Reset();
+                return wait;
+            }
+        }
+
+        public override void Reset() { m_WaitUntilTime = -1; }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        private readonly Func<bool> m_Predicate;
+        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => !m_Predicate();
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        private readonly Func<bool> m_Predicate;
+        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
+        public override bool keepWaiting => m_Predicate();
+    }
+
+    // The running coroutines, stepped by Engine.Tick.
+    internal static class Coroutines
+    {
+        private static readonly List<Coroutine> s_All = new List<Coroutine>();
+
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
+        {
+            Coroutine c = new Coroutine { m_Owner = owner, m_Routine = routine };
+            owner.m_Coroutines.Add(c);
+            s_All.Add(c);
+            Step(c);
+            return c;
+        }
+
+        internal static void Stop(Coroutine c)
+        {
+            if (c.m_Finished) return;
+            c.m_Finished = true;
+            c.m_Owner.m_Coroutines.Remove(c);
+            s_All.Remove(c);
+        }
+
+        internal static void Clear() { s_All.Clear(); }
+
+        // Runs the routine up to its next yield; a finished wait (a done nested coroutine) continues at once.
+        private static void Step(Coroutine c)
+        {
+            while (!c.m_Finished)
+            {
+                bool more;
+                try { more = c.m_Routine.MoveNext(); }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                    more = false;
+                }
+                if (c.m_Finished) return;   // stopped from inside its own step
+                if (!more)
+                {
+                    Finish(c);
+                    return;
+                }
+                if (!BeginWait(c, c.m_Routine.Current)) return;
+            }
+        }
+
+        // Returns true when the wait is already over.
+        private static bool BeginWait(Coroutine c, object current)
+        {
+            c.m_WaitFrame = Time.frameCount;
+            c.m_WaitInEndOfFrame = Engine.InEndOfFrame;
+            c.m_Async = null;
+            switch (current)
+            {
+                case null:
+                    c.m_Wait = Coroutine.Wait.NextFrame;
+                    return false;
+                case WaitForSeconds w:
+                    c.m_Wait = Coroutine.Wait.Seconds;
+                    c.m_ResumeAt = Time.s_Time + w.m_Seconds;
+                    return false;
+                case WaitForEndOfFrame _:
+                    c.m_Wait = Coroutine.Wait.EndOfFrame;
+                    return false;
+                case AsyncOperation op:
+                    c.m_Wait = Coroutine.Wait.Async;
+                    c.m_Async = op;
+                    return false;
+                case Coroutine other:
+                    return WaitFor(c, other);
+                case IEnumerator nested:
+                    Coroutine inner = new Coroutine { m_Owner = c.m_Owner, m_Routine = nested };
+                    c.m_Owner.m_Coroutines.Add(inner);
+                    s_All.Add(inner);
+                    Step(inner);
+                    return WaitFor(c, inner);
+                default:
+                    c.m_Wait = Coroutine.Wait.NextFrame;
+                    return false;
+            }
+        }
+
+        private static bool WaitFor(Coroutine c, Coroutine other)
+        {
+            if (other.m_Finished) return true;
+            c.m_Wait = Coroutine.Wait.Other;
+            other.m_Waiters.Add(c);
+            return false;
+        }
+
+        // A coroutine that ends by itself resumes the ones waiting for it, at once (a stopped one does not, as in Unity).
+        private static void Finish(Coroutine c)
+        {
+            Stop(c);
+            foreach (Coroutine w in c.m_Waiters.ToArray())
+            {
+                if (!w.m_Finished && w.m_Wait == Coroutine.Wait.Other) Step(w);
+            }
+            c.m_Waiters.Clear();
+        }
+
+        // After Update: yield null, due WaitForSeconds, finished AsyncOperations.
+        internal static void RunFrame()
+        {
+            int frame = Time.frameCount;
+            foreach (Coroutine c in s_All.ToArray())
+            {
+                if (c.m_Finished || c.m_WaitFrame >= frame) continue;
+                switch (c.m_Wait)
+                {
+                    case Coroutine.Wait.NextFrame:
+                        Step(c);
+                        break;
+                    case Coroutine.Wait.Seconds:
+                        if (Time.s_Time + Time.Epsilon >= c.m_ResumeAt) Step(c);
+                        break;
+                    case Coroutine.Wait.Async:
+                        if (c.m_Async.isDone) Step(c);
+                        break;
+                }
+            }
+        }
+
+        // After LateUpdate: WaitForEndOfFrame yields made before this step.
+        internal static void RunEndOfFrame()
+        {
+            int frame = Time.frameCount;
+            foreach (Coroutine c in s_All.ToArray())
+            {
+                if (c.m_Finished || c.m_Wait != Coroutine.Wait.EndOfFrame) continue;
+                if (c.m_WaitFrame < frame || (c.m_WaitFrame == frame && !c.m_WaitInEndOfFrame)) Step(c);
+            }
+        }
+    }
+}

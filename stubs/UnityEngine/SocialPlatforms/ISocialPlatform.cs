@@ -1,0 +1,14 @@
+// Stand-in for Unity's UnityEngine.SocialPlatforms.ISocialPlatform: the service behind UnityEngine.Social.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ISocialPlatform
+    {
+        ILocalUser localUser { get; }
+        void ReportProgress(string achievementID, double progress, Action<bool> callback);
+        void ReportScore(long score, string board, Action<bool> callback);
+        void ShowAchievementsUI();
+        void ShowLeaderboardUI();
+    }
+}
