@@ -130,11 +130,12 @@ public class StaticData {
     public static void SetExpExtra(hero.TypeHero typeHero, int value) {
         int lvl = GetLevelHero(typeHero);
         int maxExpToLevel = GetExpForLevel(typeHero, lvl);
-        // Carries overflow exp into further levels, but every step subtracts the exp of the
-        // starting level only.
+        // Carries overflow exp into further levels, each level taking its own exp from the
+        // table.
         while(value > maxExpToLevel) {
             value -= maxExpToLevel;
             lvl++;
+            maxExpToLevel = GetExpForLevel(typeHero, lvl);
         }
         // Past the cap the level is pinned at 21 and leftover exp is dropped.
         if(lvl > 21) {
@@ -577,6 +578,7 @@ public class StaticData {
         while(value > maxExpCorresspondLevel) {
             value -= maxExpCorresspondLevel;
             lvl++;
+            maxExpCorresspondLevel = GetExpForLevelPlayer(lvl);
         }
         SetLevelPlayer(lvl);
         SavePrefs.SetInt("ExpExtraPlayer", value);

@@ -7,14 +7,14 @@ namespace Spine.Unity
     {
         public float timeScale = 1;
 
-        public Spine.AnimationState AnimationState => Initialize().state;
+        public Spine.AnimationState AnimationState => State;
 
         void Update()
         {
             // Nothing plays before the state is first used.
             if (IsInitialized)
             {
-                Initialize().state.Update(Time.deltaTime * timeScale);
+                State.Update(Time.deltaTime * timeScale);
             }
         }
     }

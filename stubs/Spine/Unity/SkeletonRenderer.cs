@@ -1,4 +1,4 @@
-// Stand-in for Spine.Unity's SkeletonRenderer: owns the Skeleton built from its SkeletonData (a blank data when none is given; copies made by Instantiate share it, as they share Spine's data asset). Nothing is drawn.
+// Stand-in for Spine.Unity's SkeletonRenderer: owns the Skeleton built from its data asset (a blank one when none is set; copies made by Instantiate share it). Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -8,45 +8,47 @@ namespace Spine.Unity
 {
     public class SkeletonRenderer : MonoBehaviour
     {
-        /// <summary>
-        /// Stand-in only: the skeleton's data. A test or example may set it, or call Define on
-        /// Skeleton.Data; left null, a blank one is made when the skeleton is first used.
-        /// </summary>
-        public SkeletonData skeletonData;
+        /// <summary>Left unset, a blank asset is made when the skeleton is first used.</summary>
+        public SkeletonDataAsset skeletonDataAsset;
 
-        // The skeleton and state belong to this component alone: a copy made by Instantiate shares the
-        // reference, sees another owner and builds its own.
-        internal class Runtime
+        // Built on first use, for this component alone (Instantiate does not copy them).
+        Skeleton skeleton;
+        Spine.AnimationState state;
+
+        public Skeleton Skeleton
         {
-            public SkeletonRenderer owner;
-            public Skeleton skeleton;
-            public Spine.AnimationState state;
+            get
+            {
+                Initialize();
+                return skeleton;
+            }
         }
 
-        Runtime runtime;
-
-        public Skeleton Skeleton => Initialize().skeleton;
-
-        internal bool IsInitialized => runtime != null && ReferenceEquals(runtime.owner, this);
-
-        internal Runtime Initialize()
+        internal Spine.AnimationState State
         {
-            if (IsInitialized)
+            get
             {
-                return runtime;
+                Initialize();
+                return state;
             }
-            if (skeletonData == null)
+        }
+
+        internal bool IsInitialized => skeleton != null;
+
+        void Initialize()
+        {
+            if (skeleton != null)
             {
-                skeletonData = new SkeletonData();
+                return;
             }
-            AddAnimationsNamedByScripts();
-            runtime = new Runtime
+            if (skeletonDataAsset == null)
             {
-                owner = this,
-                skeleton = new Skeleton(skeletonData),
-                state = new Spine.AnimationState(skeletonData)
-            };
-            return runtime;
+                skeletonDataAsset = ScriptableObject.CreateInstance<SkeletonDataAsset>();
+            }
+            SkeletonData data = skeletonDataAsset.GetSkeletonData(false);
+            AddAnimationsNamedByScripts(data);
+            skeleton = new Skeleton(data);
+            state = new Spine.AnimationState(data);
         }
 
         /// <summary>
@@ -54,7 +56,7 @@ namespace Spine.Unity
         /// children and its parents give in [SpineAnimation] fields (the inspector's picks from that
         /// list) become animations of the data, so enumerating Animations finds them.
         /// </summary>
-        void AddAnimationsNamedByScripts()
+        void AddAnimationsNamedByScripts(SkeletonData data)
         {
             List<MonoBehaviour> scripts = new List<MonoBehaviour>(GetComponentsInChildren<MonoBehaviour>(true));
             for (Transform parent = transform.parent; parent != null; parent = parent.parent)
@@ -74,13 +76,13 @@ namespace Spine.Unity
                         object value = field.GetValue(script);
                         if (value is string animationName)
                         {
-                            skeletonData.FindAnimation(animationName);
+                            data.FindAnimation(animationName);
                         }
                         else if (value is string[] names)
                         {
                             foreach (string n in names)
                             {
-                                skeletonData.FindAnimation(n);
+                                data.FindAnimation(n);
                             }
                         }
                     }

@@ -9,7 +9,7 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal enum Wait { None, NextFrame, Seconds, EndOfFrame, Other, Async }
+        internal enum Wait { None, NextFrame, Seconds, EndOfFrame, Other, Async, Custom }
 
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
@@ -19,6 +19,7 @@ namespace UnityEngine
         internal bool m_WaitInEndOfFrame;  // the wait began during the end-of-frame step
         internal double m_ResumeAt;
         internal AsyncOperation m_Async;
+        internal CustomYieldInstruction m_Custom;
         internal readonly List<Coroutine> m_Waiters = new List<Coroutine>();
 
         internal Coroutine() { }
@@ -147,6 +148,11 @@ namespace UnityEngine
                     return false;
                 case Coroutine other:
                     return WaitFor(c, other);
+                case CustomYieldInstruction custom:
+                    // Checked each frame after Update, from the next frame on, as Unity does.
+                    c.m_Wait = Coroutine.Wait.Custom;
+                    c.m_Custom = custom;
+                    return false;
                 case IEnumerator nested:
                     Coroutine inner = new Coroutine { m_Owner = c.m_Owner, m_Routine = nested };
                     c.m_Owner.m_Coroutines.Add(inner);
@@ -178,7 +184,7 @@ namespace UnityEngine
             c.m_Waiters.Clear();
         }
 
-        // After Update: yield null, due WaitForSeconds, finished AsyncOperations.
+        // After Update: yield null, due WaitForSeconds, finished AsyncOperations and custom yields.
         internal static void RunFrame()
         {
             int frame = Time.frameCount;
@@ -195,6 +201,9 @@ namespace UnityEngine
                         break;
                     case Coroutine.Wait.Async:
                         if (c.m_Async.isDone) Step(c);
+                        break;
+                    case Coroutine.Wait.Custom:
+                        if (!c.m_Custom.keepWaiting) Step(c);
                         break;
                 }
             }

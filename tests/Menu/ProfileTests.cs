@@ -1,0 +1,159 @@
+using System;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests.Menu
+{
+    public class ProfileTests : MenuTest
+    {
+        /// <summary>The menu's profile board with its flag board, processing, confirm and notice boards.</summary>
+        BoardProfile Profile(out BoardConfirm confirm, out BoardNotice notice, out ProfileDisplay display)
+        {
+            foreach (hero.TypeHero type in Enum.GetValues(typeof(hero.TypeHero)))
+            {
+                HeroDatabase data = ScriptableObject.CreateInstance<HeroDatabase>();
+                data.typeHero = type;
+                Resources.Register("Hero/" + type, data);
+            }
+            foreach (pet.TypePet type in Enum.GetValues(typeof(pet.TypePet)))
+            {
+                PetDatabase data = ScriptableObject.CreateInstance<PetDatabase>();
+                data.typePet = type;
+                Resources.Register("Pet/" + type, data);
+            }
+            foreach (TypeItem type in Enum.GetValues(typeof(TypeItem)))
+            {
+                ItemData data = ScriptableObject.CreateInstance<ItemData>();
+                data.typeItem = type;
+                Resources.Register("Item/Item" + type, data);
+            }
+
+            BoardProfile board = MakeInactive<BoardProfile>();
+            foreach (string f in new[] { "scene", "notice", "loading", "mask", "buttonCap" })
+                Set(board, f, Child(board, f, false));
+            foreach (string f in new[] { "nameText", "countMap", "countStartNormal", "countStarHard", "countStarVeryHard", "progressExp", "textId", "textVersion" })
+                Set(board, f, Text(board, f));
+            Set(board, "iconNational", Renderer(board));
+
+            BoardNational national = Child(board, "national", false).AddComponent<BoardNational>();
+            Set(national, "sprites", new[] { Sprite("flag0"), Sprite("flag1") });
+            Set(national, "spriteRenderers", new[] { Renderer(national, "flag0"), Renderer(national, "flag1") });
+            Set(national, "iconDefault", Sprite("default"));
+            Set(board, "boardNational", national);
+
+            Set(board, "heroObjSource", Character());
+            Set(board, "petObjSource", Character());
+            BoardProfile_Item item = MakeInactive<BoardProfile_Item>("item");
+            Set(item, "countText", Text(item));
+            Set(item, "icon", Renderer(item));
+            Set(item, "countObj", Child(item, "count"));
+            Set(board, "itemObjSource", item.gameObject);
+            foreach (string f in new[] { "heroParent", "petParent", "itemParent" })
+                Set(board, f, Child(board, f).transform);
+
+            ExpPlayer exp = Child(board, "exp").AddComponent<ExpPlayer>();
+            Armorial armorial = Child(exp, "armorial").AddComponent<Armorial>();
+            Set(armorial, "gameObjectRenderer", Child(armorial, "badge").AddComponent<GameObjectRenderer>());
+            Set(armorial, "badges", new GameObject[12]);
+            Set(exp, "progressBar", Child(exp, "bar"));
+            Set(exp, "armorial", armorial);
+            Set(board, "expPlayer", exp);
+
+            Set(board, "boardProcessing", Board("processing"));
+            Set(board, "boardConfirm", confirm = Confirm());
+            Set(board, "boardNotice", notice = Notice());
+            display = MakeInactive<ProfileDisplay>();
+            Set(display, "icon", Renderer(display));
+            Set(display, "nameText", Text(display));
+            Set(display, "boardNational", national);
+            display.gameObject.SetActive(true);
+            Set(board, "profileDisplay", display);
+
+            // the menu's RunCache event
+            board.RunCache();
+            national.RunCache();
+            return board;
+        }
+
+        static GameObject Character()
+        {
+            BoardProfile_Character character = MakeInactive<BoardProfile_Character>("character");
+            Set(character, "levelText", Text(character));
+            Set(character, "icon", Renderer(character));
+            Set(character, "levelObj", Child(character, "level"));
+            return character.gameObject;
+        }
+
+        [Fact]
+        public void RenameAndFlagShowOnTheProfileAndAreUploaded()
+        {
+            Services(signIn: true);
+            BoardProfile board = Profile(out _, out _, out ProfileDisplay display);
+            board.ShowBoard();
+            Assert.Equal("ID: player-1", Get<TextMeshPro>(board, "textId").text);
+
+            board.Rename();
+            TouchScreenKeyboard.current.text = "Kai 9!";
+            TouchScreenKeyboard.current.status = TouchScreenKeyboard.Status.Done;
+            Engine.Tick();
+            board.ChangeNational();
+            BoardNational national = Get<BoardNational>(board, "boardNational");
+            Assert.True(national.gameObject.activeSelf);
+            board.SetIcon(Get<SpriteRenderer[]>(national, "spriteRenderers")[1]);
+            ProfilePlayer.Upload();
+
+            Assert.Equal("Kai ##", StaticData.playerName);
+            Assert.Equal("Kai ##", Get<TextMeshPro>(board, "nameText").text);
+            Assert.Equal("Kai ##", Get<TextMeshPro>(display, "nameText").text);
+            Assert.Equal("flag1", Get<SpriteRenderer>(display, "icon").sprite.name);
+            Assert.Equal("flag1", Get<SpriteRenderer>(board, "iconNational").sprite.name);
+            ProfileInfo uploaded = JsonParse.FromJson<ProfileInfo>(ServerJson("ProfileInfo/player-1"));
+            Assert.Equal("Kai ##", uploaded.playerName);
+            Assert.Equal(1, uploaded.nationalIndex);
+        }
+
+        [Fact]
+        public void BackupMadeOnOneDeviceRestoresTheSameKeysOnAnother()
+        {
+            Services(signIn: false);
+            StaticData.Gems = 345;
+            StaticData.mapCurrent = 9;
+            StaticData.playerName = "Kai";
+            StaticData.SetStarOfMap(3, 2, 3);
+            StaticData.UnlockHero(hero.TypeHero.heroFire);
+            AudioManager.VolumeMusic = 0;
+            BoardProfile board = Profile(out BoardConfirm confirm, out BoardNotice notice, out _);
+            board.ShowBoard();
+
+            board.Backup(); // signs in first
+            confirm.OK();
+            Assert.Equal("Backup success", Get<TextMeshPro>(notice, "describeText").text);
+            BackupStruct saved = new BackupStruct();
+            saved.LoadFromDevice();
+
+            // Another device: nothing saved on it.
+            Engine.Reset();
+            Set(typeof(ServiceManager), "isSignin", false);
+            Engine.StartScene("GameMenu");
+            Services(signIn: false);
+            board = Profile(out confirm, out _, out _);
+            board.ShowBoard();
+            Assert.Equal(0, StaticData.Gems);
+
+            board.Recover();
+            confirm.OK();
+            Engine.Tick();
+
+            Assert.True(board == null); // the menu was loaded anew
+            Assert.Equal("GameMenu", SceneManager.GetActiveScene().name);
+            BackupStruct restored = new BackupStruct();
+            restored.LoadFromDevice();
+            Assert.Equal(JsonParse.ToJson(saved), JsonParse.ToJson(restored));
+            Assert.Equal(345, StaticData.Gems);
+            Assert.Equal("Kai", StaticData.playerName);
+            Assert.Equal(0f, AudioManager.VolumeMusic);
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System.Collections.Generic;
+using System.IO;
+using Game.Tests.Boot;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.WorldMap
+{
+    public class ProfileOtherTests : SceneTest
+    {
+        static GameObject CharacterSource(string name)
+        {
+            BoardProfile_Character character = MakeInactive<BoardProfile_Character>(name);
+            Set(character, "levelText", Text(character, "level"));
+            Set(character, "icon", Child(character, "icon").AddComponent<SpriteRenderer>());
+            return Set(character, "levelObj", Child(character, "levelObj")).gameObject;
+        }
+
+        static Armorial Badge(Component parent)
+        {
+            Armorial armorial = Make<Armorial>("armorial", parent.transform);
+            Set(armorial, "gameObjectRenderer", armorial.gameObject.AddComponent<GameObjectRenderer>());
+            return Set(armorial, "badges", new GameObject[10]);
+        }
+
+        static BoardProfileOther ProfileBoard()
+        {
+            BoardProfileOther board = MakeInactive<BoardProfileOther>();
+            foreach (string part in new[] { "scene", "notice", "loading", "mask", "buttonCap" }) Set(board, part, Child(board, part));
+            foreach (string text in new[] { "nameText", "countMap", "countStartNormal", "countStarHard", "countStarVeryHard", "progressExp" }) Set(board, text, Text(board, text));
+            Set(board, "iconNational", Child(board, "national").AddComponent<SpriteRenderer>());
+            Set(board, "boardNational", Set(Make<BoardNational>("boardNational"), "sprites", new Sprite[0]));
+            Set(board, "heroObjSource", CharacterSource("hero"));
+            Set(board, "petObjSource", CharacterSource("pet"));
+            foreach (string parent in new[] { "heroParent", "petParent", "itemParent" }) Set(board, parent, Child(board, parent).transform);
+            ExpPlayer exp = Make<ExpPlayer>("exp", board.transform);
+            Set(exp, "progressBar", Child(exp, "bar"));
+            Set(exp, "countExpText", Text(exp));
+            Set(exp, "armorial", Badge(exp));
+            return Set(board, "expPlayer", exp);
+        }
+
+        [Fact]
+        public void AnotherPlayersProfileShowsAndSharesAPicture()
+        {
+            HeroDatabase archer = ScriptableObject.CreateInstance<HeroDatabase>();
+            archer.typeHero = hero.TypeHero.heroArcher;
+            archer.iconHero = new Sprite { name = "archer" };
+            Resources.Register("Heroes/Archer", archer);
+            Database();
+            Store("ProfileInfo/ann", new ProfileInfo
+            {
+                playerName = "Ann", mapCurrent = 14, starNormal = 30, starHard = 12, starVeryHard = 3, levelPlayer = 2, expExtraPlayer = 500,
+                listHero = new List<ProfileInfo.Hero> { new ProfileInfo.Hero { type = hero.TypeHero.heroArcher, level = 5 } }
+            });
+            BoardProfileOther board = ProfileBoard();
+            board.RunCache();
+
+            board.ShowProfile("ann");
+
+            Assert.True(Get<GameObject>(board, "scene").activeSelf);
+            Assert.Equal(("Ann", "14/37", "30", "12", "3"), (TextOf(board, "nameText"), TextOf(board, "countMap"),
+                TextOf(board, "countStartNormal"), TextOf(board, "countStarHard"), TextOf(board, "countStarVeryHard")));
+            BoardProfile_Character heroRow = Get<Transform>(board, "heroParent").GetComponentInChildren<BoardProfile_Character>();
+            Assert.Equal(("5", "archer"), (TextOf(heroRow, "levelText"), Get<SpriteRenderer>(heroRow, "icon").sprite.name));
+            Assert.Equal("<sprite=1> 500/2500", TextOf(Get<ExpPlayer>(board, "expPlayer"), "countExpText"));
+
+            board.ShareScreenShot();
+            Engine.Run(0.3f);
+            NativeShare.Request shared = Assert.Single(NativeShare.Shared);
+            Assert.True(File.Exists(shared.filePath));
+            Assert.Equal("image/png", shared.mimeType);
+            Assert.True(Get<GameObject>(board, "buttonCap").activeSelf);
+
+            board.ShowProfile("nobody");
+            Assert.True(Get<GameObject>(board, "notice").activeSelf);
+            Assert.False(Get<GameObject>(board, "scene").activeSelf);
+        }
+    }
+}
