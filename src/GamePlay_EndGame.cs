@@ -89,9 +89,9 @@ public class GamePlay_EndGame : MonoBehaviour {
             gamePlay_Control.gameState = GamePlay_GameState.GameState.endGame;
         });
 
+        int mapHas = StaticData.mapCurrent;
         if (GameSetup.gameMode == GameMode.normal)
         {
-            int mapHas = StaticData.mapCurrent;
             // Progress only moves forward; replaying an older map keeps the higher value.
             StaticData.mapCurrent = Mathf.Max(GameSetup.map + 1, mapHas);
         }
@@ -103,9 +103,8 @@ public class GamePlay_EndGame : MonoBehaviour {
         // Factor 0.1, 0.3 or 1 by star count times 300 + 250·map + 500·level; e.g. map 2, level 1,
         // 3 stars gives 1300.
         int expReward = (int)(new float[] { 0.1f, 0.3f, 1 }[countStar - 1] * (300 + GameSetup.map * 250 + GameSetup.level * 500));
-        // mapCurrent was already advanced above, so in story mode this 0.6 cut applies on every
-        // win.
-        if(StaticData.mapCurrent > GameSetup.map)
+        // A map passed before this win (a replay) gives 0.6 of the exp.
+        if(mapHas > GameSetup.map)
         {
             expReward = (int)(expReward * 0.6f);
         }

@@ -104,9 +104,9 @@ namespace Game.Tests.Level
                 Set(Spawn, "line", line);
                 ShowInfoEnemiesInRoad roadInfo = EnemiesInRoad();
                 Set(Spawn, "showInfoEnemiesInRoad", roadInfo);
-                // Nothing in the code calls LoadCache (the enemy icons of the road preview): the
-                // scene's loading does, so the enemy kinds are registered before StartLevel.
-                roadInfo.LoadCache();
+                // The road preview's enemy icons, loaded by the scene's RunCache: the enemy kinds
+                // are registered before StartLevel.
+                RunCache(roadInfo.LoadCache);
             }
             EndGame = gamePlay.AddComponent<GamePlay_EndGame>();
             GameObject infoHero = Obj("showInfoHero", gamePlay, false);
@@ -256,6 +256,16 @@ namespace Game.Tests.Level
         }
 
         static UnityEvent Event() { return new UnityEvent(); }
+
+        /// <summary>The scene's RunCache, which makes the loading calls in its Awake.</summary>
+        protected static void RunCache(UnityAction call)
+        {
+            GameObject go = Inactive("runCache");
+            UnityEvent calls = new UnityEvent();
+            calls.AddListener(call);
+            Set(go.AddComponent<global::RunCache>(), "unityEvent", calls);
+            go.SetActive(true);
+        }
 
         static T Item<T>(GameObject parent, string name) where T : ItemUpgradeTower
         {
@@ -853,8 +863,8 @@ namespace Game.Tests.Level
 
         /// <summary>
         /// The hero's panel (UI camera, bottom left): health, respawn mask, the move button and the
-        /// two skill buttons with their reload displays. Its loading runs LoadCache as the scene's
-        /// loading does; the hero spawns from Start.
+        /// two skill buttons with their reload displays. The scene's RunCache loads the hero
+        /// (LoadCache); the hero spawns from Start.
         /// </summary>
         protected void BuildHeroUi()
         {
@@ -898,7 +908,7 @@ namespace Game.Tests.Level
             Set(HeroUi, "additionMoveHero", HeroMoveTray);
             Set(HeroUi, "additionSkillHeros", HeroSkillTrays);
             go.SetActive(true);
-            HeroUi.LoadCache();
+            RunCache(HeroUi.LoadCache);
         }
 
         /// <summary>
@@ -945,8 +955,8 @@ namespace Game.Tests.Level
         protected AdditionMovePet PetMoveTray;
 
         /// <summary>
-        /// The pet's button (UI camera, above the hero's panel) with its respawn mask; its loading
-        /// runs LoadData as the scene's loading does. Needs the hero's panel (the pet waits for the hero).
+        /// The pet's button (UI camera, above the hero's panel) with its respawn mask; the scene's
+        /// RunCache loads the pet (LoadData). Needs the hero's panel (the pet waits for the hero).
         /// </summary>
         protected void BuildPetUi()
         {
@@ -964,7 +974,7 @@ namespace Game.Tests.Level
             Set(PetUi, "heroUI_Instantiate", HeroUi);
             Set(PetUi, "petIcon", Sprite(go, "petIcon"));
             go.SetActive(true);
-            PetUi.LoadData();
+            RunCache(PetUi.LoadData);
         }
 
         #endregion

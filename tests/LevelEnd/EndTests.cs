@@ -77,9 +77,9 @@ namespace Game.Tests.LevelEnd
             Assert.Equal(3, PlayerPrefs.GetInt("StarsOfMap5Level1"));
             Assert.Equal(10, StaticData.Gems);
             Assert.Equal(2, StaticData.GetOwnItem(TypeItem.freeze));
-            // Hero exp: (300 + 5·250 + 1·500) at 3 stars, cut to 0.6 = 1230; 1000 makes level 2.
+            // Hero exp: 300 + 5·250 + 1·500 = 2050 at 3 stars on a new map; 1000 makes level 2.
             Assert.Equal(2, StaticData.GetLevelHero(hero.TypeHero.heroArcher));
-            Assert.Equal(230, StaticData.GetExpExtra(hero.TypeHero.heroArcher));
+            Assert.Equal(1050, StaticData.GetExpExtra(hero.TypeHero.heroArcher));
             Assert.Equal("WinGame", AudioManager.musicName);
         }
 
@@ -107,6 +107,25 @@ namespace Game.Tests.LevelEnd
             Assert.Equal(starsSaved, StaticData.countStarNormalUpgradeTower);
             Assert.Equal(items, StaticData.GetOwnItem(TypeItem.freeze));
             Assert.Equal(lives == 20 ? 3 : lives > 10 ? 2 : 1, Get<BoardWin>(level.GetComponent<GamePlay_EndGame>(), "boardWin").countStar);
+        }
+
+        // Hero exp of a 3-star win on map 5: 2050 on a new map, 0.6 of it (1230) on a replay;
+        // 1000 of it makes level 2.
+        [Theory]
+        [InlineData(5, 1050)]
+        [InlineData(9, 230)]
+        public void AReplayCutsTheHeroExp(int mapCurrent, int expAfter)
+        {
+            StaticData.mapCurrent = mapCurrent;
+            RewardMap(5, 10, TypeItem.freeze, 2);
+            BuildLevel();
+            StartLevel();
+
+            control.WinGame();
+            Engine.Tick();
+
+            Assert.Equal(2, StaticData.GetLevelHero(hero.TypeHero.heroArcher));
+            Assert.Equal(expAfter, StaticData.GetExpExtra(hero.TypeHero.heroArcher));
         }
 
         // Player exp for a win by difficulty (5, 10, 15); past the level's need (300 at level 0)
@@ -185,7 +204,7 @@ namespace Game.Tests.LevelEnd
             boardExpHero.Show(true);
             Assert.True(boardExpHero.gameObject.activeSelf);
             Assert.Equal("Archer", nameText.text);
-            Assert.True(Engine.RunUntil(() => expText.text == "230/5000", 5));
+            Assert.True(Engine.RunUntil(() => expText.text == "1050/5000", 5));
             Assert.Equal("2", levelText.text);
 
             boardExpHero.OnClickContinue();
