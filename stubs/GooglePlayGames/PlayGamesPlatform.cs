@@ -101,7 +101,7 @@ namespace GooglePlayGames
         /// <summary>Stand-in only: where the achievement pop-ups are placed.</summary>
         public Gravity GravityForPopups { get; private set; } = Gravity.TOP;
 
-        internal string UserId => authenticated ? userId : "0";
+        internal string UserId => authenticated ? userId : "";
 
         internal string UserName => authenticated ? userName : "";
 

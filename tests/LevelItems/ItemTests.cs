@@ -249,7 +249,8 @@ namespace Game.Tests.LevelItems
             GameObject selected = Obj("selected", slot, false);
             Set(tray, "selectedObj", selected);
             Set(tray, "itemSource", GirlDefenseSoldier());
-            Set(tray, "countText", Text(slot, "count"));
+            TMPro.TextMeshPro countText = Text(slot, "count");
+            Set(tray, "countText", countText);
             Set(tray, "load", Obj("load", slot).AddComponent<SpriteRenderer>());
             Set(tray, "icon", Obj("icon", slot).AddComponent<SpriteRenderer>());
             Set(tray, "loaded", Obj("loaded", slot, false));
@@ -268,6 +269,11 @@ namespace Game.Tests.LevelItems
             Assert.True(girl.gameObject.activeSelf);
             Engine.Run(2f, 0.1f);
             Assert.False(girl.gameObject.activeSelf);
+
+            // The tray starts with one charge of two and reloads one every 50 s of play.
+            Assert.Equal("0", countText.text);
+            Engine.Run(10f, 0.1f);
+            Assert.Equal("1", countText.text);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace UnityEngine.SocialPlatforms
         class LocalUser : ILocalUser
         {
             public string userName => "";
-            public string id => "0";
+            public string id => "";
             public bool isFriend => false;
             public UserState state => UserState.Offline;
             public Texture2D image => null;
