@@ -33,8 +33,8 @@ public class Clakals_SpawnChild : Enemy_SpawnChild
             newEnemy.transform.position = pos;
             IEnemy iEnemy = newEnemy.GetComponent<IEnemy>();
             iEnemy.Init();
-            // Every follower gets the same land index, CountSpawn mod 3.
-            iEnemy.Move(enemySpawnChild_Control.TypeRoad, enemySpawnChild_Control.IndexRoad, CountSpawn % 3, indexPoint, () =>
+            // Followers take the three lanes in turn.
+            iEnemy.Move(enemySpawnChild_Control.TypeRoad, enemySpawnChild_Control.IndexRoad, i % 3, indexPoint, () =>
             {
                 iEnemy.DestroyCharacter();
                 gamePlay_Control.Healthy -= 1;

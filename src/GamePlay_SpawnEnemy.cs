@@ -178,8 +178,8 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
                     yield return new WaitForSeconds(0.5f);
                 }
 
-                // Enemy 15 is skipped once its hero is unlocked, but its road entries remain in
-                // listRoadOfEnemies.
+                // Enemy 15 is skipped once its hero is unlocked; its road entries in
+                // listRoadOfEnemies are passed over.
                 if (info_Enemy_Spawn.enemyIndex != 15 || !openHeroSatan)
                 {
                     int countEnemies = 0;
@@ -221,6 +221,7 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
                         countEnemies++;
                     }
                 }
+                else countEnemiesSpawnInWave += info_Enemy_Spawn.countEnemy;
 
                 groupEnemies++;
             }

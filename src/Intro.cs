@@ -16,7 +16,7 @@ public class Intro : MonoBehaviour {
 	
 	private string GetText(int step) => LanguageManager.GetText("textIntro" + step);
 
-	private void OnStep(int step) => text.text = ""; 
+	private void OnStep(int step) => text.text = GetText(step); 
 
 	private void OnComplete() => complete = true;
 

@@ -58,8 +58,8 @@ public class ServiceManager : MonoBehaviour
 
             // When the company name is "Test", the player counts as signed in even if
             // authentication failed.
-            onSuccess?.Invoke(success || Application.companyName == "Test");
             isSignin = success || Application.companyName == "Test";
+            onSuccess?.Invoke(success || Application.companyName == "Test");
         });
     }
     

@@ -89,13 +89,13 @@ namespace hero
                     if (character.isLife())
                     {
                         character.Heal(character.MaxHp);
-                        eff = CallEffect.Call(9);
-                        eff.SetActive(true);
-                        eff.transform.position = listChilds[i].transform.position + new Vector3(0, 0, -0.1f);
+                        GameObject effAlly = CallEffect.Call(9);
+                        effAlly.SetActive(true);
+                        effAlly.transform.position = listChilds[i].transform.position + new Vector3(0, 0, -0.1f);
                         character.AddEventOnDie(delegate
                         {
-                            eff.SetActive(false);
-                            eff.transform.SetParent(null);
+                            effAlly.SetActive(false);
+                            effAlly.transform.SetParent(null);
                         });
                     }
                 }

@@ -12,7 +12,7 @@ namespace hero {
         }
 
         /// <summary>
-        /// Counter-attack applies whenever an attacker exists and does not check this flag.
+        /// Counter-attack applies once skill 2 is past level 13 and an attacker exists.
         /// </summary>
         bool hasIntrinsic2 => heroDevil_Control.GetLevelSkill(2) > 13;
         float ratioCounter => 0.1f;
@@ -21,7 +21,7 @@ namespace hero {
         {
             // The base call runs first, including any rune prevention.
             base.Hit(loss, attacker, timeAttack);
-            if (attacker)
+            if (attacker && hasIntrinsic2)
             {
                 var receive = attacker.GetComponent<ICharacter_Receive>();
                 // Sends back 10 percent of the incoming loss with no attacker, so the counter

@@ -41,7 +41,8 @@ namespace tower {
 
         public override void DestroyTower () {
             base.DestroyTower ();
-
+            towerCannon_AroundAttack.ResetParam ();
+            towerCannon_SuperRocket.ResetParam ();
         }
 
         #endregion

@@ -63,8 +63,8 @@ namespace towerLand
             towerProgress.Load(timeBuilding, () =>
             {
                 if (effBuild) effBuild.SetActive(false);
-                iTower.iTowerLand = GetComponent<ITowerLand>();
                 iTower.Level = 1;
+                iTower.iTowerLand = GetComponent<ITowerLand>();
                 // The range only ever grows: it becomes the larger of the plot's current range and
                 // the new tower's range.
                 var ranger = iTower.towerData.ranger > towerLand.ranger ? iTower.towerData.ranger : towerLand.ranger;

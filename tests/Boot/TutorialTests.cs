@@ -113,7 +113,8 @@ namespace Game.Tests.Boot
             Intro intro = MakeInactive<Intro>();
             Animator anim = intro.gameObject.AddComponent<Animator>();
             Set(intro, "anim", anim);
-            Set(intro, "text", Text(intro));
+            TMPro.TextMeshPro caption = Text(intro);
+            Set(intro, "text", caption);
             intro.gameObject.SetActive(true);
             Engine.Tick();
             Assert.Equal("IntroMusic1", AudioManager.musicName);
@@ -129,6 +130,9 @@ namespace Game.Tests.Boot
             }
             // Eight clicks play step2..step9; later clicks change nothing.
             Assert.Equal("step9", anim.state);
+            // Each step's animation event shows that step's caption.
+            Call(intro, "OnStep", 3);
+            Assert.Equal("Have no key textIntro3", caption.text);
         }
     }
 }
