@@ -1,0 +1,87 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Level
+{
+    public class EnemyRoadTests : LevelScene
+    {
+        static Enemy_Sub[] OfKind(int index)
+        {
+            return System.Array.FindAll(Object.FindObjectsOfType<Enemy_Sub>(), e => e.enemyData.index == index);
+        }
+
+        void CallFirstWave()
+        {
+            Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
+            NextWave_Handle marker = Spawn.fistNextWave.GetComponent<NextWave_Handle>();
+            marker.OnClickNextWave();
+            marker.OnClickNextWave();
+        }
+
+        // Enemy 15 stays away once the devil hero is open; later groups keep the roads planned for them.
+        [Fact]
+        public void SkippedEnemyFifteenLeavesLaterGroupsOnTheirOwnRoads()
+        {
+            for (int i = 0; i < 15; i++) EnemyKind(i);
+            EnemyKind(15).typeRoad = TypeCharacterMove.fly;
+            SavePrefs.SetInt("OpenheroDevil", 1);
+            Waves(1, new[] { (15, 2), (0, 1) });
+            StartLevel(map: 1, waves: true);
+            // The map's fly road, added before the level first reads its roads.
+            GameObject road = Obj("flyRoad", Map.transform.Find("roads").gameObject, false);
+            road.AddComponent<road.Road_Data>().typeMove = TypeCharacterMove.fly;
+            road.AddComponent<road.Road_Control>();
+            road.AddComponent<road.Road_Sub>();
+            for (int x = -8; x <= 8; x += 8) Obj("flag", road).transform.position = new Vector3(x, 4);
+            road.SetActive(true);
+
+            CallFirstWave();
+            Assert.True(RunUntil(() => OfKind(0).Length == 1, 3));
+            Run(1);
+            Assert.Empty(OfKind(15));
+            Assert.Equal(TypeCharacterMove.run, Assert.Single(OfKind(0)).roadEnemy.typeRoad);
+        }
+
+        // Every 10 s the Clakals releases followers ahead of it on its road, one per lane in turn.
+        [Fact]
+        public void ClakalsFollowersTakeTheThreeLanesInTurn()
+        {
+            EnemyData follower = EnemyKind(0, speed: 0.5f);
+            EnemyData data = Object.Instantiate(follower);
+            data.index = 1;
+            Resources.Register("EnemyData/Enemy1", data);
+            // The Clakals: a walker whose spawn animation's event releases 3 followers.
+            GameObject go = Character("Clakals", EnemyLayer, Skeleton("spawn", 0.5f, ("spawnChild", 0.25f)));
+            go.AddComponent<Character_Receive>();
+            go.AddComponent<Character_Die>();
+            Set(go.AddComponent<Enemy_Data>(), "data", data);
+            Set(Set(go.AddComponent<Enemy_Init>(), "stateInit", "init"), "stateIdle", "idle");
+            Enemy_Movement movement = go.AddComponent<Enemy_Movement>();
+            Set(movement, "stateMove", "run");
+            Set(movement, "speedMove", 0.5f);
+            Set(go.AddComponent<Enemy_WaitAttack>(), "stateIdle", "idle");
+            Set(go.AddComponent<Enemy_Attack>(), "listCanAttack", new List<TypeCharacterMove>());
+            Clakals_SpawnChild spawner = go.AddComponent<Clakals_SpawnChild>();
+            Set(spawner, "stateSpawn", "spawn");
+            Set(spawner, "stateIdle", "idle");
+            Set(spawner, "eventSpawn", "spawnChild");
+            Set(spawner, "countSpawn", 3);
+            Set(spawner, "enemyDataSpawn", follower);
+            go.AddComponent<EnemySpawnChild_Control>();
+            go.AddComponent<Enemy_Sub>();
+            Resources.Register("Enemies/Enemy1", go);
+            Waves(1, new[] { (1, 1) });
+            StartLevel(map: 1, waves: true);
+            // The main camera's shake part, which the spawn shakes.
+            mainCamera.Camera_Vibrate shake = MainCamera.gameObject.AddComponent<mainCamera.Camera_Vibrate>();
+            Set(shake, "cameraObj", Obj("shake", MainCamera.gameObject));
+            Set(MainCamera.GetComponent<mainCamera.Camera_Control>(), "camera_Vibrate", shake);
+
+            CallFirstWave();
+            Assert.True(RunUntil(() => OfKind(1).Length == 1, 3));
+            Assert.True(RunUntil(() => OfKind(0).Length == 3, 15));
+            Assert.Equal(new[] { 0, 1, 2 }, System.Array.ConvertAll(OfKind(0), e => e.GetComponent<Enemy_Movement>().IndexLand));
+        }
+    }
+}

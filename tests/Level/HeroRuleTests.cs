@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests.Level
+{
+    public class HeroRuleTests : LevelScene
+    {
+        /// <summary>The player's hero built as Knight builds the knight: receiver R, control C, first skill S (returned).</summary>
+        static S HeroKind<R, C, S>(hero.TypeHero type, HeroData data, Spine.Unity.SkeletonDataAsset skeleton = null)
+            where R : hero.Hero_Receive where C : hero.Hero_Control where S : hero.Hero_Skill
+        {
+            StaticData.heroUsed = type;
+            GameObject go = ArmyUnit<R>(type.ToString(), skeleton);
+            go.AddComponent<hero.Hero_Attack>();
+            go.AddComponent<hero.Hero_AutoHeal>();
+            Set(go.AddComponent<hero.Hero_IdleAction>(), "body", go.transform.Find("body"));
+            Set(go.AddComponent<Character_ShowRanger>(), "rangerRenderer", Sprite(go, "ranger"));
+            SkillHero skills = new SkillHero { hero_Skill1 = go.AddComponent<S>(), hero_Skill2 = go.AddComponent<hero.Hero_Skill>() };
+            foreach (hero.Hero_Skill skill in new[] { skills.hero_Skill1, skills.hero_Skill2 })
+                Set(skill, "effSkill", Obj("effSkill", go, false).AddComponent<Effect>().gameObject);
+            hero.Hero_Data heroData = go.AddComponent<hero.Hero_Data>();
+            Set(heroData, "data", new ArmyData[] { data });
+            Set(heroData, "stateIdle", "idle");
+            Set(heroData, "skillHero", skills);
+            Set(heroData, "typeHero", type);
+            go.AddComponent<C>();
+            go.AddComponent<hero.Hero_Sub>();
+            go.AddComponent<AdditionMoveHero>();
+            Resources.Register("Heroes/" + type, go);
+            HeroDatabase database = ScriptableObject.CreateInstance<HeroDatabase>();
+            database.heroSource = go;
+            Resources.Register(type.ToString(), database);
+            Resources.Register(type + "/Level1", data);
+            return (S)skills.hero_Skill1;
+        }
+
+        GameObject SpawnHero()
+        {
+            BuildHeroUi();
+            Assert.True(RunUntil(() => HeroUi.hero != null && HeroUi.hero.activeSelf, 3));
+            return HeroUi.hero;
+        }
+
+        // The devil's counter (a tenth of a blow back to the attacker) comes with skill 2 past level 13.
+        [Theory]
+        [InlineData(13, 0)]
+        [InlineData(14, 10)]
+        public void DevilHitsBackATenthOfABlowOnlyWithSkillTwoPastThirteen(int levelSkill2, float counter)
+        {
+            StaticData.SetLevelSkillHero(hero.TypeHero.heroDevil, 2, levelSkill2);
+            HeroKind<hero.HeroDevil_Receive, hero.HeroDevil_Control, hero.Hero_Skill>(hero.TypeHero.heroDevil, HeroStats());
+            EnemyKind(0, maxHp: 500, melee: true, damage: 100, skeleton: Skeleton("attack", 0.6f, ("hit", 0.4f)));
+            Waves(5, new[] { (0, 1) });
+            StartLevel(map: 5, waves: true);
+            Character_Control devil = SpawnHero().GetComponent<Character_Control>();
+
+            GameObject enemy = Control.CreateEnemy(0);
+            enemy.transform.position = HeroPoint + new Vector3(0.6f, 0);
+            enemy.GetComponent<IEnemy>().Init();
+            Assert.True(RunUntil(() => devil.Hp < 1000, 3));
+            Assert.Equal(900f, devil.Hp);
+            Assert.Equal(500 - counter, enemy.GetComponent<Character_Control>().Hp);
+        }
+
+        // Each unit a heal tick reaches gets its own effect, hidden when that unit dies; the hero's stays.
+        [Fact]
+        public void ArcherHealEffectOfAnAllyHidesWithThatAllyAlone()
+        {
+            HeroData data = HeroStats();
+            data.timeSkill1 = 0.5f; // one heal tick
+            hero.HeroArcher_SkillHeal heal = HeroKind<hero.Hero_Receive, hero.HeroArcher_Control, hero.HeroArcher_SkillHeal>(
+                hero.TypeHero.heroArcher, data, Skeleton("heal", 1, ("healHit", 0.3f)));
+            Set(heal, "layerHeal", (LayerMask)(1 << ArmyLayer));
+            Set(heal, "stateHeal", "heal");
+            Set(heal, "eventHeal", "healHit");
+            SoldierTowerKind();
+            StartLevel(map: 5);
+            towerLand.TowerLand land = Land(new Vector3(0, 2));
+            getTower.AdditionTowerManager tray = TowerTray(tower.TypeTower.towerSoldier, 0, new Vector3(6, -4));
+            GameObject archer = SpawnHero();
+            Drag(UiCamera, tray.transform.position, MainCamera, land.position);
+            Run(3);
+            soldier.Soldier_Sub[] soldiers = Object.FindObjectsOfType<soldier.Soldier_Sub>();
+
+            Tap(UiCamera, HeroSkillTrays[0].transform.position);
+            HeroSkillTrays[0].UseSkill();
+            Run(0.5f);
+            List<GameObject> effects = Get<List<GameObject>[]>(Object.FindObjectOfType<CallEffect>(), "allListEffect")[9];
+            List<GameObject> On(Component unit) => effects.FindAll(e => Vector2.Distance(e.transform.position, unit.transform.position) < 0.01f);
+            // The hero's own effect and the one it gets as a unit in range.
+            Assert.Equal(2, On(archer.transform).FindAll(e => e.activeSelf).Count);
+            Assert.True(Assert.Single(On(soldiers[1])).activeSelf);
+
+            soldiers[0].GetComponent<ICharacter_Receive>().Hit(5000, null, 0);
+            Assert.False(Assert.Single(On(soldiers[0])).activeSelf);
+            Assert.True(Assert.Single(On(soldiers[1])).activeSelf);
+            soldiers[1].GetComponent<ICharacter_Receive>().Hit(5000, null, 0);
+            Assert.False(On(soldiers[1])[0].activeSelf);
+            Assert.True(On(archer.transform).TrueForAll(e => e.activeSelf));
+        }
+    }
+}
