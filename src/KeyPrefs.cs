@@ -42,8 +42,8 @@ public class KeyPrefs : MonoBehaviour
             keyInt.Add("UnlockHero" + typeHero, unlockValue);
             keyInt.Add("LevelHero" + typeHero, 1);
             keyInt.Add("ExpExtra" + typeHero, 0);
-            // Skill points start at three per current hero level, so a level-2 hero starts with 6.
-            keyInt.Add("PointUpgradeSkillHero" + typeHero, StaticData.GetLevelHero(typeHero) * 3);
+            // Skill points start at two per current hero level, so a level-2 hero starts with 4.
+            keyInt.Add("PointUpgradeSkillHero" + typeHero, StaticData.GetLevelHero(typeHero) * 2);
             for (int j = 0; j < 3; j++)
             {
                 keyInt.Add("LevelSkillHero" + typeHero.ToString() + j.ToString(), 0);

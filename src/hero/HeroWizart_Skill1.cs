@@ -88,11 +88,10 @@ namespace hero
                     hero_Control.posStand = hero_Control.MoveTo(position,
                       (isMove) =>
                       {
-                          // Set even when the move fails; then only the animation completion would
-                          // clear it, and that animation never plays.
-                          isUseSkill = true;
+                          // Set only with the skill animation, whose completion clears it.
                           if (isMove)
                           {
+                              isUseSkill = true;
                               base.Action(position, timeSkill);
                               hero_Control.ForceAnimation(stateSkill, false, 1);
 

@@ -99,5 +99,34 @@ namespace Game.Tests.Level
             Assert.False(On(soldiers[1])[0].activeSelf);
             Assert.True(On(archer.transform).TrueForAll(e => e.activeSelf));
         }
+
+        // A skill-1 move the pathfinder reports failed must not leave the wizard locked in the skill.
+        [Fact]
+        public void WizardWhoseSkillMoveFailsCanUseTheSkillAgain()
+        {
+            hero.HeroWizart_Skill1 skill = HeroKind<hero.HeroWizart_Receive, hero.HeroWizart_Control, hero.HeroWizart_Skill1>(
+                hero.TypeHero.heroWizart, HeroStats(), Skeleton("skill", 0.5f));
+            Set(skill, "stateSkill", "skill");
+            Object.DestroyImmediate(skill.GetComponent<Army_Movement>());
+            hero.HeroWizart_Movement movement = skill.gameObject.AddComponent<hero.HeroWizart_Movement>();
+            Set(movement, "stateIdle", "idle");
+            Set(movement, "stateRun", "run");
+            StartLevel(map: 5);
+            GameObject wizard = SpawnHero();
+            skill = wizard.GetComponent<hero.HeroWizart_Skill1>();
+
+            // A hop within distanceCheckAttack is walked; PolyNav answers a goal off its map by
+            // stopping and calling back false (the stand-in finds every goal, so the test does that).
+            skill.Action(HeroPoint + new Vector3(0.8f, 0), 5);
+            PolyNavAgent nav = wizard.GetComponent<PolyNavAgent>();
+            System.Action<bool> reached = Get<System.Action<bool>>(nav, "reachedCallback");
+            nav.Stop();
+            reached(false);
+
+            Vector3 target = HeroPoint + new Vector3(0, 0.8f);
+            skill.Action(target, 5);
+            Assert.True(RunUntil(() => wizard.transform.Find("effSkill").gameObject.activeSelf, 2));
+            Assert.True(Vector2.Distance(wizard.transform.position, target) < 0.15f);
+        }
     }
 }

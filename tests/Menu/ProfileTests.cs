@@ -123,6 +123,7 @@ namespace Game.Tests.Menu
             StaticData.playerName = "Kai";
             StaticData.SetStarOfMap(3, 2, 3);
             StaticData.UnlockHero(hero.TypeHero.heroFire);
+            int points = StaticData.GetPointUpgradeSkillHero(hero.TypeHero.heroFire); // never stored
             AudioManager.VolumeMusic = 0;
             BoardProfile board = Profile(out BoardConfirm confirm, out BoardNotice notice, out _);
             board.ShowBoard();
@@ -154,6 +155,7 @@ namespace Game.Tests.Menu
             Assert.Equal(345, StaticData.Gems);
             Assert.Equal("Kai", StaticData.playerName);
             Assert.Equal(0f, AudioManager.VolumeMusic);
+            Assert.Equal(points, StaticData.GetPointUpgradeSkillHero(hero.TypeHero.heroFire));
         }
     }
 }
