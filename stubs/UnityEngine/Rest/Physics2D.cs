@@ -34,13 +34,15 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        // Of several colliders, the one with the lowest z (nearest the camera) is returned, as in Unity.
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers)
         {
+            Collider2D found = null;
             foreach (Collider2D col in Colliders(layerMask))
             {
-                if (col.OverlapsCircle(point, radius)) return col;
+                if (col.OverlapsCircle(point, radius) && (found == null || col.transform.position.z < found.transform.position.z)) found = col;
             }
-            return null;
+            return found;
         }
 
         public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
