@@ -1,11 +1,10 @@
 /// <summary>
 /// Plays sounds and music by name at the global volumes, which are saved under "VolumeSound" and
-/// "VolumeMusic" (default 1, as in KeyPrefs). The clips are art that is not here, so playing
-/// keeps the name of the last sound and of the music track now playing.
+/// "VolumeMusic" (default 1, as in KeyPrefs). The clips are art that is not here, so a sound
+/// plays nothing and the music keeps only the name of the track now playing.
 /// </summary>
 public static class AudioManager
 {
-    public static string soundName { get; private set; }
     public static string musicName { get; private set; }
 
     public static float VolumeSound
@@ -22,7 +21,6 @@ public static class AudioManager
 
     public static void PlaySoundStatic(string name)
     {
-        soundName = name;
     }
 
     /// <summary>

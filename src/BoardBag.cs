@@ -1,37 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// The bag board. Tabs are numbered from 1 as in BoardRune: tab n shows allTabs[n-1] (the first is
-/// BoardBag_Rune) and masks every other tab.
+/// The bag board: the same tab board as BoardRune, its first tab BoardBag_Rune.
 /// </summary>
-public class BoardBag : MonoBehaviour
+public class BoardBag : BoardRune
 {
-    [SerializeField]
-    private GameObject[] allTabs;
-    [SerializeField]
-    private GameObject[] masks;
-
-    public int tab
-    {
-        set
-        {
-            for (int i = 0; i < allTabs.Length; i++)
-            {
-                allTabs[i].SetActive(i == value - 1);
-                if (i == value - 1)
-                {
-                    allTabs[i].GetComponent<ITab>().OnOpenTab();
-                }
-            }
-            for (int i = 0; i < masks.Length; i++)
-            {
-                masks[i].SetActive(i != value - 1);
-            }
-        }
-    }
-
-    public void OnOpenBoard()
-    {
-        tab = 1;
-    }
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public static class EffectType
 {
-    public const int BuffCrit = 3;
+    public const int BuffCrit = (int)CHARACTER_EFF.WEAKNESS_HIT;
 }

@@ -8,27 +8,19 @@ using language;
 /// </summary>
 public class Vip
 {
-    private static readonly Vip[] allVips =
-    {
-        //      level, hell fire reload (s), hero revival (s), pet upgrade price (%), tower build time (%)
-        new Vip(0, 0, 0, 0, 0),
-        new Vip(1, 2, 1, 0, 0),
-        new Vip(2, 4, 1, 2, 0),
-        new Vip(3, 6, 2, 4, 5),
-        new Vip(4, 8, 2, 6, 5),
-        new Vip(5, 10, 3, 8, 10),
-        new Vip(6, 12, 4, 10, 10),
-        new Vip(7, 14, 5, 12, 15),
-        new Vip(8, 16, 6, 14, 15),
-        new Vip(9, 18, 7, 16, 20),
-        new Vip(10, 20, 8, 18, 20),
-        new Vip(11, 25, 9, 20, 25),
-        new Vip(12, 30, 10, 25, 30),
-    };
+    // One value per VIP level, 0 to 12.
+    // Seconds off the 80 s hell-fire reload.
+    private static readonly int[] reduceTimesLoadHellFire = { 0, 2, 4, 6, 8, 10, 12, 14, 16, 18, 20, 25, 30 };
+    // Seconds off the hero's revival time.
+    private static readonly int[] reduceTimesRevival = { 0, 1, 1, 2, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
+    // Percent off the pet upgrade price.
+    private static readonly int[] reducePricesUpgradePet = { 0, 0, 2, 4, 6, 8, 10, 12, 14, 16, 18, 20, 25 };
+    // Percent off the tower build time.
+    private static readonly int[] reduceTimesBuildTower = { 0, 0, 0, 5, 5, 10, 10, 15, 15, 20, 20, 25, 30 };
 
     public static Vip GetVip(int level)
     {
-        return allVips[level];
+        return new Vip(level);
     }
 
     public static int levelCurrent
@@ -42,22 +34,15 @@ public class Vip
     }
 
     public readonly int level;
-    // Seconds off the 80 s hell-fire reload.
-    public readonly int reduceTimeLoadHellFire;
-    // Seconds off the hero's revival time.
-    public readonly int reduceTimeRevival;
-    // Percent off the pet upgrade price.
-    public readonly int reducePriceUpgradePet;
-    // Percent off the tower build time.
-    public readonly int reduceTimeBuildTower;
 
-    private Vip(int level, int reduceTimeLoadHellFire, int reduceTimeRevival, int reducePriceUpgradePet, int reduceTimeBuildTower)
+    public int reduceTimeLoadHellFire { get => reduceTimesLoadHellFire[level]; }
+    public int reduceTimeRevival { get => reduceTimesRevival[level]; }
+    public int reducePriceUpgradePet { get => reducePricesUpgradePet[level]; }
+    public int reduceTimeBuildTower { get => reduceTimesBuildTower[level]; }
+
+    private Vip(int level)
     {
         this.level = level;
-        this.reduceTimeLoadHellFire = reduceTimeLoadHellFire;
-        this.reduceTimeRevival = reduceTimeRevival;
-        this.reducePriceUpgradePet = reducePriceUpgradePet;
-        this.reduceTimeBuildTower = reduceTimeBuildTower;
     }
 
     public string GetName()

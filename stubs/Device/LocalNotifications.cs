@@ -6,15 +6,13 @@ namespace Device
 {
     public sealed class ScheduledNotification
     {
-        internal ScheduledNotification(int id, string title, string message, DateTime time)
+        internal ScheduledNotification(string title, string message, DateTime time)
         {
-            Id = id;
             Title = title;
             Message = message;
             Time = time;
         }
 
-        public int Id { get; private set; }
         public string Title { get; private set; }
         public string Message { get; private set; }
         /// <summary>Local time at which the device would show it.</summary>
@@ -24,19 +22,16 @@ namespace Device
     public static class LocalNotifications
     {
         static readonly List<ScheduledNotification> scheduled = new List<ScheduledNotification>();
-        static int lastId;
 
         static LocalNotifications()
         {
             UnityEngine.Engine.OnReset += () => scheduled.Clear();
         }
 
-        /// <summary>Schedules a notice at a local time; returns its id.</summary>
-        public static int Schedule(string title, string message, DateTime time)
+        /// <summary>Schedules a notice at a local time.</summary>
+        public static void Schedule(string title, string message, DateTime time)
         {
-            lastId++;
-            scheduled.Add(new ScheduledNotification(lastId, title, message, time));
-            return lastId;
+            scheduled.Add(new ScheduledNotification(title, message, time));
         }
 
         public static void CancelAll()

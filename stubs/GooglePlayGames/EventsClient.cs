@@ -17,9 +17,6 @@ namespace GooglePlayGames
             this.platform = platform;
         }
 
-        /// <summary>Stand-in only: the count of each event incremented so far.</summary>
-        public IReadOnlyDictionary<string, ulong> Counts => counts;
-
         public void FetchAllEvents(DataSource source, Action<ResponseStatus, List<IEvent>> callback)
         {
             if (!platform.IsAuthenticated())

@@ -98,9 +98,6 @@ namespace GooglePlayGames
         /// <summary>Stand-in only: times the leaderboards screen was shown.</summary>
         public int LeaderboardUIShown { get; private set; }
 
-        /// <summary>Stand-in only: where the achievement pop-ups are placed.</summary>
-        public Gravity GravityForPopups { get; private set; } = Gravity.TOP;
-
         internal string UserId => authenticated ? userId : "";
 
         internal string UserName => authenticated ? userName : "";
@@ -121,52 +118,44 @@ namespace GooglePlayGames
             authenticated = false;
         }
 
+        /// <summary>No pop-up is shown, so where they go does not matter.</summary>
         public void SetGravityForPopups(Gravity gravity)
         {
-            GravityForPopups = gravity;
         }
 
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
-            if (!authenticated)
-            {
-                callback?.Invoke(false);
-                return;
-            }
-            double old;
-            if (!achievements.TryGetValue(achievementID, out old) || progress > old)
-            {
-                achievements[achievementID] = progress;
-            }
-            callback?.Invoke(true);
+            KeepBest(achievements, achievementID, progress, callback);
         }
 
         public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
         {
-            if (!authenticated)
+            if (authenticated)
             {
-                callback?.Invoke(false);
-                return;
+                int old;
+                achievementSteps.TryGetValue(achievementID, out old);
+                achievementSteps[achievementID] = old + steps;
             }
-            int old;
-            achievementSteps.TryGetValue(achievementID, out old);
-            achievementSteps[achievementID] = old + steps;
-            callback?.Invoke(true);
+            callback?.Invoke(authenticated);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            if (!authenticated)
+            KeepBest(scores, board, score, callback);
+        }
+
+        /// <summary>While signed in, keeps the highest value reported for the id; callback tells whether it was taken.</summary>
+        void KeepBest<T>(Dictionary<string, T> best, string id, T value, Action<bool> callback) where T : IComparable<T>
+        {
+            if (authenticated)
             {
-                callback?.Invoke(false);
-                return;
+                T old;
+                if (!best.TryGetValue(id, out old) || value.CompareTo(old) > 0)
+                {
+                    best[id] = value;
+                }
             }
-            long old;
-            if (!scores.TryGetValue(board, out old) || score > old)
-            {
-                scores[board] = score;
-            }
-            callback?.Invoke(true);
+            callback?.Invoke(authenticated);
         }
 
         public void ShowAchievementsUI()

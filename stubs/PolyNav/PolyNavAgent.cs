@@ -7,13 +7,10 @@ public class PolyNavAgent : MonoBehaviour
     /// <summary>Arrival is reported within this distance of the goal.</summary>
     public float stoppingDistance = 0.1f;
 
-    /// <summary>Speed used when MaxSpeed is not set.</summary>
-    public float maxSpeed = 3.5f;
-
-    /// <summary>Read every frame, so a slow acts at once; null means maxSpeed.</summary>
+    /// <summary>Read every frame, so a slow acts at once.</summary>
     public Func<float> MaxSpeed;
 
-    /// <summary>Read every frame; false holds the agent in place (stun, freeze); null means true.</summary>
+    /// <summary>Read every frame; false holds the agent in place (stun, freeze).</summary>
     public Func<bool> canMove;
 
     /// <summary>Told the corner the agent walks to, every frame it moves (for facing).</summary>
@@ -62,13 +59,13 @@ public class PolyNavAgent : MonoBehaviour
 
     void Update()
     {
-        if (!moving || (canMove != null && !canMove()))
+        if (!moving || !canMove())
         {
             currentSpeed = 0;
             return;
         }
-        float speed = MaxSpeed != null ? MaxSpeed() : maxSpeed;
-        nextPos?.Invoke(endPoint);
+        float speed = MaxSpeed();
+        nextPos(endPoint);
 
         Vector2 position = transform.position;
         Vector2 toGoal = endPoint - position;

@@ -17,10 +17,5 @@ namespace Spine
         public string Name { get; }
 
         public float Duration { get; set; }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }

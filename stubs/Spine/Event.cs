@@ -12,10 +12,5 @@ namespace Spine
         public EventData Data { get; }
 
         public float Time { get; }
-
-        public override string ToString()
-        {
-            return Data.Name;
-        }
     }
 }

@@ -1,5 +1,4 @@
-// Stand-in for spine-csharp's ExposedList<T>: a growable array whose items are exposed, enumerable.
-using System;
+// Stand-in for spine-csharp's ExposedList<T>: a growable list of items, enumerable.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -7,24 +6,16 @@ namespace Spine
 {
     public class ExposedList<T> : IEnumerable<T>
     {
-        public T[] Items = new T[0];
-        public int Count;
+        readonly List<T> items = new List<T>();
 
-        public void Add(T item)
+        internal void Add(T item)
         {
-            if (Count == Items.Length)
-            {
-                Array.Resize(ref Items, Math.Max(4, Count * 2));
-            }
-            Items[Count++] = item;
+            items.Add(item);
         }
 
         public IEnumerator<T> GetEnumerator()
         {
-            for (int i = 0; i < Count; i++)
-            {
-                yield return Items[i];
-            }
+            return items.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

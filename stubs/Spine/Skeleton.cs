@@ -36,7 +36,7 @@ namespace Spine
             Slot slot;
             if (!slots.TryGetValue(slotName, out slot))
             {
-                slot = new Slot(slotName);
+                slot = new Slot();
                 slots.Add(slotName, slot);
             }
             return slot;

@@ -6,8 +6,8 @@ namespace Spine
 {
     public class SkeletonData
     {
-        /// <summary>Stand-in only: duration of an animation nobody defined.</summary>
-        public const float DefaultDuration = 1f;
+        /// <summary>Duration of an animation nobody defined.</summary>
+        const float DefaultDuration = 1f;
 
         readonly ExposedList<Animation> animations = new ExposedList<Animation>();
         readonly Dictionary<string, EventData> events = new Dictionary<string, EventData>();

@@ -9,10 +9,5 @@ namespace Spine
         }
 
         public string Name { get; }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 }

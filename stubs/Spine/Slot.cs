@@ -3,21 +3,9 @@ namespace Spine
 {
     public class Slot
     {
-        readonly string name;
-
-        public Slot(string name)
-        {
-            this.name = name;
-        }
-
         public float R { get; set; } = 1;
         public float G { get; set; } = 1;
         public float B { get; set; } = 1;
         public float A { get; set; } = 1;
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 }

@@ -15,18 +15,15 @@ namespace Spine
         /// <summary>Track time at which the track is cleared (set for empty animations).</summary>
         internal float trackEnd = float.MaxValue;
 
-        internal TrackEntry(int trackIndex, Animation animation, bool loop)
+        internal TrackEntry(Animation animation, bool loop)
         {
-            TrackIndex = trackIndex;
             Animation = animation;
             Loop = loop;
         }
 
-        public int TrackIndex { get; }
-
         public Animation Animation { get; }
 
-        public bool Loop { get; set; }
+        public bool Loop { get; }
 
         public float TimeScale { get; set; } = 1;
 
@@ -35,11 +32,6 @@ namespace Spine
         public float MixTime { get; set; }
 
         /// <summary>Seconds the entry has played, scaled by the time scales.</summary>
-        public float TrackTime { get; set; }
-
-        public override string ToString()
-        {
-            return Animation.Name;
-        }
+        internal float TrackTime { get; set; }
     }
 }

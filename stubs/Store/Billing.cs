@@ -34,20 +34,15 @@ namespace Store
     public static class Billing
     {
         /// <summary>The store console's product listing: the products of the game's PurchaseID.</summary>
-        static Dictionary<string, ProductMetadata> DefaultCatalogue()
+        static readonly Dictionary<string, ProductMetadata> catalogue = new Dictionary<string, ProductMetadata>
         {
-            return new Dictionary<string, ProductMetadata>
-            {
-                { "handfull.of.gems.01", new ProductMetadata("$0.99", 0.99m, "USD") },
-                { "bag.of.gem.02", new ProductMetadata("$4.99", 4.99m, "USD") },
-                { "mountain.of.gems.03", new ProductMetadata("$9.99", 9.99m, "USD") },
-                { "unlock_board_pets", new ProductMetadata("$1.99", 1.99m, "USD") },
-                { "unlock_pet_machine", new ProductMetadata("$2.99", 2.99m, "USD") },
-                { "unlock_heroes_scorch.blaze", new ProductMetadata("$2.99", 2.99m, "USD") },
-            };
-        }
-
-        static Dictionary<string, ProductMetadata> catalogue = DefaultCatalogue();
+            { "handfull.of.gems.01", new ProductMetadata("$0.99", 0.99m, "USD") },
+            { "bag.of.gem.02", new ProductMetadata("$4.99", 4.99m, "USD") },
+            { "mountain.of.gems.03", new ProductMetadata("$9.99", 9.99m, "USD") },
+            { "unlock_board_pets", new ProductMetadata("$1.99", 1.99m, "USD") },
+            { "unlock_pet_machine", new ProductMetadata("$2.99", 2.99m, "USD") },
+            { "unlock_heroes_scorch.blaze", new ProductMetadata("$2.99", 2.99m, "USD") },
+        };
         /// <summary>The app's declared products and their kinds.</summary>
         static readonly Dictionary<string, ProductType> declared = new Dictionary<string, ProductType>();
         /// <summary>Non-consumables bought on this store account (what a restore returns).</summary>
@@ -108,19 +103,11 @@ namespace Store
             payments[productId] = count + 1;
         }
 
-        /// <summary>Stand-in only, for a test: lists (or relists) a product at a price.</summary>
-        public static void SetProduct(string productId, string localizedPriceString, decimal localizedPrice, string isoCurrencyCode)
-        {
-            catalogue[productId] = new ProductMetadata(localizedPriceString, localizedPrice, isoCurrencyCode);
-        }
-
-        /// <summary>Stand-in only, for a test: a new store account (no payments, nothing owned, the
-        /// default listing).</summary>
+        /// <summary>Stand-in only, for a test: a new store account (no payments, nothing owned).</summary>
         public static void ResetAccount()
         {
             payments.Clear();
             owned.Clear();
-            catalogue = DefaultCatalogue();
         }
     }
 }

@@ -5,8 +5,7 @@ using UnityEngine;
 namespace Game.Tests.Boards
 {
     /// <summary>
-    /// Base of the menu-board tests: builds a board's objects as its scene holds them, and the
-    /// menu's MenuManager that keeps gems and crystals.
+    /// Base of the menu-board tests: builds a board's objects as its scene holds them.
     /// </summary>
     public abstract class BoardTest : GameTest
     {
@@ -91,13 +90,6 @@ namespace Game.Tests.Boards
                 }
             }
             return go.AddComponent(type);
-        }
-
-        /// <summary>The menu scene's MenuManager, whose processing board shows while a purchase runs.</summary>
-        protected static MenuManager Menu()
-        {
-            Board processing = MakeInactive<Board>("processing");
-            return Build<MenuManager>(null, ("processing", processing));
         }
 
         /// <summary>A rune asset of one kind and level whose only stat is stat (e.g. "damage").</summary>

@@ -128,7 +128,7 @@ namespace Game.Tests.Boards
             PopupSell popup = Build<PopupSell>(null, ("boardBag_Rune", tab));
             popup.gameObject.SetActive(false);
             Set(tab, "popupSell", popup);
-            Set(bagObj.AddComponent<BoardBag>(), "allTabs", new[] { tab.gameObject });
+            Set(bagObj.AddComponent<BoardBag>(), "allTabRunes", new[] { tab.gameObject });
             Wire(bagObj.GetComponent<BoardBag>());
             tab.RunCache();
 

@@ -6,12 +6,6 @@ namespace Game.Tests.Boards
 {
     public class ShopTests : BoardTest
     {
-        public override void Dispose()
-        {
-            Billing.ResetAccount(); // the store account outlives the device: forget what these tests bought
-            base.Dispose();
-        }
-
         static ItemGemsShop GemPack(string productId)
         {
             ItemGemsShop pack = Build<ItemGemsShop>(null, ("bonus", 100), ("bonusVipCoin", 400));

@@ -5,11 +5,6 @@ namespace Game.Tests.Boards
 {
     public class StarVipTests : BoardTest
     {
-        static Armorial Badge()
-        {
-            return Build<Armorial>(null, ("badges", new GameObject[13]));
-        }
-
         [Fact]
         public void StarBoardCountsTheStarsOfEachDifficulty()
         {

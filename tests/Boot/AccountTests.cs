@@ -127,7 +127,7 @@ namespace Game.Tests.Boot
             PlayerPrefs.SetInt("MapCurrent", 12);
             BackupStruct backup = new BackupStruct();
             backup.LoadFromDevice();
-            Store("Backup/p-5", backup);
+            Upload("Backup/p-5", backup);
             PlayerPrefs.DeleteAll();
             BoardConfirm confirm = Confirm();
             Board processing = MakeInactive<Board>();

@@ -30,56 +30,34 @@ namespace Game.Tests.Level
         /// <summary>
         /// The cannon (each level and branch step 100, range 2): looks 1-5 have a skeleton and a
         /// barrel whose shot fires no cannonball here; look 4's skeleton plays the around attack on
-        /// track 1 ("around", 1 s, blow "aroundHit" at 0.8 s). Registered as TowerKind registers.
+        /// track 1 ("around", 1 s, blow "aroundHit" at 0.8 s).
         /// </summary>
         static void CannonKind()
         {
-            GameObject go = Inactive("towerCannon");
-            Tower_Data data = go.AddComponent<Tower_Data>();
-            Set(data, "typeTower", TypeTower.towerCannon);
-            Set(data, "datas", Levels(3));
-            Set(data, "datasExtra1", Levels(2));
-            Set(data, "datasExtra2", Levels(2));
-            GameObject[] looks = new GameObject[6];
+            GameObject go = TowerKind<TowerCannon_Action, TowerCannon_Control, Tower_Sub>(TypeTower.towerCannon, Levels(3), Levels(2), Levels(2));
             TowerCannon_Level[] barrels = new TowerCannon_Level[5];
             SkeletonAnimation[] skeletons = new SkeletonAnimation[6];
-            for (int i = 0; i < looks.Length; i++)
+            for (int i = 1; i < skeletons.Length; i++)
             {
-                looks[i] = Obj("level" + i, go, false);
-                if (i == 0) continue;
-                skeletons[i] = looks[i].AddComponent<SkeletonAnimation>();
+                skeletons[i] = go.transform.Find("level" + i).gameObject.AddComponent<SkeletonAnimation>();
                 if (i == 4) skeletons[i].skeletonDataAsset = Skeleton("around", 1, ("aroundHit", 0.8f));
-                barrels[i - 1] = looks[i].AddComponent<TowerCannon_Level>();
+                barrels[i - 1] = skeletons[i].gameObject.AddComponent<TowerCannon_Level>();
                 Set(barrels[i - 1], "skeletonAnimation", skeletons[i]);
                 Set(barrels[i - 1], "stateIdle", "idle");
                 Set(barrels[i - 1], "stateAttack", "attack");
                 Set(barrels[i - 1], "eventAttacks", new string[0]);
             }
             LayerMask enemies = 1 << EnemyLayer;
-            TowerCannon_Action action = go.AddComponent<TowerCannon_Action>();
+            TowerCannon_Action action = go.GetComponent<TowerCannon_Action>();
             Set(action, "layerOpp", enemies);
             action.ListCanAttack.Add(TypeCharacterMove.run);
             Set(action, "towerCannon_Levels", barrels);
-            Set(go.AddComponent<Tower_Display>(), "towerWithLevels", looks);
-            go.AddComponent<Tower_HellFire>();
-            go.AddComponent<Tower_Activation>();
             TowerCannon_AroundAttack around = go.AddComponent<TowerCannon_AroundAttack>();
             Set(around, "layerOpp", enemies);
             Set(around, "skeletonAnimation", skeletons[4]);
             Set(around, "stateSuperAttack", "around");
             Set(around, "eventSuperAttack", "aroundHit");
             Set(go.AddComponent<TowerCannon_SuperRocket>(), "skeletonAnimation", skeletons[5]);
-            go.AddComponent<TowerCannon_Control>();
-            go.AddComponent<Tower_Sub>();
-            go.AddComponent<TowerAddition>();
-            Resources.Register("Towers/towerCannon", go);
-            TowerDatabase database = ScriptableObject.CreateInstance<TowerDatabase>();
-            database.dataInit = Levels(1)[0];
-            database.towerSource = go;
-            Resources.Register("towerCannon", database);
-            TowerUpgradeInGame upgrade = ScriptableObject.CreateInstance<TowerUpgradeInGame>();
-            upgrade.showInfObj = Inactive("info");
-            Resources.Register("towerCannon", upgrade);
         }
 
         ITower BuildUpToBranchFour(TowerLand land, getTower.AdditionTowerManager tray)
@@ -108,9 +86,7 @@ namespace Game.Tests.Level
             TowerLand land = Land(LandPoint);
             getTower.AdditionTowerManager tray = TowerTray(TypeTower.towerCannon, 3, new Vector3(6, -4));
             Engine.Tick(1 / 30f);
-            GameObject enemy = Control.CreateEnemy(0);
-            enemy.transform.position = LandPoint + new Vector3(0.6f, 0);
-            enemy.GetComponent<IEnemy>().Init();
+            GameObject enemy = EnemyAt(LandPoint + new Vector3(0.6f, 0));
             Character_Control enemyHealth = enemy.GetComponent<Character_Control>();
 
             ITower cannon = BuildUpToBranchFour(land, tray);

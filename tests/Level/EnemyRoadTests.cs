@@ -11,14 +11,6 @@ namespace Game.Tests.Level
             return System.Array.FindAll(Object.FindObjectsOfType<Enemy_Sub>(), e => e.enemyData.index == index);
         }
 
-        void CallFirstWave()
-        {
-            Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
-            NextWave_Handle marker = Spawn.fistNextWave.GetComponent<NextWave_Handle>();
-            marker.OnClickNextWave();
-            marker.OnClickNextWave();
-        }
-
         // Enemy 15 stays away once the devil hero is open; later groups keep the roads planned for them.
         [Fact]
         public void SkippedEnemyFifteenLeavesLaterGroupsOnTheirOwnRoads()
@@ -73,10 +65,6 @@ namespace Game.Tests.Level
             Resources.Register("Enemies/Enemy1", go);
             Waves(1, new[] { (1, 1) });
             StartLevel(map: 1, waves: true);
-            // The main camera's shake part, which the spawn shakes.
-            mainCamera.Camera_Vibrate shake = MainCamera.gameObject.AddComponent<mainCamera.Camera_Vibrate>();
-            Set(shake, "cameraObj", Obj("shake", MainCamera.gameObject));
-            Set(MainCamera.GetComponent<mainCamera.Camera_Control>(), "camera_Vibrate", shake);
 
             CallFirstWave();
             Assert.True(RunUntil(() => OfKind(1).Length == 1, 3));

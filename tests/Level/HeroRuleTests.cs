@@ -14,8 +14,8 @@ namespace Game.Tests.Level
             GameObject go = ArmyUnit<R>(type.ToString(), skeleton);
             go.AddComponent<hero.Hero_Attack>();
             go.AddComponent<hero.Hero_AutoHeal>();
-            Set(go.AddComponent<hero.Hero_IdleAction>(), "body", go.transform.Find("body"));
-            Set(go.AddComponent<Character_ShowRanger>(), "rangerRenderer", Sprite(go, "ranger"));
+            IdleAction<hero.Hero_IdleAction>(go);
+            ShowRanger(go);
             SkillHero skills = new SkillHero { hero_Skill1 = go.AddComponent<S>(), hero_Skill2 = go.AddComponent<hero.Hero_Skill>() };
             foreach (hero.Hero_Skill skill in new[] { skills.hero_Skill1, skills.hero_Skill2 })
                 Set(skill, "effSkill", Obj("effSkill", go, false).AddComponent<Effect>().gameObject);
@@ -35,13 +35,6 @@ namespace Game.Tests.Level
             return (S)skills.hero_Skill1;
         }
 
-        GameObject SpawnHero()
-        {
-            BuildHeroUi();
-            Assert.True(RunUntil(() => HeroUi.hero != null && HeroUi.hero.activeSelf, 3));
-            return HeroUi.hero;
-        }
-
         // The devil's counter (a tenth of a blow back to the attacker) comes with skill 2 past level 13.
         [Theory]
         [InlineData(13, 0)]
@@ -55,9 +48,7 @@ namespace Game.Tests.Level
             StartLevel(map: 5, waves: true);
             Character_Control devil = SpawnHero().GetComponent<Character_Control>();
 
-            GameObject enemy = Control.CreateEnemy(0);
-            enemy.transform.position = HeroPoint + new Vector3(0.6f, 0);
-            enemy.GetComponent<IEnemy>().Init();
+            GameObject enemy = EnemyAt(HeroPoint + new Vector3(0.6f, 0));
             Assert.True(RunUntil(() => devil.Hp < 1000, 3));
             Assert.Equal(900f, devil.Hp);
             Assert.Equal(500 - counter, enemy.GetComponent<Character_Control>().Hp);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using mainCamera;
 using Spine.Unity;
 using showInfo;
 using TMPro;
@@ -8,6 +7,7 @@ using towerLand;
 using UnityEngine;
 using UnityEngine.Events;
 using upgradeTowerInGame;
+using Xunit;
 
 namespace Game.Tests.Level
 {
@@ -19,7 +19,7 @@ namespace Game.Tests.Level
     /// (enemies, wave data, towers, heroes, pets) are made and registered by the methods below.
     /// Shared with other test writers: derive from it, do not edit it.
     /// </summary>
-    public abstract class LevelScene : GameTest
+    public abstract class LevelScene : LevelParts
     {
         // Road of the map, left to right (main camera space); the main camera looks at (0, 0).
         protected static readonly Vector3 RoadStart = new Vector3(-8, 0), RoadEnd = new Vector3(8, 0);
@@ -38,7 +38,7 @@ namespace Game.Tests.Level
         protected GamePlay_Control Control;
         protected GamePlay_SpawnEnemy Spawn;
         protected GamePlay_EndGame EndGame;
-        protected TextMeshPro HealthyText, MoneyText, WavesText, EnemiesText;
+        protected TextMeshPro HealthyText, MoneyText, WavesText;
         protected map.Map_Sub Map;
         protected GetObject Picker;
         protected SelectTower Selector;
@@ -62,8 +62,8 @@ namespace Game.Tests.Level
             GameSetup.gameMode = mode;
             GameSetup.level = level;
 
-            MainCamera = BuildCamera("main", new Vector3(0, 0, -10), true);
-            UiCamera = BuildCamera("ui", UiOffset + new Vector3(0, 0, -10), false);
+            MainCamera = LevelCamera("main", new Vector3(0, 0, -10), true);
+            UiCamera = LevelCamera("ui", UiOffset + new Vector3(0, 0, -10), false);
             BuildEffects();
             BuildNextWaveSettings();
             BuildMap();
@@ -71,27 +71,10 @@ namespace Game.Tests.Level
 
             GameObject gamePlay = Inactive("GamePlay");
             gamePlay.AddComponent<GamePlay_Data>();
-            GamePlay_Display display = gamePlay.AddComponent<GamePlay_Display>();
-            HealthyText = Text(gamePlay, "healthy");
-            MoneyText = Text(gamePlay, "money");
-            WavesText = Text(gamePlay, "waves");
-            EnemiesText = Text(gamePlay, "enemies");
-            Set(display, "textCountHealthy", HealthyText);
-            Set(display, "textCountMoney", MoneyText);
-            Set(display, "textCountWaves", WavesText);
-            Set(display, "textCountEnemies", EnemiesText);
-            Set(display, "textCountMap", Text(gamePlay, "map"));
-            Set(display, "hintNextWaveObj", Obj("hintNextWave", gamePlay, false));
-            Set(display, "final", Obj("final", gamePlay, false));
-            Set(display, "sosObj", Obj("sos", gamePlay, false));
-            Set(display, "animatorUI", Obj("ui", gamePlay).AddComponent<Animator>());
-            Set(display, "animHealthy", Obj("animHealthy", gamePlay).AddComponent<Animator>());
-            Set(display, "animMoney", Obj("animMoney", gamePlay).AddComponent<Animator>());
-            GameObject bgWaves = Obj("bgWaves", gamePlay);
-            bgWaves.AddComponent<SpriteRenderer>();
-            UIButton.ButtonAvatar avatar = bgWaves.AddComponent<UIButton.ButtonAvatar>();
-            Set(avatar, "sprites", new[] { new Sprite(), new Sprite(), new Sprite() });
-            Set(display, "bgWaves", avatar);
+            GamePlay_Display display = Display(gamePlay);
+            HealthyText = Get<TextMeshPro>(display, "textCountHealthy");
+            MoneyText = Get<TextMeshPro>(display, "textCountMoney");
+            WavesText = Get<TextMeshPro>(display, "textCountWaves");
             Set(gamePlay.AddComponent<GamePlay_GameState>(), "circleUpgradeTower_Setup", Circle.GetComponent<CircleUpgradeTower_Setup>());
             if (waves)
             {
@@ -171,28 +154,6 @@ namespace Game.Tests.Level
             return Obj(name, parent, active).AddComponent<SpriteRenderer>();
         }
 
-        Camera BuildCamera(string name, Vector3 position, bool main)
-        {
-            GameObject go = Inactive(name + " camera");
-            go.transform.position = position;
-            Camera camera = go.AddComponent<Camera>();
-            go.AddComponent<CameraManager>().nameCamera = name;
-            if (main)
-            {
-                go.tag = "MainCamera";
-                Camera_Move move = go.AddComponent<Camera_Move>();
-                move.cameraView = camera;
-                Set(move, "bounds", new Bounds(Vector3.zero, new Vector3(200, 200)));
-                Camera_Zoom zoom = go.AddComponent<Camera_Zoom>();
-                Set(zoom, "cameraView", camera);
-                Set(zoom, "zoomSize", new ZoomSize { min = 3 });
-                go.AddComponent<Camera_Control>();
-                go.AddComponent<Camera_Sub>();
-            }
-            go.SetActive(true);
-            return camera;
-        }
-
         /// <summary>
         /// CallEffect's pool: the indices the code calls, each a blank effect (index 5 pops the
         /// gold text), then the effects called by name.
@@ -267,7 +228,8 @@ namespace Game.Tests.Level
             go.SetActive(true);
         }
 
-        static T Item<T>(GameObject parent, string name) where T : ItemUpgradeTower
+        /// <summary>A ring item button on the UI layer, with its action, reset and lock (and, to confirm, its confirm look and event).</summary>
+        protected static T Item<T>(GameObject parent, string name) where T : ItemUpgradeTower
         {
             GameObject go = Obj(name, parent);
             go.layer = UiLayer;
@@ -499,6 +461,25 @@ namespace Game.Tests.Level
             return data;
         }
 
+        /// <summary>Waits for the first wave's marker and taps it twice (preview, then call); returns the marker.</summary>
+        protected NextWave_Handle CallFirstWave()
+        {
+            Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
+            NextWave_Handle marker = Spawn.fistNextWave.GetComponent<NextWave_Handle>();
+            marker.OnClickNextWave();
+            marker.OnClickNextWave();
+            return marker;
+        }
+
+        /// <summary>An enemy of kind 0 made by the level and set going at the point.</summary>
+        protected GameObject EnemyAt(Vector3 position)
+        {
+            GameObject enemy = Control.CreateEnemy(0);
+            enemy.transform.position = position;
+            enemy.GetComponent<IEnemy>().Init();
+            return enemy;
+        }
+
         /// <summary>
         /// A walking enemy kind, registered as the prefab "Enemies/Enemy&lt;index&gt;" (the spawner loads
         /// the folder) and its data as "EnemyData/Enemy&lt;index&gt;". With melee it attacks army units
@@ -625,19 +606,29 @@ namespace Game.Tests.Level
         /// </summary>
         protected getTower.AdditionTowerManager TowerTray(TypeTower type, int towerIndex, Vector3 atScreenPoint)
         {
-            GameObject slot = Inactive("tray " + type);
-            slot.transform.position = UiOffset + atScreenPoint;
-            slot.AddComponent<BoxCollider2D>().size = Vector2.one;
+            GameObject slot = Slot("tray " + type, atScreenPoint);
             getTower.AdditionTowerManager tray = slot.AddComponent<getTower.AdditionTowerManager>();
             Set(tray, "towerIndex", towerIndex);
             Set(tray, "cameraView", UiCamera);
             Set(tray, "selectedObj", Obj("selected", slot, false));
             Set(tray, "costText", Text(slot, "cost"));
-            Set(tray, "icon", Obj("icon", slot).AddComponent<SpriteRenderer>());
+            Set(tray, "icon", Sprite(slot, "icon"));
             Set(tray, "lockObj", Obj("lock", slot, false));
             Set(tray, "TypeTower", type);
             slot.SetActive(true);
             return tray;
+        }
+
+        /// <summary>
+        /// A tray slot the player presses or drags from: a collider at a point of the UI camera's
+        /// view, inactive until the tray's parts are set.
+        /// </summary>
+        protected static GameObject Slot(string name, Vector3 atScreenPoint)
+        {
+            GameObject slot = Inactive(name);
+            slot.transform.position = UiOffset + atScreenPoint;
+            slot.AddComponent<BoxCollider2D>().size = Vector2.one;
+            return slot;
         }
 
         /// <summary>Tower data of one level: price, range, damage, attack time.</summary>
@@ -658,20 +649,31 @@ namespace Game.Tests.Level
         /// </summary>
         protected static GameObject TowerKind(TypeTower type, TowerData[] levels, TowerData[] branch4, TowerData[] branch5)
         {
+            return TowerKind<Tower_Action, Tower_Control, Tower_Sub>(type, levels, branch4, branch5);
+        }
+
+        /// <summary>
+        /// TowerKind for a kind whose action (A), control (C) and sub (S) parts are its own; the
+        /// caller sets their fields and adds the kind's other parts. Its looks are the children
+        /// "level0" (none) to "level5".
+        /// </summary>
+        protected static GameObject TowerKind<A, C, S>(TypeTower type, TowerData[] levels, TowerData[] branch4, TowerData[] branch5)
+            where A : Component where C : Component where S : Component
+        {
             GameObject go = Inactive(type.ToString());
             Tower_Data data = go.AddComponent<Tower_Data>();
             Set(data, "typeTower", type);
             Set(data, "datas", levels);
             Set(data, "datasExtra1", branch4);
             Set(data, "datasExtra2", branch5);
-            go.AddComponent<Tower_Action>();
+            go.AddComponent<A>();
             GameObject[] looks = new GameObject[6];
             for (int i = 0; i < looks.Length; i++) looks[i] = Obj("level" + i, go, false);
             Set(go.AddComponent<Tower_Display>(), "towerWithLevels", looks);
             go.AddComponent<Tower_HellFire>();
             go.AddComponent<Tower_Activation>();
-            go.AddComponent<Tower_Control>();
-            go.AddComponent<Tower_Sub>();
+            go.AddComponent<C>();
+            go.AddComponent<S>();
             go.AddComponent<TowerAddition>();
             Resources.Register("Towers/" + type, go);
 
@@ -717,36 +719,14 @@ namespace Game.Tests.Level
             unit.AddComponent<AdditionMoveSoldier>();
             Resources.Register("Soldiers/soldier", unit);
 
-            TowerData[] towerLevels = { TowerLevel(70, 2, 0, 10), TowerLevel(110, 2, 0, 10), TowerLevel(160, 2, 0, 10) };
-            GameObject go = Inactive("towerSoldier");
-            Tower_Data data = go.AddComponent<Tower_Data>();
-            Set(data, "typeTower", TypeTower.towerSoldier);
-            Set(data, "datas", towerLevels);
-            Set(data, "datasExtra1", new[] { TowerLevel(250, 2, 0, 10) });
-            Set(data, "datasExtra2", new[] { TowerLevel(250, 2, 0, 10) });
-            Set(go.AddComponent<TowerSoldier_Action>(), "soldierSource", unit);
+            GameObject go = TowerKind<TowerSoldier_Action, TowerSoldier_Control, TowerSoldier_Sub>(TypeTower.towerSoldier,
+                new[] { TowerLevel(70, 2, 0, 10), TowerLevel(110, 2, 0, 10), TowerLevel(160, 2, 0, 10) },
+                new[] { TowerLevel(250, 2, 0, 10) }, new[] { TowerLevel(250, 2, 0, 10) });
+            Set(go.GetComponent<TowerSoldier_Action>(), "soldierSource", unit);
             TowerSoldier_DataSoldier soldierData = go.AddComponent<TowerSoldier_DataSoldier>();
             Set(soldierData, "datas", new[] { levels[0], levels[1], levels[2] });
             Set(soldierData, "datasExtra1", new[] { levels[3] });
             Set(soldierData, "datasExtra2", new[] { levels[4] });
-            GameObject[] looks = new GameObject[6];
-            for (int i = 0; i < looks.Length; i++) looks[i] = Obj("level" + i, go, false);
-            Set(go.AddComponent<Tower_Display>(), "towerWithLevels", looks);
-            go.AddComponent<Tower_HellFire>();
-            go.AddComponent<Tower_Activation>();
-            go.AddComponent<TowerSoldier_Control>();
-            go.AddComponent<TowerSoldier_Sub>();
-            go.AddComponent<TowerAddition>();
-            Resources.Register("Towers/towerSoldier", go);
-
-            TowerDatabase database = ScriptableObject.CreateInstance<TowerDatabase>();
-            database.dataInit = towerLevels[0];
-            database.towerSource = go;
-            database.voice = "TowerSoldier_Voice";
-            Resources.Register("towerSoldier", database);
-            TowerUpgradeInGame upgrade = ScriptableObject.CreateInstance<TowerUpgradeInGame>();
-            upgrade.showInfObj = Inactive("towerSoldier info");
-            Resources.Register("towerSoldier", upgrade);
             return go;
         }
 
@@ -770,19 +750,19 @@ namespace Game.Tests.Level
             return go;
         }
 
-        static void Attack<A>(GameObject go) where A : Army_Attack
+        protected static void Attack<A>(GameObject go) where A : Army_Attack
         {
             A attack = go.AddComponent<A>();
             Set(attack, "layerOpp", (LayerMask)(1 << EnemyLayer));
             Set(attack, "listCanAttack", new List<TypeCharacterMove> { TypeCharacterMove.run });
         }
 
-        static void IdleAction<I>(GameObject go) where I : Army_ActionIdle
+        protected static void IdleAction<I>(GameObject go) where I : Army_ActionIdle
         {
             Set(go.AddComponent<I>(), "body", go.transform.Find("body"));
         }
 
-        static void ShowRanger(GameObject go)
+        protected static void ShowRanger(GameObject go)
         {
             Set(go.AddComponent<Character_ShowRanger>(), "rangerRenderer", Sprite(go, "ranger"));
         }
@@ -909,6 +889,14 @@ namespace Game.Tests.Level
             Set(HeroUi, "additionSkillHeros", HeroSkillTrays);
             go.SetActive(true);
             RunCache(HeroUi.LoadCache);
+        }
+
+        /// <summary>Builds the hero's panel and waits for the hero to stand on the map.</summary>
+        protected GameObject SpawnHero()
+        {
+            BuildHeroUi();
+            Assert.True(RunUntil(() => HeroUi.hero != null && HeroUi.hero.activeSelf, 3));
+            return HeroUi.hero;
         }
 
         /// <summary>

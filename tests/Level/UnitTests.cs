@@ -5,13 +5,11 @@ namespace Game.Tests.Level
 {
     public class UnitTests : LevelScene
     {
-        GameObject SpawnHero()
+        GameObject SpawnKnight()
         {
             Knight(HeroStats());
             StartLevel(map: 5);
-            BuildHeroUi();
-            Assert.True(RunUntil(() => HeroUi.hero != null && HeroUi.hero.activeSelf, 3));
-            return HeroUi.hero;
+            return SpawnHero();
         }
 
         static string Playing(GameObject unit)
@@ -27,7 +25,7 @@ namespace Game.Tests.Level
         [Fact]
         public void HeroSpawnsMovesWhereDroppedAndRespawnsWhereItFell()
         {
-            GameObject hero = SpawnHero();
+            GameObject hero = SpawnKnight();
             IHero iHero = hero.GetComponent<IHero>();
             Assert.True(Near(hero, HeroPoint));
             Assert.Equal(1000f, hero.GetComponent<Character_Control>().Hp);
@@ -48,7 +46,7 @@ namespace Game.Tests.Level
         [Fact]
         public void SkillButtonFiresTheSkillOnItsAnimationEventThenReloads()
         {
-            GameObject hero = SpawnHero();
+            GameObject hero = SpawnKnight();
             Character_Control control = hero.GetComponent<Character_Control>();
             hero.HeroKnight_Skill1 shield = hero.GetComponent<hero.HeroKnight_Skill1>();
             AdditionSkillHero button = HeroSkillTrays[0];
@@ -153,13 +151,9 @@ namespace Game.Tests.Level
             EnemyKind(0, melee: true, damage: 100, skeleton: Skeleton("attack", 0.6f, ("hit", 0.4f)));
             Waves(5, new[] { (0, 1) });
             StartLevel(map: 5, waves: true);
-            BuildHeroUi();
-            Assert.True(RunUntil(() => HeroUi.hero != null && HeroUi.hero.activeSelf, 3));
-            Character_Control hero = HeroUi.hero.GetComponent<Character_Control>();
+            Character_Control hero = SpawnHero().GetComponent<Character_Control>();
 
-            GameObject enemy = Control.CreateEnemy(0);
-            enemy.transform.position = HeroPoint + new Vector3(0.6f, 0);
-            enemy.GetComponent<IEnemy>().Init();
+            GameObject enemy = EnemyAt(HeroPoint + new Vector3(0.6f, 0));
             Assert.True(RunUntil(() => Playing(enemy) == "attack", 2));
             Run(0.3f);
             Assert.Equal(1000f, hero.Hp);

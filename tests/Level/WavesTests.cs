@@ -17,10 +17,7 @@ namespace Game.Tests.Level
             Waves(1, new[] { (0, 2) }, new[] { (0, 1) });
             StartLevel(map: 1, waves: true);
 
-            Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
-            NextWave_Handle marker = Spawn.fistNextWave.GetComponent<NextWave_Handle>();
-            marker.OnClickNextWave();
-            marker.OnClickNextWave();
+            CallFirstWave();
             Assert.True(RunUntil(() => EnemiesOnMap().Length == 2, 5));
             Assert.Equal("Waves 1/2", WavesText.text);
             int money = Control.Money;
@@ -79,10 +76,7 @@ namespace Game.Tests.Level
             EnemyKind(0, costDie: 0, speed: 0.5f);
             Waves(1, new[] { (0, 1) }, new[] { (0, 1) });
             StartLevel(map: 1, waves: true);
-            Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
-            NextWave_Handle marker = Spawn.fistNextWave.GetComponent<NextWave_Handle>();
-            marker.OnClickNextWave();
-            marker.OnClickNextWave();
+            NextWave_Handle marker = CallFirstWave();
             Assert.True(RunUntil(() => marker.gameObject.activeSelf, 5));
 
             Run(waited);

@@ -25,6 +25,16 @@ namespace Game.Tests.LevelEnd
             return reward;
         }
 
+        /// <summary>A quest run on map 2, with the texts of its two notices.</summary>
+        void StartQuestRun()
+        {
+            Texts("missionCompleted", "Mission completed", "missionFailed", "Mission failed");
+            GameSetup.gameMode = GameMode.questKillEnemies;
+            GameSetup.map = 2;
+            BuildLevel();
+            StartLevel();
+        }
+
         [Fact]
         public void LivesAtZeroShowTheLoseBoardWithATip()
         {
@@ -232,9 +242,7 @@ namespace Game.Tests.LevelEnd
             Assert.True(boardRank.isOpen);
             Assert.Equal("0", rankWaveText.text);
             Assert.Equal("00:00:05", rankTimeText.text);
-            string uploaded = null;
-            FirebaseDatabaseManager.Instance.DownloadDatabse(StaticData.pathRankEndlessDatabase + StaticData.playerID,
-                snapshot => uploaded = snapshot.GetRawJsonValue());
+            string uploaded = ServerJson(StaticData.pathRankEndlessDatabase + StaticData.playerID);
             Assert.Contains("\"timeCurrent\":5", uploaded);
 
             boardRank.GetComponent<BoardRankingStistics>().GoHome();
@@ -245,11 +253,7 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void QuestRunCompletedShowsTheNoticeAndGoesBackToMap()
         {
-            Texts("missionCompleted", "Mission completed", "missionFailed", "Mission failed");
-            GameSetup.gameMode = GameMode.questKillEnemies;
-            GameSetup.map = 2;
-            BuildLevel();
-            StartLevel();
+            StartQuestRun();
 
             control.CallStatisticsQuestKillEnemies();
             Assert.False(boardQuest.gameObject.activeSelf);
@@ -268,11 +272,7 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void AQuestLostOnLivesShowsTheFailedNoticeNotTheLoseBoard()
         {
-            Texts("missionCompleted", "Mission completed", "missionFailed", "Mission failed");
-            GameSetup.gameMode = GameMode.questKillEnemies;
-            GameSetup.map = 2;
-            BuildLevel();
-            StartLevel();
+            StartQuestRun();
             Assert.Equal(5, control.Healthy);
 
             control.Healthy -= 5;

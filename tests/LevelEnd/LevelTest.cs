@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using language;
-using mainCamera;
 using TMPro;
 using UnityEngine;
 
@@ -8,13 +7,12 @@ namespace Game.Tests.LevelEnd
 {
     /// <summary>
     /// The smallest level scene the end-of-level jobs and the in-level jobs of the level controller
-    /// (speed, pause, wiki, life, notices, camera, fort) need: the "main"
-    /// and "ui" cameras (the main one with its move, zoom and vibrate parts) and the level object
-    /// with GamePlay_Control, its sibling parts and the boards they open. BuildLevel makes the
-    /// level object inactive, so a test may add parts first; StartLevel activates it and runs the
-    /// first frame.
+    /// (speed, pause, wiki, life, notices, camera, fort) need: map 5, the "main" and "ui" cameras
+    /// and the level object with GamePlay_Control, its sibling parts and the boards they open.
+    /// BuildLevel makes the level object inactive, so a test may add parts first; StartLevel
+    /// activates it and runs the first frame.
     /// </summary>
-    public abstract class LevelTest : GameTest
+    public abstract class LevelTest : LevelParts
     {
         protected Camera mainCam, uiCam;
         protected GameObject level;
@@ -27,57 +25,9 @@ namespace Game.Tests.LevelEnd
 
         protected LevelTest()
         {
-            // GameSetup is static game state that no engine reset clears.
-            GameSetup.gameMode = GameMode.normal;
             GameSetup.map = 5;
-            GameSetup.level = 1;
-            mainCam = MakeCamera("main", new Vector3(0, 0, -10));
-            uiCam = MakeCamera("ui", new Vector3(0, 100, -10));
-            MainCameraParts(mainCam);
-        }
-
-        public override void Dispose()
-        {
-            base.Dispose();
-            // LanguageManager keeps the text table it loaded; a test that brings its own drops it.
-            Set(typeof(LanguageManager), "languageAssets", null);
-            Set(typeof(LanguageManager), "languageSave", null);
-        }
-
-        static Camera MakeCamera(string name, Vector3 position)
-        {
-            GameObject go = new GameObject("Camera " + name);
-            go.SetActive(false);
-            go.transform.position = position;
-            Camera cam = go.AddComponent<Camera>();
-            go.AddComponent<CameraManager>().nameCamera = name;
-            go.SetActive(true);
-            return cam;
-        }
-
-        static void MainCameraParts(Camera cam)
-        {
-            GameObject go = cam.gameObject;
-            go.SetActive(false);
-            go.tag = "MainCamera";
-            go.AddComponent<Camera_Sub>();
-            go.AddComponent<Camera_Control>();
-            Camera_Move move = go.AddComponent<Camera_Move>();
-            move.cameraView = cam;
-            Set(move, "bounds", new Bounds(Vector3.zero, new Vector3(40, 20, 0)));
-            Camera_Zoom zoom = go.AddComponent<Camera_Zoom>();
-            Set(zoom, "cameraView", cam);
-            Set(zoom, "zoomSize", new ZoomSize { min = 2 });
-            GameObject shake = new GameObject("shake");
-            shake.transform.SetParent(go.transform);
-            Set(go.AddComponent<Camera_Vibrate>(), "cameraObj", shake);
-            Set(go.AddComponent<Camera_SetColor>(), "cameraView", cam);
-            go.SetActive(true);
-        }
-
-        protected static TextMeshPro Text(Component parent, string name)
-        {
-            return Child(parent, name).AddComponent<TextMeshPro>();
+            mainCam = LevelCamera("main", new Vector3(0, 0, -10), true);
+            uiCam = LevelCamera("ui", new Vector3(0, 100, -10), false);
         }
 
         protected static T Board<T>(string name) where T : Component
@@ -85,18 +35,6 @@ namespace Game.Tests.LevelEnd
             T board = MakeInactive<T>(name);
             if (!board.GetComponent<Board>()) board.gameObject.AddComponent<Board>();
             return board;
-        }
-
-        /// <summary>A button whose sprite the game swaps by index (ButtonAvatar).</summary>
-        protected static UIButton.ButtonAvatar Avatar(Component parent, string name, int sprites)
-        {
-            GameObject go = Child(parent, name);
-            go.AddComponent<SpriteRenderer>();
-            UIButton.ButtonAvatar avatar = go.AddComponent<UIButton.ButtonAvatar>();
-            Sprite[] list = new Sprite[sprites];
-            for (int i = 0; i < sprites; i++) list[i] = new Sprite { name = name + i };
-            Set(avatar, "sprites", list);
-            return avatar;
         }
 
         protected void BuildLevel()
@@ -111,20 +49,7 @@ namespace Game.Tests.LevelEnd
             Set(circle, "allItemUpgrade", new GameObject[0]);
             Set(state, "circleUpgradeTower_Setup", circle);
 
-            GamePlay_Display display = level.AddComponent<GamePlay_Display>();
-            healthyText = Text(control, "healthy");
-            Set(display, "textCountHealthy", healthyText);
-            Set(display, "textCountMoney", Text(control, "money"));
-            Set(display, "textCountMap", Text(control, "map"));
-            Set(display, "textCountWaves", Text(control, "waves"));
-            Set(display, "textCountEnemies", Text(control, "enemies"));
-            Set(display, "animatorUI", Child(control, "ui").AddComponent<Animator>());
-            Set(display, "animHealthy", Child(control, "anim healthy").AddComponent<Animator>());
-            Set(display, "animMoney", Child(control, "anim money").AddComponent<Animator>());
-            Set(display, "final", Child(control, "final", false));
-            Set(display, "sosObj", Child(control, "sos", false));
-            Set(display, "hintNextWaveObj", Child(control, "hint next wave", false));
-            Set(display, "bgWaves", Avatar(control, "bg waves", 3));
+            healthyText = Get<TextMeshPro>(Display(level), "textCountHealthy");
 
             GamePlay_HandleBoard handle = level.AddComponent<GamePlay_HandleBoard>();
             BoardSettingsInGame settings = Board<BoardSettingsInGame>("board settings");
@@ -137,8 +62,7 @@ namespace Game.Tests.LevelEnd
             boardLose = lose.GetComponent<Board>();
             BoardWin win = Board<BoardWin>("board win");
             boardWin = win.GetComponent<Board>();
-            boardConfirm = MakeInactive<BoardConfirm>("board confirm");
-            Set(boardConfirm, "textDescribe", Text(boardConfirm, "describe"));
+            boardConfirm = Confirm();
             Set(handle, "boardSettings", boardSettings);
             Set(handle, "boardLose", boardLose);
             Set(handle, "boardWin", boardWin);

@@ -15,7 +15,7 @@ namespace Game.Tests.LevelItems
         {
             BuildLevel();
             GamePlay_SpeedGameControl speed = level.AddComponent<GamePlay_SpeedGameControl>();
-            UIButton.ButtonAvatar button = Avatar(control, "speed", 2);
+            UIButton.ButtonAvatar button = Avatar(control, "speed", "speed0", "speed1");
             Set(speed, "buttonSpeed", button);
             StartLevel();
 
@@ -84,40 +84,14 @@ namespace Game.Tests.LevelItems
         public void WikiButtonShowsTheNewEnemyAndPausesUntilClosed()
         {
             GameSetup.map = 4;
-            EnemyData orc = ScriptableObject.CreateInstance<EnemyData>();
-            orc.index = 7;
-            orc.enemyName = "Orc";
-            orc.maxHp = 300;
-            orc.damage = 1000;
-            orc.timeAttack = 0.8f;
+            EnemyData orc = EnemyInfo(7, "Orc", maxHp: 300, damage: 1000, timeAttack: 0.8f);
             BuildLevel();
             GamePlay_ShowWiki showWiki = level.AddComponent<GamePlay_ShowWiki>();
-            BoardWiki wiki = MakeInactive<BoardWiki>("board wiki");
-            GameObject[] pages = { Child(wiki, "tips"), Child(wiki, "towers"), Child(wiki, "enemies"), Child(wiki, "heroes") };
-            PageEnemies page = pages[2].AddComponent<PageEnemies>();
+            BoardWiki wiki = Wiki(out GameObject[] pages);
             // The page's default entry is another enemy, not yet seen.
-            EnemyData goblin = ScriptableObject.CreateInstance<EnemyData>();
-            goblin.index = 8;
-            goblin.enemyName = "Goblin";
-            EnemiesWiki entry = Child(page, "goblin").AddComponent<EnemiesWiki>();
-            Set(entry, "enemyData", goblin);
-            Set(entry, "icon", entry.gameObject.AddComponent<SpriteRenderer>());
-            TextMeshPro nameText = Text(page, "name"), hpText = Text(page, "hp"), damageText = Text(page, "damage"), speedText = Text(page, "speed");
-            Set(page, "allEnemies", Child(page, "all"));
-            Set(page, "enemiesWiki", entry);
-            Set(page, "icon", Child(page, "icon").AddComponent<SpriteRenderer>());
-            Set(page, "nameText", nameText);
-            Set(page, "describeText", Text(page, "describe"));
-            Set(page, "hpText", hpText);
-            Set(page, "damageText", damageText);
-            Set(page, "speedAttackText", speedText);
-            Set(page, "selected", Child(page, "selected"));
-            Set(wiki, "pages", pages);
-            Set(wiki, "tagPage", Child(wiki, "tag"));
-            Set(wiki, "icon", Child(wiki, "icon").AddComponent<SpriteRenderer>());
-            Set(wiki, "iconSprs", new[] { new Sprite(), new Sprite(), new Sprite() });
-            Set(wiki, "selected", Child(wiki, "selected"));
-            Set(wiki, "buttonPages", new[] { Child(wiki, "b2"), Child(wiki, "b3"), Child(wiki, "b4") });
+            PageEnemies page = EnemiesPage(pages[2], EnemyInfo(8, "Goblin"));
+            TextMeshPro nameText = Get<TextMeshPro>(page, "nameText"), hpText = Get<TextMeshPro>(page, "hpText"),
+                damageText = Get<TextMeshPro>(page, "damageText"), speedText = Get<TextMeshPro>(page, "speedAttackText");
             GameObject button = Child(control, "button wiki enemies", false);
             Set(showWiki, "boardWiki", wiki);
             Set(showWiki, "pageEnemies", page);

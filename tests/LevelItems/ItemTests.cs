@@ -9,38 +9,15 @@ namespace Game.Tests.LevelItems
     /// <summary>Items dragged from the tray onto the map, on T2's level scene (LevelScene).</summary>
     public class ItemTests : LevelScene
     {
-        static readonly Vector3 TraySlot = UiOffset + new Vector3(5, -4);
-
-        /// <summary>A tray slot the player presses (collider under the UI camera).</summary>
-        static GameObject Slot(string name)
-        {
-            GameObject slot = Inactive(name);
-            slot.transform.position = TraySlot;
-            slot.AddComponent<BoxCollider2D>().size = Vector2.one;
-            return slot;
-        }
-
-        /// <summary>Presses the slot, drags out over the map point and drops there.</summary>
-        void DragFromTray(Vector3 mapPoint)
-        {
-            Input.SetMouse(UiCamera.WorldToScreenPoint(TraySlot));
-            Input.PressMouse(0);
-            Engine.Tick(1 / 30f);
-            Input.SetMouse(MainCamera.WorldToScreenPoint(mapPoint));
-            Engine.Tick(1 / 30f);
-            Engine.Tick(1 / 30f);
-            Input.ReleaseMouse(0);
-            Engine.Tick(1 / 30f);
-        }
+        // Where the item trays' slot stands in the UI camera's view.
+        static readonly Vector3 TrayPoint = new Vector3(5, -4);
 
         GameObject WalkingEnemy()
         {
             EnemyKind(0, speed: 1);
             Waves(5, new[] { (0, 1) });
             StartLevel(map: 5, waves: true);
-            Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
-            Spawn.fistNextWave.GetComponent<NextWave_Handle>().OnClickNextWave();
-            Spawn.fistNextWave.GetComponent<NextWave_Handle>().OnClickNextWave();
+            CallFirstWave();
             Assert.True(RunUntil(() => Object.FindObjectsOfType<Enemy_Sub>().Length == 1, 5));
             Run(1f);
             return Object.FindObjectOfType<Enemy_Sub>().gameObject;
@@ -51,7 +28,7 @@ namespace Game.Tests.LevelItems
         {
             GameObject enemy = WalkingEnemy();
             GameObject source = Inactive("freeze");
-            SpriteRenderer ranger = Obj("ranger", source).AddComponent<SpriteRenderer>();
+            SpriteRenderer ranger = Sprite(source, "ranger");
             ItemFreeze freeze = source.AddComponent<ItemFreeze>();
             Set(freeze, "rangerObj", ranger);
             Set(freeze, "ranger", 1.5f);
@@ -61,10 +38,10 @@ namespace Game.Tests.LevelItems
             data.maxCount = 1;
             data.source = source;
             StaticData.SetOwnItem(TypeItem.freeze, 1);
-            GameObject slot = Slot("tray freeze");
+            GameObject slot = Slot("tray freeze", TrayPoint);
             AdditionItemManager tray = slot.AddComponent<AdditionItemManager>();
             GameObject selected = Obj("selected", slot, false);
-            SpriteRenderer icon = Obj("icon", slot).AddComponent<SpriteRenderer>();
+            SpriteRenderer icon = Sprite(slot, "icon");
             TMPro.TextMeshPro count = Text(slot, "count");
             Set(tray, "itemData", data);
             Set(tray, "selected", selected);
@@ -74,7 +51,7 @@ namespace Game.Tests.LevelItems
             Engine.Tick(1 / 30f);
             Assert.Equal("1", count.text);
 
-            DragFromTray(enemy.transform.position);
+            Drag(UiCamera, slot.transform.position, MainCamera, enemy.transform.position);
             Vector3 frozenAt = enemy.transform.position;
             Assert.Equal(0, StaticData.GetOwnItem(TypeItem.freeze));
             Assert.Equal("0", count.text);
@@ -83,7 +60,7 @@ namespace Game.Tests.LevelItems
             Assert.Equal(frozenAt, enemy.transform.position);
 
             // No stock left: pressing the slot selects nothing.
-            Tap(UiCamera, TraySlot);
+            Tap(UiCamera, slot.transform.position);
             Assert.False(selected.activeSelf);
         }
 
@@ -101,7 +78,7 @@ namespace Game.Tests.LevelItems
             Run(0.1f);
             Assert.Single(land.listTower);
 
-            GameObject slot = Slot("tray hell fire");
+            GameObject slot = Slot("tray hell fire", TrayPoint);
             AdditionHellFireManager tray = slot.AddComponent<AdditionHellFireManager>();
             GameObject fire = Obj("hell fire", null, false);
             fire.AddComponent<HellFireObj>();
@@ -109,14 +86,14 @@ namespace Game.Tests.LevelItems
             Set(tray, "hellFireObj", fire);
             Set(tray, "selectedObj", selected);
             Set(tray, "lockObj", Obj("lock", slot, false));
-            Set(tray, "iconRenderer", Obj("icon", slot).AddComponent<SpriteRenderer>());
-            Set(tray, "renderCountTimeHellFire", Obj("fill fire", slot).AddComponent<SpriteRenderer>());
-            Set(tray, "renderCountTimeReload", Obj("fill reload", slot).AddComponent<SpriteRenderer>());
+            Set(tray, "iconRenderer", Sprite(slot, "icon"));
+            Set(tray, "renderCountTimeHellFire", Sprite(slot, "fill fire"));
+            Set(tray, "renderCountTimeReload", Sprite(slot, "fill reload"));
             slot.SetActive(true);
             Engine.Tick(1 / 30f);
             Assert.True(tray.CanGet());
 
-            DragFromTray(land.position);
+            Drag(UiCamera, slot.transform.position, MainCamera, land.position);
             Assert.True(land.isHellFire);
             Assert.False(fire.activeSelf);
             Assert.False(tray.CanGet());
@@ -143,35 +120,28 @@ namespace Game.Tests.LevelItems
             GameObject next = Obj("next ranger", go);
             Set(next.AddComponent<Ranger>(), "lineRenderer", next.AddComponent<LineRenderer>());
             Set(display, "skins", new[] { "level1", "level2", "level3" });
-            Set(display, "load", Obj("load", go).AddComponent<SpriteRenderer>());
+            Set(display, "load", Sprite(go, "load"));
             Set(display, "rangerObj", ranger);
             Set(display, "rangerNextObj", next.GetComponent<Ranger>());
-            Set(display, "scaleRangerRenderer", Obj("scale ranger", go).AddComponent<SpriteRenderer>());
+            Set(display, "scaleRangerRenderer", Sprite(go, "scale ranger"));
             go.AddComponent<towerMain.TowerMain_Init>();
             go.AddComponent<towerMain.TowerMain_Action>();
             towerMain.TowerMain main = go.AddComponent<towerMain.TowerMain>();
             towerMain.TowerMain_Upgrade upgrade = go.AddComponent<towerMain.TowerMain_Upgrade>();
 
             GameObject circle = Obj("circle", go, false);
-            GameObject itemObj = Obj("upgrade item", circle);
+            upgradeTowerInGame.ItemUpgradeTowerMain item = Item<upgradeTowerInGame.ItemUpgradeTowerMain>(circle, "upgrade item");
+            GameObject itemObj = item.gameObject;
             itemObj.layer = uiLayer;
             itemObj.transform.localPosition = new Vector3(0, 1);
-            itemObj.AddComponent<BoxCollider2D>().size = Vector2.one;
-            upgradeTowerInGame.ItemUpgradeTowerMain item = itemObj.AddComponent<upgradeTowerInGame.ItemUpgradeTowerMain>();
+            Get<UnityEngine.Events.UnityEvent>(item, "onAction").AddListener(upgrade.Upgrade);
+            GameObject confirm = Get<GameObject>(item, "confirmObj");
             TMPro.TextMeshPro cost = Text(itemObj, "cost");
-            UnityEngine.Events.UnityEvent onAction = new UnityEngine.Events.UnityEvent();
-            onAction.AddListener(upgrade.Upgrade);
-            Set(item, "onAction", onAction);
-            Set(item, "onReset", new UnityEngine.Events.UnityEvent());
-            Set(item, "onConfirm", new UnityEngine.Events.UnityEvent());
-            Set(item, "lockObj", Obj("lock", itemObj, false));
-            GameObject confirm = Obj("confirm", itemObj, false);
-            Set(item, "confirmObj", confirm);
             Set(item, "levelObjs", new[] { Obj("l1", itemObj), Obj("l2", itemObj), Obj("l3", itemObj) });
             Set(item, "costText", cost);
             Set(item, "towerMain", main);
-            Set(item, "icon", Obj("icon", itemObj).AddComponent<SpriteRenderer>());
-            Set(item, "iconConfirm", Obj("icon confirm", itemObj).AddComponent<SpriteRenderer>());
+            Set(item, "icon", Sprite(itemObj, "icon"));
+            Set(item, "iconConfirm", Sprite(itemObj, "icon confirm"));
             upgradeTowerInGame.CircleUpgradeTowerMain circleMain = circle.AddComponent<upgradeTowerInGame.CircleUpgradeTowerMain>();
             Set(circleMain, "itemUpgradeTowerMain", item);
             Set(upgrade, "upgradeObj", circle);
@@ -209,21 +179,15 @@ namespace Game.Tests.LevelItems
             data.ranger = 0.5f;
             data.distanceCheckAttack = 1;
             data.speedMove = 1;
-            GameObject go = Character("girlDefense", ArmyLayer);
-            go.AddComponent<Character_Receive>();
-            go.AddComponent<Character_Die>();
+            GameObject go = ArmyUnit<Character_Receive>("girlDefense");
             Set(go.AddComponent<soldier.Soldier_Data>(), "data", new[] { data });
-            go.AddComponent<PolyNavAgent>();
-            Army_Movement movement = go.AddComponent<Army_Movement>();
-            Set(movement, "stateIdle", "idle");
-            Set(movement, "stateRun", "run");
             soldier.SoldierGirlDefense_Attack attack = go.AddComponent<soldier.SoldierGirlDefense_Attack>();
             Set(attack, "layerOpp", (LayerMask)(1 << EnemyLayer));
             Set(attack, "stateAttacks", new[] { "attack" });
             Set(attack, "stateIdle", "idle");
             Set(attack, "eventAttack", "hit");
             go.AddComponent<Army_AutoHeal>();
-            Set(go.AddComponent<Army_ActionIdle>(), "body", go.transform.Find("body"));
+            IdleAction<Army_ActionIdle>(go);
             soldier.Soldier_Display display = go.AddComponent<soldier.Soldier_Display>();
             Set(display, "skeletonAnimation", go.GetComponentInChildren<Spine.Unity.SkeletonAnimation>(true));
             Set(display, "skins", new[] { "level1" });
@@ -244,21 +208,21 @@ namespace Game.Tests.LevelItems
         public void ReinforcementLandsOnTheDropHittingTheEnemyAndLeavesAfterFortySeconds()
         {
             GameObject enemy = WalkingEnemy();
-            GameObject slot = Slot("tray girl defense");
+            GameObject slot = Slot("tray girl defense", TrayPoint);
             AdditionItemGirlDefenseManager tray = slot.AddComponent<AdditionItemGirlDefenseManager>();
             GameObject selected = Obj("selected", slot, false);
             Set(tray, "selectedObj", selected);
             Set(tray, "itemSource", GirlDefenseSoldier());
             TMPro.TextMeshPro countText = Text(slot, "count");
             Set(tray, "countText", countText);
-            Set(tray, "load", Obj("load", slot).AddComponent<SpriteRenderer>());
-            Set(tray, "icon", Obj("icon", slot).AddComponent<SpriteRenderer>());
+            Set(tray, "load", Sprite(slot, "load"));
+            Set(tray, "icon", Sprite(slot, "icon"));
             Set(tray, "loaded", Obj("loaded", slot, false));
             slot.SetActive(true);
             Engine.Tick(1 / 30f);
 
             Vector3 drop = enemy.transform.position;
-            DragFromTray(drop);
+            Drag(UiCamera, slot.transform.position, MainCamera, drop);
             soldier.Soldier_Sub girl = Object.FindObjectOfType<soldier.Soldier_Sub>();
             Assert.NotNull(girl);
             Assert.Equal((Vector2)drop, (Vector2)girl.transform.position);

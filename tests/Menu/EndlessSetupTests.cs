@@ -16,14 +16,13 @@ namespace Game.Tests.Menu
         public void EditorSetsTheSeasonListsPlayersByWaveAndDeletesOrResetsThem()
         {
             Services(signIn: false);
-            FirebaseDatabaseManager server = FirebaseDatabaseManager.Instance;
-            server.UploadDatabse(PathSetup, JsonParse.ToJson(new EndlessSetupServer { start = new DateTime(2024, 1, 1, 8, 0, 0), end = new DateTime(2024, 1, 8), map = 3 }));
-            server.UploadDatabse(PathData, JsonParse.ToJson(new Dictionary<string, PlayerRank_Endless>
+            Upload(PathSetup, new EndlessSetupServer { start = new DateTime(2024, 1, 1, 8, 0, 0), end = new DateTime(2024, 1, 8), map = 3 });
+            Upload(PathData, new Dictionary<string, PlayerRank_Endless>
             {
                 { "a", new PlayerRank_Endless { id = "a", playerName = "Ann", waveCurrent = 5 } },
                 { "b", new PlayerRank_Endless { id = "b", playerName = "Bob", waveCurrent = 9 } },
                 { "c", new PlayerRank_Endless { id = "c", playerName = "Cid", waveCurrent = 7 } },
-            }));
+            });
             EndlessSetup editor = Make<EndlessSetup>();
             Engine.Tick();
 
@@ -31,7 +30,7 @@ namespace Game.Tests.Menu
             GUILayout.Type(null, null, null, "2", "3", "2025", null, null, null, "9", "3", "2025", "7");
             GUILayout.Click("Push");
             Call(editor, "OnGUI");
-            EndlessSetupServer season = JsonParse.FromJson<EndlessSetupServer>(ServerJson(PathSetup));
+            EndlessSetupServer season = Fetch<EndlessSetupServer>(PathSetup);
             Assert.Equal(new DateTime(2025, 3, 2, 8, 0, 0), season.start);
             Assert.Equal(new DateTime(2025, 3, 9), season.end);
             Assert.Equal(7, season.map);

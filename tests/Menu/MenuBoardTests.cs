@@ -15,7 +15,7 @@ namespace Game.Tests.Menu
         [Fact]
         public void RestoreReturnsTheOwnedPetUnlockAndAddsItsPrice()
         {
-            Board processing = Menu();
+            Board processing = Get<Board>(Menu(), "processing");
             Purchaser purchaser = Make<Purchaser>();
             StaticData.mapCurrent = 8; // pets may be bought, not yet opened by the map
             ButtonBuyOpenPet button = MakeInactive<ButtonBuyOpenPet>();
@@ -160,7 +160,7 @@ namespace Game.Tests.Menu
             {
                 buttons[i] = Child(board, names[i]).AddComponent<ButtonSelectLanguage>();
                 buttons[i].language = names[i];
-                Set(buttons[i], "buttonAvatar", Avatar(buttons[i]));
+                Set(buttons[i], "buttonAvatar", Avatar(buttons[i], "button", "normal", "selected"));
             }
             Set(board, "boardConfirm", confirm);
             Set(board, "buttonSelectLanguages", buttons);
@@ -214,15 +214,7 @@ namespace Game.Tests.Menu
         [Fact]
         public void WikiShowsTheDefaultTipTowerAndUnlockedEnemyOfEachPage()
         {
-            BoardWiki wiki = MakeInactive<BoardWiki>();
-            GameObject[] pages = new GameObject[4];
-            for (int i = 0; i < 4; i++) pages[i] = Child(wiki, "page" + (i + 1), false);
-            Set(wiki, "pages", pages);
-            Set(wiki, "tagPage", Child(wiki, "tag"));
-            Set(wiki, "icon", Renderer(wiki));
-            Set(wiki, "iconSprs", new[] { Sprite("tips"), Sprite("towers"), Sprite("enemies") });
-            Set(wiki, "selected", Child(wiki, "selected"));
-            Set(wiki, "buttonPages", new[] { Child(wiki, "b2"), Child(wiki, "b3"), Child(wiki, "b4") });
+            BoardWiki wiki = Wiki(out GameObject[] pages);
             GameObject mask = Child(wiki, "mask", false);
             Set(wiki, "mask", mask);
             Set(wiki, "masks", new[] { mask.AddComponent<SpriteRenderer>() });
@@ -247,22 +239,8 @@ namespace Game.Tests.Menu
             GameObject[] locks = { Child(towers, "run"), Child(towers, "fly"), Child(towers, "water") };
             Set(towers, "targetLocks", locks);
 
-            PageEnemies enemies = pages[3].AddComponent<PageEnemies>();
-            EnemyData goblin = ScriptableObject.CreateInstance<EnemyData>();
-            goblin.index = 4;
-            goblin.enemyName = "Goblin";
-            goblin.maxHp = 120;
-            goblin.damage = 1000;
-            goblin.timeAttack = 0.8f;
-            EnemiesWiki button = Child(enemies, "goblin").AddComponent<EnemiesWiki>();
-            Set(button, "enemyData", goblin);
-            Set(button, "icon", Renderer(button));
-            Set(enemies, "allEnemies", button.transform.parent.gameObject);
-            Set(enemies, "enemiesWiki", button);
-            foreach (string f in new[] { "nameText", "describeText", "hpText", "damageText", "speedAttackText" })
-                Set(enemies, f, Text(enemies, f));
-            Set(enemies, "icon", Renderer(enemies));
-            Set(enemies, "selected", Child(enemies, "selected", false));
+            EnemyData goblin = EnemyInfo(4, "Goblin", maxHp: 120, damage: 1000, timeAttack: 0.8f);
+            PageEnemies enemies = EnemiesPage(pages[3], goblin);
 
             Menu_BoardManager manager = MakeInactive<Menu_BoardManager>();
             Set(manager, "boardWiki", wiki);

@@ -30,37 +30,10 @@ namespace Game.Tests.Menu
                 Resources.Register("Item/Item" + type, data);
             }
 
-            BoardProfile board = MakeInactive<BoardProfile>();
-            foreach (string f in new[] { "scene", "notice", "loading", "mask", "buttonCap" })
-                Set(board, f, Child(board, f, false));
-            foreach (string f in new[] { "nameText", "countMap", "countStartNormal", "countStarHard", "countStarVeryHard", "progressExp", "textId", "textVersion" })
+            BoardProfile board = ProfileBoard<BoardProfile>();
+            foreach (string f in new[] { "textId", "textVersion" })
                 Set(board, f, Text(board, f));
-            Set(board, "iconNational", Renderer(board));
-
-            BoardNational national = Child(board, "national", false).AddComponent<BoardNational>();
-            Set(national, "sprites", new[] { Sprite("flag0"), Sprite("flag1") });
-            Set(national, "spriteRenderers", new[] { Renderer(national, "flag0"), Renderer(national, "flag1") });
-            Set(national, "iconDefault", Sprite("default"));
-            Set(board, "boardNational", national);
-
-            Set(board, "heroObjSource", Character());
-            Set(board, "petObjSource", Character());
-            BoardProfile_Item item = MakeInactive<BoardProfile_Item>("item");
-            Set(item, "countText", Text(item));
-            Set(item, "icon", Renderer(item));
-            Set(item, "countObj", Child(item, "count"));
-            Set(board, "itemObjSource", item.gameObject);
-            foreach (string f in new[] { "heroParent", "petParent", "itemParent" })
-                Set(board, f, Child(board, f).transform);
-
-            ExpPlayer exp = Child(board, "exp").AddComponent<ExpPlayer>();
-            Armorial armorial = Child(exp, "armorial").AddComponent<Armorial>();
-            Set(armorial, "gameObjectRenderer", Child(armorial, "badge").AddComponent<GameObjectRenderer>());
-            Set(armorial, "badges", new GameObject[12]);
-            Set(exp, "progressBar", Child(exp, "bar"));
-            Set(exp, "armorial", armorial);
-            Set(board, "expPlayer", exp);
-
+            BoardNational national = Get<BoardNational>(board, "boardNational");
             Set(board, "boardProcessing", Board("processing"));
             Set(board, "boardConfirm", confirm = Confirm());
             Set(board, "boardNotice", notice = Notice());
@@ -75,15 +48,6 @@ namespace Game.Tests.Menu
             board.RunCache();
             national.RunCache();
             return board;
-        }
-
-        static GameObject Character()
-        {
-            BoardProfile_Character character = MakeInactive<BoardProfile_Character>("character");
-            Set(character, "levelText", Text(character));
-            Set(character, "icon", Renderer(character));
-            Set(character, "levelObj", Child(character, "level"));
-            return character.gameObject;
         }
 
         [Fact]
@@ -109,7 +73,7 @@ namespace Game.Tests.Menu
             Assert.Equal("Kai ##", Get<TextMeshPro>(display, "nameText").text);
             Assert.Equal("flag1", Get<SpriteRenderer>(display, "icon").sprite.name);
             Assert.Equal("flag1", Get<SpriteRenderer>(board, "iconNational").sprite.name);
-            ProfileInfo uploaded = JsonParse.FromJson<ProfileInfo>(ServerJson("ProfileInfo/player-1"));
+            ProfileInfo uploaded = Fetch<ProfileInfo>("ProfileInfo/player-1");
             Assert.Equal("Kai ##", uploaded.playerName);
             Assert.Equal(1, uploaded.nationalIndex);
         }

@@ -18,7 +18,7 @@ namespace Game.Tests.Menu
             for (int i = 0; i < 4; i++)
             {
                 tabs[i] = Child(board, "week" + (i + 1), false);
-                masks[i] = Avatar(board, "tab" + (i + 1));
+                masks[i] = Avatar(board, "tab" + (i + 1), "normal", "selected");
             }
             Set(board, "tabWeeks", tabs);
             Set(board, "maskTabs", masks);
@@ -130,7 +130,7 @@ namespace Game.Tests.Menu
             BoardQuest board = MakeInactive<BoardQuest>();
             GameObject[] tabs = { Child(board, "tab1", false), Child(board, "tab2", false) };
             Set(board, "tabQuests", tabs);
-            Set(board, "buttonTabs", new[] { Avatar(board, "button1"), Avatar(board, "button2") });
+            Set(board, "buttonTabs", new[] { Avatar(board, "button1", "normal", "selected"), Avatar(board, "button2", "normal", "selected") });
             Set(board, "noticeObj", Child(board, "badge", false));
 
             ItemQuest row = MakeInactive<ItemQuest>("row");

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using Firebase.Database;
 using UnityEngine;
 using Xunit;
 
@@ -8,21 +9,43 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// Base of every test: the engine stand-in is static, so each test starts from a clean engine,
-    /// and builds the objects its scene would hold with the game's own classes.
+    /// Base of every test: the engine stand-in is static, so each test starts from a clean engine
+    /// and clean game statics, and builds the objects its scene would hold with the game's own
+    /// classes (the parts several scenes share are in SceneParts.cs).
     /// </summary>
-    public abstract class GameTest : IDisposable
+    public abstract partial class GameTest : IDisposable
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         protected GameTest()
         {
             Engine.Reset();
+            ResetStatics();
         }
 
         public virtual void Dispose()
         {
             Engine.Reset();
+            ResetStatics();
+        }
+
+        /// <summary>
+        /// What Engine.Reset does not clear: the game's statics (sign-in flag, title start, chosen
+        /// mode/map/level, quest map, cached language) go back to their start values; the server's
+        /// data and the store account are emptied.
+        /// </summary>
+        static void ResetStatics()
+        {
+            FirebaseDatabase.DropAll();
+            Store.Billing.ResetAccount();
+            Set(typeof(ServiceManager), "isSignin", false);
+            Set(typeof(language.LanguageManager), "languageAssets", null);
+            Set(typeof(language.LanguageManager), "languageSave", null);
+            GameStart_Manager.start = false;
+            BoardQuestKillEnemies.map = 0;
+            GameSetup.gameMode = GameMode.normal;
+            GameSetup.map = 24;
+            GameSetup.level = 1;
         }
 
         /// <summary>A new active GameObject holding a component of type T.</summary>

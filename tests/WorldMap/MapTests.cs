@@ -94,7 +94,7 @@ namespace Game.Tests.WorldMap
                 stars[i] = Child(setup, "stars" + i);
                 BoardSelectMap_StarSetup starSetup = stars[i].AddComponent<BoardSelectMap_StarSetup>();
                 Set(starSetup, "stars", new[] { Child(starSetup, "s1"), Child(starSetup, "s2"), Child(starSetup, "s3") });
-                buttons[i] = Avatar(setup, 2);
+                buttons[i] = Avatar(setup, "avatar", "0", "1");
             }
             Set(setup, "lockLevels", locks);
             Set(setup, "starLevel", stars);

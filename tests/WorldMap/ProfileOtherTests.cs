@@ -8,38 +8,6 @@ namespace Game.Tests.WorldMap
 {
     public class ProfileOtherTests : SceneTest
     {
-        static GameObject CharacterSource(string name)
-        {
-            BoardProfile_Character character = MakeInactive<BoardProfile_Character>(name);
-            Set(character, "levelText", Text(character, "level"));
-            Set(character, "icon", Child(character, "icon").AddComponent<SpriteRenderer>());
-            return Set(character, "levelObj", Child(character, "levelObj")).gameObject;
-        }
-
-        static Armorial Badge(Component parent)
-        {
-            Armorial armorial = Make<Armorial>("armorial", parent.transform);
-            Set(armorial, "gameObjectRenderer", armorial.gameObject.AddComponent<GameObjectRenderer>());
-            return Set(armorial, "badges", new GameObject[10]);
-        }
-
-        static BoardProfileOther ProfileBoard()
-        {
-            BoardProfileOther board = MakeInactive<BoardProfileOther>();
-            foreach (string part in new[] { "scene", "notice", "loading", "mask", "buttonCap" }) Set(board, part, Child(board, part));
-            foreach (string text in new[] { "nameText", "countMap", "countStartNormal", "countStarHard", "countStarVeryHard", "progressExp" }) Set(board, text, Text(board, text));
-            Set(board, "iconNational", Child(board, "national").AddComponent<SpriteRenderer>());
-            Set(board, "boardNational", Set(Make<BoardNational>("boardNational"), "sprites", new Sprite[0]));
-            Set(board, "heroObjSource", CharacterSource("hero"));
-            Set(board, "petObjSource", CharacterSource("pet"));
-            foreach (string parent in new[] { "heroParent", "petParent", "itemParent" }) Set(board, parent, Child(board, parent).transform);
-            ExpPlayer exp = Make<ExpPlayer>("exp", board.transform);
-            Set(exp, "progressBar", Child(exp, "bar"));
-            Set(exp, "countExpText", Text(exp));
-            Set(exp, "armorial", Badge(exp));
-            return Set(board, "expPlayer", exp);
-        }
-
         [Fact]
         public void AnotherPlayersProfileShowsAndSharesAPicture()
         {
@@ -48,12 +16,12 @@ namespace Game.Tests.WorldMap
             archer.iconHero = new Sprite { name = "archer" };
             Resources.Register("Heroes/Archer", archer);
             Database();
-            Store("ProfileInfo/ann", new ProfileInfo
+            Upload("ProfileInfo/ann", new ProfileInfo
             {
                 playerName = "Ann", mapCurrent = 14, starNormal = 30, starHard = 12, starVeryHard = 3, levelPlayer = 2, expExtraPlayer = 500,
                 listHero = new List<ProfileInfo.Hero> { new ProfileInfo.Hero { type = hero.TypeHero.heroArcher, level = 5 } }
             });
-            BoardProfileOther board = ProfileBoard();
+            BoardProfileOther board = ProfileBoard<BoardProfileOther>();
             board.RunCache();
 
             board.ShowProfile("ann");

@@ -20,11 +20,8 @@ namespace Game.Tests.WorldMap
             foreach (string icon in new[] { "iconNational", "iconHero", "iconPet", "bG" }) Set(item, icon, Child(item, icon).AddComponent<SpriteRenderer>());
             Set(item, "typeBG", new Sprite[4]);
             Set(item, "mySelfBG", Child(item, "mySelf"));
-            Set(item, "bgIcon", Avatar(item));
-            Armorial armorial = Make<Armorial>("armorial", item.transform);
-            Set(armorial, "gameObjectRenderer", armorial.gameObject.AddComponent<GameObjectRenderer>());
-            Set(armorial, "badges", new GameObject[10]);
-            Set(item, "armorial", armorial);
+            Set(item, "bgIcon", Avatar(item, "avatar", "0", "1", "2", "3"));
+            Set(item, "armorial", Badge(item));
             Set(item, "boardNational", Set(Make<BoardNational>("national", item.transform), "sprites", new Sprite[0]));
             return item.gameObject;
         }
@@ -44,7 +41,7 @@ namespace Game.Tests.WorldMap
             Set(rank, "countTimeTexts", Text(rank, "countTime"));
             Set(rank, "notice", Text(rank, "notice"));
             Set(rank, "colliderButtonReward", Child(rank, "buttonReward").AddComponent<BoxCollider2D>());
-            Set(rank, "maskButtonReward", Avatar(rank, 2));
+            Set(rank, "maskButtonReward", Avatar(rank, "avatar", "0", "1"));
             Set(rank, "boardNotice", Notice());
             Set(rank, "parentObj", Child(rank, "rows").transform);
             Set(boardRank.AddComponent<BoardRank>(), "rankEndLess", rank);
@@ -65,12 +62,12 @@ namespace Game.Tests.WorldMap
         static void Season(double startHours, double endHours, int map = 1)
         {
             DateTime now = DateTime.UtcNow;
-            Store("Rank/RankEndless/Setup", new EndlessSetupServer { start = now.AddHours(startHours), end = now.AddHours(endHours), map = map });
+            Upload("Rank/RankEndless/Setup", new EndlessSetupServer { start = now.AddHours(startHours), end = now.AddHours(endHours), map = map });
         }
 
         static void Player(string id, int wave, float time)
         {
-            Store(Players + id, new PlayerRank_Endless { id = id, playerName = id, waveCurrent = wave, timeCurrent = time });
+            Upload(Players + id, new PlayerRank_Endless { id = id, playerName = id, waveCurrent = wave, timeCurrent = time });
         }
 
         [Fact]

@@ -16,7 +16,7 @@ namespace Game.Tests.WorldMap
             Set(item, "timeCommentText", Text(item, "time"));
             Set(item, "commentText", Text(item, "comment"));
             Set(item, "countLikeText", Text(item, "likes"));
-            Set(item, "buttonLike", Avatar(item, 2));
+            Set(item, "buttonLike", Avatar(item, "avatar", "0", "1"));
             return item.gameObject;
         }
 
@@ -36,8 +36,8 @@ namespace Game.Tests.WorldMap
         {
             SignIn("me");
             Database();
-            Store("TacticsRoom/normal/Map3/ann", Comment("ann", "Archers at the gate", 1, "x"));
-            Store("TacticsRoom/normal/Map3/bob", Comment("bob", "Wizards on the bend", 2, "x", "y"));
+            Upload("TacticsRoom/normal/Map3/ann", Comment("ann", "Archers at the gate", 1, "x"));
+            Upload("TacticsRoom/normal/Map3/bob", Comment("bob", "Wizards on the bend", 2, "x", "y"));
             BoardTacticsRoom room = MakeInactive<BoardTacticsRoom>();
             BoardCommentTacticsRoom writer = MakeInactive<BoardCommentTacticsRoom>();
             Set(writer, "commentText", Text(writer));

@@ -92,9 +92,7 @@ namespace Firebase.Database
                 return array;
             }
             var result = new JObject();
-            var keys = new List<string>();
-            foreach (JProperty property in obj.Properties()) keys.Add(property.Name);
-            foreach (string key in keys) result[key] = ToJson(obj[key]);
+            foreach (JProperty property in obj.Properties()) result[property.Name] = ToJson(property.Value);
             return result;
         }
     }

@@ -8,16 +8,6 @@ namespace Firebase.Database
     {
         internal DatabaseReference(FirebaseDatabase database, string path) : base(database, path) { }
 
-        /// <summary>The last part of the path; null at the root.</summary>
-        public string Key
-        {
-            get
-            {
-                if (path.Length == 0) return null;
-                return path.Substring(path.LastIndexOf('/') + 1);
-            }
-        }
-
         public DatabaseReference Child(string pathString)
         {
             string child = FirebaseDatabase.NormalizePath(pathString);

@@ -39,19 +39,17 @@ namespace Firebase.Database
         /// google-services file); nothing is reached, the name only picks the in-process tree.</summary>
         public static FirebaseDatabase DefaultInstance
         {
-            get { return GetInstance(Environment.GetEnvironmentVariable("GAME_DATABASE_URL") ?? ""); }
-        }
-
-        public static FirebaseDatabase GetInstance(string url)
-        {
-            url = url ?? "";
-            FirebaseDatabase database;
-            if (!instances.TryGetValue(url, out database))
+            get
             {
-                database = new FirebaseDatabase();
-                instances.Add(url, database);
+                string url = Environment.GetEnvironmentVariable("GAME_DATABASE_URL") ?? "";
+                FirebaseDatabase database;
+                if (!instances.TryGetValue(url, out database))
+                {
+                    database = new FirebaseDatabase();
+                    instances.Add(url, database);
+                }
+                return database;
             }
-            return database;
         }
 
         public DatabaseReference RootReference
@@ -80,24 +78,12 @@ namespace Firebase.Database
             return string.Join("/", path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        internal static string[] Segments(string path)
+        static string[] Segments(string path)
         {
             return path.Length == 0 ? new string[0] : path.Split('/');
         }
 
         #region Tree
-        JToken Read(string path)
-        {
-            JToken node = data;
-            foreach (string segment in Segments(path))
-            {
-                JObject obj = node as JObject;
-                if (obj == null) return null;
-                node = obj[segment];
-            }
-            return node;
-        }
-
         internal void Set(string path, JToken value)
         {
             value = Normalize(value);
@@ -204,7 +190,7 @@ namespace Firebase.Database
         {
             string[] segments = Segments(query.path);
             string key = segments.Length == 0 ? null : segments[segments.Length - 1];
-            JToken node = Read(query.path);
+            JToken node = Select(data, segments);
             node = node == null ? null : node.DeepClone();
             JObject obj = node as JObject;
             if (obj == null || !query.HasOrder) return new DataSnapshot(key, node, null);
@@ -222,8 +208,6 @@ namespace Firebase.Database
             }
             else keys.Sort(CompareKeys);
 
-            if (query.limitToFirst > 0 && keys.Count > query.limitToFirst)
-                keys.RemoveRange(query.limitToFirst, keys.Count - query.limitToFirst);
             if (query.limitToLast > 0 && keys.Count > query.limitToLast)
                 keys.RemoveRange(0, keys.Count - query.limitToLast);
 

@@ -1,4 +1,4 @@
-// Stand-in for Firebase Realtime Database's Query: a path with order-by-child and limits, read at once from the in-process tree.
+// Stand-in for Firebase Realtime Database's Query: a path with order-by-child and a last-n limit, read at once from the in-process tree.
 using System;
 using System.Threading.Tasks;
 
@@ -9,7 +9,6 @@ namespace Firebase.Database
         internal readonly FirebaseDatabase database;
         internal readonly string path;
         internal string orderByChild;
-        internal int limitToFirst;
         internal int limitToLast;
 
         internal Query(FirebaseDatabase database, string path)
@@ -20,36 +19,24 @@ namespace Firebase.Database
 
         internal bool HasOrder
         {
-            get { return orderByChild != null || limitToFirst > 0 || limitToLast > 0; }
+            get { return orderByChild != null || limitToLast > 0; }
         }
 
         internal bool SameSpec(Query other)
         {
             return database == other.database && path == other.path && orderByChild == other.orderByChild
-                && limitToFirst == other.limitToFirst && limitToLast == other.limitToLast;
+                && limitToLast == other.limitToLast;
         }
 
         Query Copy()
         {
-            return new Query(database, path) { orderByChild = orderByChild, limitToFirst = limitToFirst, limitToLast = limitToLast };
-        }
-
-        public DatabaseReference Reference
-        {
-            get { return new DatabaseReference(database, path); }
+            return new Query(database, path) { orderByChild = orderByChild, limitToLast = limitToLast };
         }
 
         public Query OrderByChild(string path)
         {
             Query query = Copy();
             query.orderByChild = path;
-            return query;
-        }
-
-        public Query LimitToFirst(int limit)
-        {
-            Query query = Copy();
-            query.limitToFirst = limit;
             return query;
         }
 

@@ -8,16 +8,12 @@ namespace Firebase.Extensions
     {
         public static Task ContinueWithOnMainThread(this Task task, Action<Task> continuation)
         {
-            if (!task.IsCompleted)
-                return task.ContinueWith(continuation, TaskContinuationOptions.ExecuteSynchronously);
             continuation(task);
             return Task.CompletedTask;
         }
 
         public static Task ContinueWithOnMainThread<T>(this Task<T> task, Action<Task<T>> continuation)
         {
-            if (!task.IsCompleted)
-                return task.ContinueWith(continuation, TaskContinuationOptions.ExecuteSynchronously);
             continuation(task);
             return Task.CompletedTask;
         }

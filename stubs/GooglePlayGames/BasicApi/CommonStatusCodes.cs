@@ -3,7 +3,6 @@ namespace GooglePlayGames.BasicApi
 {
     public enum CommonStatusCodes
     {
-        SuccessCached = -1,
         Success = 0,
         SignInRequired = 4,
     }
