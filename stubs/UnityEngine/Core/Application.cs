@@ -64,8 +64,6 @@ namespace UnityEngine
         internal static void ResetState()
         {
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            targetFrameRate = -1;
-            backgroundLoadingPriority = ThreadPriority.BelowNormal;
             lastOpenedURL = null;
             quitRequested = false;
         }
@@ -73,14 +71,9 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
         OSXPlayer = 1,
         WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
         LinuxPlayer = 13,
-        LinuxEditor = 16,
     }
 
     public enum SystemLanguage
@@ -100,9 +93,7 @@ namespace UnityEngine
 
     public enum ThreadPriority
     {
-        Low = 0,
         BelowNormal = 1,
-        Normal = 2,
         High = 4,
     }
 }

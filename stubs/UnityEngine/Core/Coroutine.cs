@@ -33,35 +33,29 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public abstract class CustomYieldInstruction : IEnumerator
+    public abstract class CustomYieldInstruction
     {
         public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
     }
 
-    // Waits on unscaled time (Engine.Tick's step).
+    // Waits on unscaled time (Engine.Tick's step); once over, the same instance can be yielded again.
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
+        private readonly float m_Seconds;
         private double m_WaitUntilTime = -1;
 
-        public float waitTime { get; set; }
-
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
+        public WaitForSecondsRealtime(float time) { m_Seconds = time; }
 
         public override bool keepWaiting
         {
             get
             {
-                if (m_WaitUntilTime < 0) m_WaitUntilTime = Time.s_UnscaledTime + waitTime;
+                if (m_WaitUntilTime < 0) m_WaitUntilTime = Time.s_UnscaledTime + m_Seconds;
                 bool wait = Time.s_UnscaledTime + Time.Epsilon < m_WaitUntilTime;
-                if (!wait) Reset();
+                if (!wait) m_WaitUntilTime = -1;
                 return wait;
             }
         }
-
-        public override void Reset() { m_WaitUntilTime = -1; }
     }
 
     public sealed class WaitUntil : CustomYieldInstruction

@@ -126,8 +126,6 @@ namespace UnityEngine
             Resources.ResetState();
             SceneManager.ResetState();
             Application.ResetState();
-            Screen.sleepTimeout = SleepTimeout.SystemSetting;
-            QualitySettings.vSyncCount = 1;
             Random.InitState(0);
             OnReset?.Invoke();
         }
@@ -211,6 +209,7 @@ namespace UnityEngine
             s_PendingDestroys.Add(new KeyValuePair<Object, double>(obj, Time.s_Time + Math.Max(0f, t)));
         }
 
+        // Destroys what is due; what OnDisable/OnDestroy destroy in turn goes too, within a few rounds.
         private static void ProcessDestroys()
         {
             for (int pass = 0; pass < 10; pass++)

@@ -75,6 +75,32 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return this.tag == tag; }
 
+        // An active object by name, or by path "Parent/Child" ("/Root/Child" from a root).
+        public static GameObject Find(string name)
+        {
+            if (name == null) return null;
+            bool fromRoot = name.StartsWith("/");
+            string[] parts = name.Trim('/').Split('/');
+            foreach (GameObject go in AllLive)
+            {
+                if (!go.m_ActiveInHierarchy || go.name != parts[0]) continue;
+                if (fromRoot && go.m_Transform.m_Parent != null) continue;
+                if (parts.Length == 1) return go;
+                Transform t = go.m_Transform.Find(string.Join("/", parts, 1, parts.Length - 1));
+                if (t != null && t.m_GameObject.m_ActiveInHierarchy) return t.m_GameObject;
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            foreach (GameObject go in AllLive)
+            {
+                if (go.m_ActiveInHierarchy && go.tag == tag) return go;
+            }
+            return null;
+        }
+
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType)
@@ -166,32 +192,6 @@ namespace UnityEngine
                 if (found != null) return found;
             }
             return default(T);
-        }
-
-        // An active object by name, or by path "Parent/Child" ("/Root/Child" from a root).
-        public static GameObject Find(string name)
-        {
-            if (name == null) return null;
-            bool fromRoot = name.StartsWith("/");
-            string[] parts = name.Trim('/').Split('/');
-            foreach (GameObject go in AllLive)
-            {
-                if (!go.m_ActiveInHierarchy || go.name != parts[0]) continue;
-                if (fromRoot && go.m_Transform.m_Parent != null) continue;
-                if (parts.Length == 1) return go;
-                Transform t = go.m_Transform.Find(string.Join("/", parts, 1, parts.Length - 1));
-                if (t != null && t.m_GameObject.m_ActiveInHierarchy) return t.m_GameObject;
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            foreach (GameObject go in AllLive)
-            {
-                if (go.m_ActiveInHierarchy && go.tag == tag) return go;
-            }
-            return null;
         }
     }
 }

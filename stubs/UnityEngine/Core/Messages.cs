@@ -15,29 +15,24 @@ namespace UnityEngine
         // The most derived method of that name taking no parameter (or, for OnApplicationFocus/Pause, one bool).
         internal static MethodInfo Find(Type type, string name)
         {
-            lock (s_Cache)
+            if (s_Cache.TryGetValue((type, name), out MethodInfo found)) return found;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             {
-                if (s_Cache.TryGetValue((type, name), out MethodInfo found)) return found;
-                for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Flags))
                 {
-                    foreach (MethodInfo m in t.GetMethods(Flags))
+                    if (m.Name != name || m.IsGenericMethodDefinition) continue;
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length == 0 || (ps.Length == 1 && ps[0].ParameterType == typeof(bool) && name.StartsWith("OnApplication")))
                     {
-                        if (m.Name != name || m.IsGenericMethodDefinition) continue;
-                        ParameterInfo[] ps = m.GetParameters();
-                        if (ps.Length == 0 || (ps.Length == 1 && ps[0].ParameterType == typeof(bool) && name.StartsWith("OnApplication")))
-                        {
-                            found = m;
-                            break;
-                        }
+                        found = m;
+                        break;
                     }
-                    if (found != null) break;
                 }
-                s_Cache[(type, name)] = found;
-                return found;
+                if (found != null) break;
             }
+            s_Cache[(type, name)] = found;
+            return found;
         }
-
-        internal static bool Has(MonoBehaviour target, string name) { return Find(target.GetType(), name) != null; }
 
         // Calls the message if the type has it; a Start/Awake that returns IEnumerator runs as a coroutine.
         internal static void Send(MonoBehaviour target, string name, object arg = null)

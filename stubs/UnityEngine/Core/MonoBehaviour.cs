@@ -31,14 +31,6 @@ namespace UnityEngine
             if (routine != null && routine.m_Owner == this) Coroutines.Stop(routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in m_Coroutines.ToArray())
-            {
-                if (c.m_Routine == routine) Coroutines.Stop(c);
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in m_Coroutines.ToArray()) Coroutines.Stop(c);

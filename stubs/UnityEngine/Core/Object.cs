@@ -1,4 +1,4 @@
-// Stand-in for Unity's Object: name, instance id, fake null (a destroyed object equals null and is false), Destroy at the end of the frame, Instantiate, FindObject(s)OfType, DontDestroyOnLoad.
+// Stand-in for Unity's Object: name, fake null (a destroyed object equals null and is false), Destroy at the end of the frame, Instantiate, FindObject(s)OfType, DontDestroyOnLoad.
 using System;
 using System.Collections.Generic;
 
@@ -6,9 +6,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        private static int s_NextInstanceID;
-
-        internal int m_InstanceID = ++s_NextInstanceID;
         internal bool m_Destroyed;
         private string m_Name = "";
 
@@ -20,8 +17,6 @@ namespace UnityEngine
 
         internal virtual string GetName() { return m_Name; }
         internal virtual void SetName(string value) { m_Name = value; }
-
-        public int GetInstanceID() { return m_InstanceID; }
 
         internal static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
 
@@ -43,21 +38,12 @@ namespace UnityEngine
             return CompareBaseObjects(this, o);
         }
 
-        public override int GetHashCode() { return m_InstanceID; }
+        public override int GetHashCode() { return base.GetHashCode(); }
 
         public override string ToString() { return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")"; }
 
-        internal Object ShallowCopy()
-        {
-            Object copy = (Object)MemberwiseClone();
-            copy.m_InstanceID = ++s_NextInstanceID;
-            copy.m_Destroyed = false;
-            return copy;
-        }
-
         // Destroy takes effect at the end of the current frame (or of the next Engine.Tick), or after t seconds of scaled time.
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { Engine.ScheduleDestroy(obj, t); }
+        public static void Destroy(Object obj, float t = 0f) { Engine.ScheduleDestroy(obj, t); }
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
@@ -67,16 +53,11 @@ namespace UnityEngine
             go.transform.root.gameObject.m_DontDestroyOnLoad = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, false, default, default); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, false, default, default); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, default, default); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, null, false, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Instantiate(original, parent, false, true, position, rotation); }
+        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, default, default); }
+        public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, default, default); }
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, null, true, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
         // Components (or GameObjects) of active scene objects, in creation order.
         public static T FindObjectOfType<T>() where T : Object

@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time => (float)s_Time;
-        public static float unscaledTime => (float)s_UnscaledTime;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
 

@@ -1,54 +1,20 @@
-// Stand-in for Unity's ColorUtility: parses "#RGB", "#RGBA", "#RRGGBB", "#RRGGBBAA" and Unity's colour names; writes hex.
-using System.Collections.Generic;
+// Stand-in for Unity's ColorUtility: parses "#RRGGBB" and "#RRGGBBAA".
 using System.Globalization;
 
 namespace UnityEngine
 {
     public class ColorUtility
     {
-        private static readonly Dictionary<string, string> names = new Dictionary<string, string>
-        {
-            { "red", "#FF0000" }, { "cyan", "#00FFFF" }, { "blue", "#0000FF" }, { "darkblue", "#0000A0" },
-            { "lightblue", "#ADD8E6" }, { "purple", "#800080" }, { "yellow", "#FFFF00" }, { "lime", "#00FF00" },
-            { "fuchsia", "#FF00FF" }, { "white", "#FFFFFF" }, { "silver", "#C0C0C0" }, { "grey", "#808080" },
-            { "black", "#000000" }, { "orange", "#FFA500" }, { "brown", "#A52A2A" }, { "maroon", "#800000" },
-            { "green", "#008000" }, { "olive", "#808000" }, { "navy", "#000080" }, { "teal", "#008080" },
-            { "aqua", "#00FFFF" }, { "magenta", "#FF00FF" },
-        };
-
         public static bool TryParseHtmlString(string htmlString, out Color color)
         {
             color = new Color(0f, 0f, 0f, 1f);
-            if (string.IsNullOrEmpty(htmlString)) return false;
-            string s = htmlString;
-            if (s[0] != '#')
-            {
-                if (!names.TryGetValue(s.ToLowerInvariant(), out s)) return false;
-            }
-            string hex = s.Substring(1);
-            if (hex.Length == 3 || hex.Length == 4)
-            {
-                string longHex = "";
-                foreach (char ch in hex) longHex += new string(ch, 2);
-                hex = longHex;
-            }
+            if (string.IsNullOrEmpty(htmlString) || htmlString[0] != '#') return false;
+            string hex = htmlString.Substring(1);
             if (hex.Length != 6 && hex.Length != 8) return false;
             if (!uint.TryParse(hex, NumberStyles.AllowHexSpecifier, CultureInfo.InvariantCulture, out uint v)) return false;
             if (hex.Length == 6) v = (v << 8) | 0xFF;
             color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
             return true;
-        }
-
-        public static string ToHtmlStringRGB(Color color)
-        {
-            Color32 c = color;
-            return c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2");
-        }
-
-        public static string ToHtmlStringRGBA(Color color)
-        {
-            Color32 c = color;
-            return c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2") + c.a.ToString("X2");
         }
     }
 }

@@ -7,7 +7,7 @@ namespace UnityEngine
 
         private int m_Mask;
 
-        public int value { get => m_Mask; set => m_Mask = value; }
+        public int value => m_Mask;
 
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 
@@ -27,12 +27,6 @@ namespace UnityEngine
             names[4] = "Water";
             names[5] = "UI";
             return names;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            if (layer < 0 || layer > 31) return "";
-            return layerNames[layer] ?? "";
         }
 
         // -1 when no layer has that name, as in Unity.
@@ -56,20 +50,19 @@ namespace UnityEngine
             return mask;
         }
 
-        // Stand-in only (the project's Tags and Layers settings): names a user layer.
-        // With layer -1 the name gets the first free user layer (8..31); returns the layer, or the existing one.
-        internal static int RegisterLayer(string layerName, int layer = -1)
+        // Stand-in only (the project's Tags and Layers settings): gives the name the first free user layer (8..31);
+        // returns that layer, or the existing one, or -1 when none is free.
+        internal static int RegisterLayer(string layerName)
         {
             int existing = NameToLayer(layerName);
             if (existing != -1) return existing;
-            if (layer == -1)
+            for (int i = 8; i < 32; i++)
             {
-                for (int i = 8; i < 32 && layer == -1; i++)
-                    if (layerNames[i] == null) layer = i;
-                if (layer == -1) return -1;
+                if (layerNames[i] != null) continue;
+                layerNames[i] = layerName;
+                return i;
             }
-            layerNames[layer] = layerName;
-            return layer;
+            return -1;
         }
 
         public override string ToString() { return m_Mask.ToString(); }

@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public struct Quaternion : IEquatable<Quaternion>
     {
-        public const float kEpsilon = 0.000001f;
-
         public float x;
         public float y;
         public float z;
@@ -41,9 +39,6 @@ namespace UnityEngine
 
         public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-        public static bool operator ==(Quaternion lhs, Quaternion rhs) { return Dot(lhs, rhs) > 1f - kEpsilon; }
-        public static bool operator !=(Quaternion lhs, Quaternion rhs) { return !(lhs == rhs); }
-
         public static Quaternion Inverse(Quaternion rotation)
         {
             float sq = Dot(rotation, rotation);
@@ -56,16 +51,6 @@ namespace UnityEngine
             float mag = (float)Math.Sqrt(Dot(q, q));
             if (mag < Mathf.Epsilon) return identity;
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
-        }
-
-        public Quaternion normalized => Normalize(this);
-
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            Vector3 n = axis.normalized;
-            float half = angle * Mathf.Deg2Rad * 0.5f;
-            float s = (float)Math.Sin(half);
-            return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
 
         // Rotates z degrees around z, then x degrees around x, then y degrees around y.
@@ -103,7 +88,6 @@ namespace UnityEngine
                 }
                 return new Vector3(MakePositive(ex * Mathf.Rad2Deg), MakePositive(ey * Mathf.Rad2Deg), MakePositive(ez * Mathf.Rad2Deg));
             }
-            set { this = Euler(value); }
         }
 
         private static float MakePositive(float degrees)
@@ -114,20 +98,10 @@ namespace UnityEngine
             return degrees + 0f;
         }
 
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 1f - kEpsilon ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
         // Interpolates along the shorter way and normalizes; t is clamped to [0, 1].
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
-            return LerpUnclamped(a, b, Mathf.Clamp01(t));
-        }
-
-        public static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
+            t = Mathf.Clamp01(t);
             float sign = Dot(a, b) < 0f ? -1f : 1f;
             Quaternion r = new Quaternion(
                 a.x + (sign * b.x - a.x) * t,

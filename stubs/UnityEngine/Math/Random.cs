@@ -1,4 +1,4 @@
-// Stand-in for Unity's Random: a seeded System.Random; int Range excludes max, float Range and value include it.
+// Stand-in for Unity's Random: a seeded System.Random; int Range excludes max, float Range includes it.
 namespace UnityEngine
 {
     public static class Random
@@ -6,9 +6,6 @@ namespace UnityEngine
         private static System.Random rng = new System.Random();
 
         public static void InitState(int seed) { rng = new System.Random(seed); }
-
-        // In [0, 1], both ends included.
-        public static float value => (float)(rng.Next() / (double)(int.MaxValue - 1));
 
         public static int Range(int minInclusive, int maxExclusive)
         {
@@ -19,6 +16,7 @@ namespace UnityEngine
 
         public static float Range(float minInclusive, float maxInclusive)
         {
+            float value = (float)(rng.Next() / (double)(int.MaxValue - 1));   // in [0, 1], both ends included
             return minInclusive + (maxInclusive - minInclusive) * value;
         }
     }

@@ -16,12 +16,12 @@ namespace UnityEngine
         // Stand-in only: the state last played (null before any).
         public string state => m_State;
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
+        public void Play(string stateName)
         {
             m_State = stateName;
         }
 
-        public void PlayInFixedTime(string stateName, int layer = -1, float fixedTime = float.NegativeInfinity)
+        public void PlayInFixedTime(string stateName, int layer)
         {
             m_State = stateName;
         }
@@ -31,7 +31,7 @@ namespace UnityEngine
             m_Bools[name] = value;
         }
 
-        // As in Unity, also reads a trigger: true once set, until reset.
+        // As in Unity, also reads a trigger: true once set.
         public bool GetBool(string name)
         {
             bool value;
@@ -42,17 +42,11 @@ namespace UnityEngine
         {
             m_Bools[name] = true;
         }
-
-        public void ResetTrigger(string name)
-        {
-            m_Bools[name] = false;
-        }
     }
 
     public enum AnimatorUpdateMode
     {
         Normal = 0,
-        AnimatePhysics = 1,
         UnscaledTime = 2
     }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
         [SerializeField] private Color m_BackGroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
 
         public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
-        public float depth { get => m_Depth; set => m_Depth = value; }
+        public float depth => m_Depth;
         public Color backgroundColor { get => m_BackGroundColor; set => m_BackGroundColor = value; }
         public float aspect => (float)Screen.width / Screen.height;
 

@@ -5,12 +5,6 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        [SerializeField] private bool m_IsTrigger;
-        [SerializeField] private Vector2 m_Offset;
-
-        public bool isTrigger { get => m_IsTrigger; set => m_IsTrigger = value; }
-        public Vector2 offset { get => m_Offset; set => m_Offset = value; }
-
         public Bounds bounds => GetBounds();
 
         public bool OverlapPoint(Vector2 point)
@@ -18,16 +12,14 @@ namespace UnityEngine
             return OverlapsCircle(point, 0f);
         }
 
-        // A bare Collider2D has no shape (Unity only adds its subclasses).
-        internal virtual bool OverlapsCircle(Vector2 center, float radius) { return false; }
+        // The outline in world space; a bare Collider2D has none (Unity only adds its subclasses).
+        internal virtual Vector2[] WorldPoints() { return new Vector2[0]; }
 
-        internal virtual bool Cast(Vector2 origin, Vector2 direction, out float distance)
-        {
-            distance = 0f;
-            return false;
-        }
+        internal virtual bool OverlapsCircle(Vector2 center, float radius) { return Shape2D.OverlapsCircle(WorldPoints(), center, radius); }
 
-        internal virtual Bounds GetBounds() { return new Bounds(transform.position, Vector3.zero); }
+        internal virtual bool Cast(Vector2 origin, Vector2 direction, out float distance) { return Shape2D.Cast(WorldPoints(), origin, direction, out distance); }
+
+        internal virtual Bounds GetBounds() { return Shape2D.BoundsOf(WorldPoints(), transform.position.z); }
     }
 
     public class CircleCollider2D : Collider2D
@@ -35,8 +27,6 @@ namespace UnityEngine
         [SerializeField] private float m_Radius = 0.5f;
 
         public float radius { get => m_Radius; set => m_Radius = value; }
-
-        Vector2 WorldCenter => transform.TransformPoint(offset);
 
         float WorldRadius
         {
@@ -49,13 +39,14 @@ namespace UnityEngine
 
         internal override bool OverlapsCircle(Vector2 center, float r)
         {
-            float dx = center.x - WorldCenter.x, dy = center.y - WorldCenter.y, sum = WorldRadius + r;
+            Vector2 c = transform.position;
+            float dx = center.x - c.x, dy = center.y - c.y, sum = WorldRadius + r;
             return dx * dx + dy * dy <= sum * sum;
         }
 
         internal override bool Cast(Vector2 origin, Vector2 direction, out float distance)
         {
-            Vector2 c = WorldCenter;
+            Vector2 c = transform.position;
             float r = WorldRadius;
             float ox = origin.x - c.x, oy = origin.y - c.y;
             float cc = ox * ox + oy * oy - r * r;
@@ -70,9 +61,8 @@ namespace UnityEngine
 
         internal override Bounds GetBounds()
         {
-            Vector2 c = WorldCenter;
             float d = WorldRadius * 2f;
-            return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(d, d, 0f));
+            return new Bounds(transform.position, new Vector3(d, d, 0f));
         }
     }
 
@@ -82,49 +72,21 @@ namespace UnityEngine
 
         public Vector2 size { get => m_Size; set => m_Size = value; }
 
-        internal override bool OverlapsCircle(Vector2 center, float radius) { return Shape2D.OverlapsCircle(WorldPoints(), center, radius); }
-
-        internal override bool Cast(Vector2 origin, Vector2 direction, out float distance) { return Shape2D.Cast(WorldPoints(), origin, direction, out distance); }
-
-        internal override Bounds GetBounds() { return Shape2D.BoundsOf(WorldPoints(), transform.position.z); }
-
-        Vector2[] WorldPoints()
-        {
-            float hx = size.x / 2f, hy = size.y / 2f;
-            Vector2 o = offset;
-            return new Vector2[]
-            {
-                transform.TransformPoint(new Vector3(o.x - hx, o.y - hy, 0f)),
-                transform.TransformPoint(new Vector3(o.x + hx, o.y - hy, 0f)),
-                transform.TransformPoint(new Vector3(o.x + hx, o.y + hy, 0f)),
-                transform.TransformPoint(new Vector3(o.x - hx, o.y + hy, 0f)),
-            };
-        }
+        internal override Vector2[] WorldPoints() { return Shape2D.Box(transform, size); }
     }
 
     public class PolygonCollider2D : Collider2D
     {
-        // The outline in local space; the art that Unity traces it from is missing, so a unit square until set.
+        // The outline in local space; the art that Unity traces it from is missing, so a unit square.
         [SerializeField] private Vector2[] m_Points =
         {
             new Vector2(-0.5f, -0.5f), new Vector2(0.5f, -0.5f), new Vector2(0.5f, 0.5f), new Vector2(-0.5f, 0.5f)
         };
 
-        public Vector2[] points { get => (Vector2[])m_Points.Clone(); set => m_Points = (Vector2[])value.Clone(); }
-
-        internal override bool OverlapsCircle(Vector2 center, float radius) { return Shape2D.OverlapsCircle(WorldPoints(), center, radius); }
-
-        internal override bool Cast(Vector2 origin, Vector2 direction, out float distance) { return Shape2D.Cast(WorldPoints(), origin, direction, out distance); }
-
-        internal override Bounds GetBounds() { return Shape2D.BoundsOf(WorldPoints(), transform.position.z); }
-
-        Vector2[] WorldPoints()
+        internal override Vector2[] WorldPoints()
         {
             Vector2[] w = new Vector2[m_Points.Length];
-            for (int i = 0; i < w.Length; i++)
-            {
-                w[i] = transform.TransformPoint(new Vector3(m_Points[i].x + offset.x, m_Points[i].y + offset.y, 0f));
-            }
+            for (int i = 0; i < w.Length; i++) w[i] = transform.TransformPoint(m_Points[i]);
             return w;
         }
     }
@@ -132,6 +94,19 @@ namespace UnityEngine
     /// Plane geometry shared by the colliders and renderers.
     internal static class Shape2D
     {
+        // The corners of a size.x by size.y box centred on the transform, in world space.
+        internal static Vector2[] Box(Transform t, Vector2 size)
+        {
+            float hx = size.x / 2f, hy = size.y / 2f;
+            return new Vector2[]
+            {
+                t.TransformPoint(new Vector3(-hx, -hy, 0f)),
+                t.TransformPoint(new Vector3(hx, -hy, 0f)),
+                t.TransformPoint(new Vector3(hx, hy, 0f)),
+                t.TransformPoint(new Vector3(-hx, hy, 0f)),
+            };
+        }
+
         internal static bool OverlapsCircle(Vector2[] p, Vector2 center, float radius)
         {
             if (Contains(p, center)) return true;

@@ -103,26 +103,23 @@ namespace UnityEngine
 
         public static GUILayoutOption Width(float width)
         {
-            return new GUILayoutOption(width);
+            return new GUILayoutOption();
         }
     }
 
     public sealed class GUILayoutOption
     {
-        internal readonly float width;
-
-        internal GUILayoutOption(float width)
+        internal GUILayoutOption()
         {
-            this.width = width;
         }
     }
 
     public sealed class GUISkin
     {
-        public GUIStyle box { get; set; } = new GUIStyle();
-        public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle label { get; set; } = new GUIStyle();
-        public GUIStyle textField { get; set; } = new GUIStyle();
+        public GUIStyle box { get; } = new GUIStyle();
+        public GUIStyle button { get; } = new GUIStyle();
+        public GUIStyle label { get; } = new GUIStyle();
+        public GUIStyle textField { get; } = new GUIStyle();
     }
 
     public class GUIStyle
@@ -141,7 +138,6 @@ namespace UnityEngine
 
     public enum TextAnchor
     {
-        UpperLeft = 0,
         MiddleLeft = 3,
         MiddleCenter = 4
     }

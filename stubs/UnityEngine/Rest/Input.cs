@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input, Touch, TouchPhase and KeyCode: state that the caller sets (nothing pressed by default); Down/Up last until Input.EndFrame, which Engine.Tick calls at the end of each frame.
+// Stand-in for Unity's Input, Touch and KeyCode: state that the caller sets (nothing pressed by default); Down/Up last until Input.EndFrame, which Engine.Tick calls at the end of each frame.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,7 +10,6 @@ namespace UnityEngine
         static readonly HashSet<int> buttonsDown = new HashSet<int>();
         static readonly HashSet<int> buttonsUp = new HashSet<int>();
         static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         static Touch[] touches = new Touch[0];
 
@@ -25,8 +24,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
         public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
-        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 
         public static Touch GetTouch(int index)
@@ -52,7 +49,7 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode key)
         {
-            if (keysHeld.Add(key)) keysDown.Add(key);
+            keysHeld.Add(key);
         }
 
         public static void ReleaseKey(KeyCode key)
@@ -67,11 +64,10 @@ namespace UnityEngine
         }
 
         // Stand-in only: called by Engine.Tick at the end of a frame, so Down/Up hold for one frame.
-        public static void EndFrame()
+        internal static void EndFrame()
         {
             buttonsDown.Clear();
             buttonsUp.Clear();
-            keysDown.Clear();
             keysUp.Clear();
         }
 
@@ -87,23 +83,11 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
-    }
-
-    public enum TouchPhase
-    {
-        Began = 0,
-        Moved = 1,
-        Stationary = 2,
-        Ended = 3,
-        Canceled = 4
     }
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 }

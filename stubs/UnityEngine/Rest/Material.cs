@@ -1,4 +1,4 @@
-// Stand-in for Unity's Material and MaterialPropertyBlock: store the values set on them (nothing is drawn).
+// Stand-in for Unity's Material and MaterialPropertyBlock: a material stores the values set on it (nothing is drawn).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -42,19 +42,11 @@ namespace UnityEngine
         }
     }
 
+    // Its values go to Renderer.SetPropertyBlock, which keeps none.
     public sealed class MaterialPropertyBlock
     {
-        internal Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
         public void SetColor(string name, Color value)
         {
-            colors[name] = value;
-        }
-
-        public Color GetColor(string name)
-        {
-            Color value;
-            return colors.TryGetValue(name, out value) ? value : new Color(0f, 0f, 0f, 0f);
         }
     }
 }

@@ -45,11 +45,6 @@ namespace UnityEngine
             return found;
         }
 
-        public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask = DefaultRaycastLayers)
-        {
-            return OverlapCircleAll(point, 0f, layerMask);
-        }
-
         public static Collider2D OverlapPoint(Vector2 point, int layerMask = DefaultRaycastLayers)
         {
             return OverlapCircle(point, 0f, layerMask);
@@ -80,10 +75,7 @@ namespace UnityEngine
             {
                 float d;
                 bool hit = len > 0f ? col.Cast(origin, dir, out d) : col.OverlapsCircle(origin, d = 0f);
-                if (hit && d <= distance)
-                {
-                    hits.Add(new RaycastHit2D(col, new Vector2(origin.x + dir.x * d, origin.y + dir.y * d), d));
-                }
+                if (hit && d <= distance) hits.Add(new RaycastHit2D(col, d));
             }
             return hits.OrderBy(h => h.distance).ToList();
         }
@@ -91,24 +83,13 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        private Collider2D m_Collider;
-        private Vector2 m_Point;
-        private float m_Distance;
-
-        internal RaycastHit2D(Collider2D collider, Vector2 point, float distance)
+        internal RaycastHit2D(Collider2D collider, float distance)
         {
-            m_Collider = collider;
-            m_Point = point;
-            m_Distance = distance;
+            this.collider = collider;
+            this.distance = distance;
         }
 
-        public Collider2D collider => m_Collider;
-        public Vector2 point { get => m_Point; set => m_Point = value; }
-        public float distance { get => m_Distance; set => m_Distance = value; }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.m_Collider != null;
-        }
+        public Collider2D collider { get; }
+        public float distance { get; }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for Unity's Renderer, SpriteRenderer, LineRenderer, TrailRenderer and MeshRenderer: hold what the code sets (nothing is drawn); bounds in world space.
+// Stand-in for Unity's Renderer, SpriteRenderer, LineRenderer and TrailRenderer: hold what the code sets (nothing is drawn); bounds in world space.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -9,7 +8,6 @@ namespace UnityEngine
         [SerializeField] private bool m_Enabled = true;
         [SerializeField] private Material m_Material;
         [SerializeField] private int m_SortingOrder;
-        private Dictionary<string, Color> m_BlockColors = new Dictionary<string, Color>();
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public int sortingOrder { get => m_SortingOrder; set => m_SortingOrder = value; }
@@ -30,14 +28,9 @@ namespace UnityEngine
 
         public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
+        // Nothing is drawn, so the block's values are not kept.
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
-            m_BlockColors = new Dictionary<string, Color>(properties.colors);
-        }
-
-        public void GetPropertyBlock(MaterialPropertyBlock dest)
-        {
-            dest.colors = new Dictionary<string, Color>(m_BlockColors);
         }
     }
 
@@ -48,29 +41,13 @@ namespace UnityEngine
         // The sprite art is missing, so the drawn size is one unit until set.
         [SerializeField] private Vector2 m_Size = new Vector2(1f, 1f);
         [SerializeField] private bool m_FlipX;
-        [SerializeField] private bool m_FlipY;
 
         public Sprite sprite { get => m_Sprite; set => m_Sprite = value; }
         public Color color { get => m_Color; set => m_Color = value; }
         public Vector2 size { get => m_Size; set => m_Size = value; }
         public bool flipX { get => m_FlipX; set => m_FlipX = value; }
-        public bool flipY { get => m_FlipY; set => m_FlipY = value; }
 
-        public override Bounds bounds
-        {
-            get
-            {
-                float hx = size.x / 2f, hy = size.y / 2f;
-                Vector2[] corners =
-                {
-                    transform.TransformPoint(new Vector3(-hx, -hy, 0f)),
-                    transform.TransformPoint(new Vector3(hx, -hy, 0f)),
-                    transform.TransformPoint(new Vector3(hx, hy, 0f)),
-                    transform.TransformPoint(new Vector3(-hx, hy, 0f)),
-                };
-                return Shape2D.BoundsOf(corners, transform.position.z);
-            }
-        }
+        public override Bounds bounds => Shape2D.BoundsOf(Shape2D.Box(transform, size), transform.position.z);
     }
 
     public class LineRenderer : Renderer
@@ -96,11 +73,6 @@ namespace UnityEngine
             m_Positions[index] = position;
         }
 
-        public Vector3 GetPosition(int index)
-        {
-            return m_Positions[index];
-        }
-
         // As in Unity, sets the first positionCount points from the array.
         public void SetPositions(Vector3[] positions)
         {
@@ -113,9 +85,5 @@ namespace UnityEngine
         public void Clear()
         {
         }
-    }
-
-    public class MeshRenderer : Renderer
-    {
     }
 }

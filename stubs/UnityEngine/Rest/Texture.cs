@@ -1,30 +1,24 @@
-// Stand-in for Unity's Texture and Texture2D: a blank image of a given size; EncodeToPNG writes a real (blank) PNG.
+// Stand-in for Unity's Texture2D: a blank image of a given size; EncodeToPNG writes a real (blank) PNG.
 using System.IO;
 using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public class Texture : Object
+    public class Texture2D : Object
     {
-        private int m_Width;
-        private int m_Height;
+        private readonly int m_Width;
+        private readonly int m_Height;
 
-        public virtual int width { get => m_Width; set => m_Width = value; }
-        public virtual int height { get => m_Height; set => m_Height = value; }
-    }
-
-    public class Texture2D : Texture
-    {
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
+            m_Width = width;
+            m_Height = height;
         }
 
         // RGBA, 8 bits a channel, every pixel transparent black.
         public byte[] EncodeToPNG()
         {
-            byte[] raw = new byte[(width * 4 + 1) * height];
+            byte[] raw = new byte[(m_Width * 4 + 1) * m_Height];
             MemoryStream zlib = new MemoryStream();
             zlib.WriteByte(0x78);
             zlib.WriteByte(0x9C);
@@ -43,8 +37,8 @@ namespace UnityEngine
             MemoryStream png = new MemoryStream();
             png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
             MemoryStream header = new MemoryStream();
-            WriteUInt(header, (uint)width);
-            WriteUInt(header, (uint)height);
+            WriteUInt(header, (uint)m_Width);
+            WriteUInt(header, (uint)m_Height);
             header.Write(new byte[] { 8, 6, 0, 0, 0 }, 0, 5);
             WriteChunk(png, "IHDR", header.ToArray());
             WriteChunk(png, "IDAT", zlib.ToArray());

@@ -7,8 +7,7 @@ namespace UnityEngine
         {
             Visible = 0,
             Done = 1,
-            Canceled = 2,
-            LostFocus = 3
+            Canceled = 2
         }
 
         static TouchScreenKeyboard()

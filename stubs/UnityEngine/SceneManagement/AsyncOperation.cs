@@ -1,6 +1,4 @@
 // Stand-in for Unity's AsyncOperation: the progress of a scene loaded by SceneManager.LoadSceneAsync; a coroutine may yield it to wait until it is done.
-using System;
-
 namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
@@ -12,13 +10,10 @@ namespace UnityEngine
         public float progress { get; internal set; }
         public bool isDone { get; private set; }
 
-        public event Action<AsyncOperation> completed;
-
         internal void Complete()
         {
             progress = 1f;
             isDone = true;
-            completed?.Invoke(this);
         }
     }
 }

@@ -3,10 +3,7 @@ namespace UnityEngine.SocialPlatforms
 {
     public enum UserState
     {
-        Online,
-        OnlineAndAway,
-        OnlineAndBusy,
-        Offline,
-        Playing
+        Online = 0,
+        Offline = 3
     }
 }
