@@ -1,4 +1,4 @@
-// Stand-in for spine-csharp's AnimationState: plays animations on tracks as the clock passes and fires Start, Event (at each keyframe event's time) and Complete (at each loop's end).
+// Stand-in for spine-csharp's AnimationState: plays animations on tracks as the clock passes and fires Start, Event (at each keyframe event's time), Complete (at each loop's end) and End (when an entry is replaced or cleared).
 using System;
 using System.Collections.Generic;
 
@@ -11,12 +11,13 @@ namespace Spine
         public delegate void TrackEntryEventDelegate(TrackEntry trackEntry, Event e);
 
         public event TrackEntryDelegate Start;
+        public event TrackEntryDelegate End;
         public event TrackEntryDelegate Complete;
         public event TrackEntryEventDelegate Event;
 
         static readonly Animation EmptyAnimation = new Animation("<empty>", 0);
 
-        enum Kind { Start, Complete, Event }
+        enum Kind { Start, End, Complete, Event }
 
         struct Pending
         {
@@ -79,6 +80,7 @@ namespace Spine
                     next.delay = 0;
                     next.TrackTime = over * next.TimeScale;
                     tracks[i] = next;
+                    Enqueue(Kind.End, entry);
                     Enqueue(Kind.Start, next);
                     QueueEvents(next);
                     entry = next;
@@ -87,17 +89,32 @@ namespace Spine
                 if (entry.next == null && entry.TrackTime >= entry.trackEnd)
                 {
                     tracks[i] = null;
+                    Enqueue(Kind.End, entry);
                 }
             }
             Drain();
         }
 
-        /// <summary>Replaces the track's entry at once; the entries queued after it are dropped.</summary>
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            Animation animation = FindAnimation(animationName);
-            ExpandToIndex(trackIndex);
-            TrackEntry entry = new TrackEntry(animation, loop);
+            Animation animation = data.FindAnimation(animationName);
+            if (animation == null)
+            {
+                throw new ArgumentException("Animation not found: " + animationName, nameof(animationName));
+            }
+            return SetAnimation(trackIndex, animation, loop);
+        }
+
+        /// <summary>Replaces the track's entry at once; the entries queued after it are dropped.</summary>
+        public TrackEntry SetAnimation(int trackIndex, Animation animation, bool loop)
+        {
+            TrackEntry current = ExpandToIndex(trackIndex);
+            if (current != null)
+            {
+                current.next = null;
+                Enqueue(Kind.End, current);
+            }
+            TrackEntry entry = new TrackEntry(trackIndex, animation, loop);
             tracks[trackIndex] = entry;
             Enqueue(Kind.Start, entry);
             Drain();
@@ -106,17 +123,12 @@ namespace Spine
 
         public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
         {
-            return AddAnimation(trackIndex, FindAnimation(animationName), loop, delay);
-        }
-
-        Animation FindAnimation(string animationName)
-        {
             Animation animation = data.FindAnimation(animationName);
             if (animation == null)
             {
                 throw new ArgumentException("Animation not found: " + animationName, nameof(animationName));
             }
-            return animation;
+            return AddAnimation(trackIndex, animation, loop, delay);
         }
 
         /// <summary>
@@ -124,7 +136,7 @@ namespace Spine
         /// delay &lt;= 0 means at its end (for a looping one, the end of its current loop). On an empty
         /// track it starts at once and waits delay before playing.
         /// </summary>
-        TrackEntry AddAnimation(int trackIndex, Animation animation, bool loop, float delay)
+        public TrackEntry AddAnimation(int trackIndex, Animation animation, bool loop, float delay)
         {
             TrackEntry last = ExpandToIndex(trackIndex);
             if (last != null)
@@ -134,7 +146,7 @@ namespace Spine
                     last = last.next;
                 }
             }
-            TrackEntry entry = new TrackEntry(animation, loop);
+            TrackEntry entry = new TrackEntry(trackIndex, animation, loop);
             if (last == null)
             {
                 tracks[trackIndex] = entry;
@@ -179,15 +191,32 @@ namespace Spine
 
         public void ClearTrack(int trackIndex)
         {
-            if (trackIndex < tracks.Count)
+            if (trackIndex >= tracks.Count)
             {
-                tracks[trackIndex] = null;
+                return;
             }
+            TrackEntry current = tracks[trackIndex];
+            if (current == null)
+            {
+                return;
+            }
+            current.next = null;
+            tracks[trackIndex] = null;
+            Enqueue(Kind.End, current);
+            Drain();
         }
 
         public void ClearTracks()
         {
+            bool wasDraining = draining;
+            draining = true;
+            for (int i = 0; i < tracks.Count; i++)
+            {
+                ClearTrack(i);
+            }
             tracks.Clear();
+            draining = wasDraining;
+            Drain();
         }
 
         TrackEntry ExpandToIndex(int index)
@@ -276,6 +305,9 @@ namespace Spine
                     {
                         case Kind.Start:
                             Start?.Invoke(p.entry);
+                            break;
+                        case Kind.End:
+                            End?.Invoke(p.entry);
                             break;
                         case Kind.Complete:
                             Complete?.Invoke(p.entry);

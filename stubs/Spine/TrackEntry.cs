@@ -15,15 +15,18 @@ namespace Spine
         /// <summary>Track time at which the track is cleared (set for empty animations).</summary>
         internal float trackEnd = float.MaxValue;
 
-        internal TrackEntry(Animation animation, bool loop)
+        internal TrackEntry(int trackIndex, Animation animation, bool loop)
         {
+            TrackIndex = trackIndex;
             Animation = animation;
             Loop = loop;
         }
 
+        public int TrackIndex { get; }
+
         public Animation Animation { get; }
 
-        public bool Loop { get; }
+        public bool Loop { get; set; }
 
         public float TimeScale { get; set; } = 1;
 
@@ -32,6 +35,11 @@ namespace Spine
         public float MixTime { get; set; }
 
         /// <summary>Seconds the entry has played, scaled by the time scales.</summary>
-        internal float TrackTime { get; set; }
+        public float TrackTime { get; set; }
+
+        public override string ToString()
+        {
+            return Animation.Name;
+        }
     }
 }
