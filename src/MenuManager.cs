@@ -127,7 +127,10 @@ public class MenuManager : MonoBehaviour {
                     StaticData.MoneyPurchasePlayer += Purchaser.Instance.GetPriceCount(productID);
                     StaticData.PriceCurrency = Purchaser.Instance.GetPriceCurrency(productID);
                     This.processing.Close();
-                }, onNoRestorePurchase);
+                }, () => {
+                    This.processing.Close();
+                    if (onNoRestorePurchase != null) onNoRestorePurchase();
+                });
             }
             else {
                 This.processing.Close();

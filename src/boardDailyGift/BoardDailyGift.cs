@@ -74,6 +74,7 @@ namespace boardDailyGift
             // and day 30 gives tab 4.
             int tab = Math.Min(((temp - 1) / 7) + 1, 4);
             tabWeek = tab;
+            Setup();
         }
 
         /// <summary>

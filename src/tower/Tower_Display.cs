@@ -35,8 +35,8 @@ namespace tower {
                     AudioManager.PlaySoundStatic ("Tower_LockedByLightning");
                 }
                 // The effect is created once per lock; later disables reuse it instead of stacking
-                // effects.
-                if (!effLock) {
+                // effects. Index -1 locks the tower without an effect.
+                if (!effLock && effectLockIndex >= 0) {
                     effLock = CallEffect.Call (effectLockIndex);
                     effLock.SetActive (true);
                     effLock.transform.SetParent (transform);

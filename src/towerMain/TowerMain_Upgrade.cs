@@ -48,8 +48,8 @@ namespace towerMain
 
         public void Upgrade()
         {
-            // Charges the price for the current level, e.g. 10000 to go from 1 to 2. Money is not
-            // checked here, and nothing stops the level going past 3.
+            // Charges the price for the current level, e.g. 10000 to go from 1 to 2. The circle's item
+            // only calls this below level 3 with enough money for the price it shows.
             this.gamePlay_Control().Money -= towerMain.GetPrice(towerMain.Level);
             towerMain.Level++;
             circleUpgradeTowerMain.Setup(towerMain.Level);

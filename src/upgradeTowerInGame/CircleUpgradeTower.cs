@@ -608,6 +608,7 @@ namespace upgradeTowerInGame
             this.level = level;
 
             costText.text = level < 3 ? price.ToString() : "Max";
+            SetState(this.gamePlay_Control().Money);
         }
 
         protected override void OnAction(int countAction)

@@ -13,7 +13,7 @@ namespace Game.Tests.Boards
         {
             GameObject[] weeks = { new GameObject(), new GameObject(), new GameObject(), new GameObject() };
             BoardDailyGift gift = Build<BoardDailyGift>(null, ("tabWeeks", weeks),
-                ("maskTabs", System.Array.ConvertAll(weeks, w => Build<ButtonAvatar>())));
+                ("maskTabs", System.Array.ConvertAll(weeks, w => Build<ButtonAvatar>())), ("giftItems", new GiftItem_Base[0]));
             gift.gameObject.AddComponent<Board>().Close();
             Board board = gift.GetComponent<Board>();
             SavePrefs.SetInt("DayClaimGift", 9);

@@ -162,6 +162,48 @@ namespace Game.Tests.Level
             Assert.True(Circle.activeSelf);
         }
 
+        [Fact]
+        public void FortTakesHitsAndItsFallLocksAndSellsTheTowersAndEndsTheLevel()
+        {
+            Level();
+            ITower archer = BuildArcher();
+            CharacterData data = ScriptableObject.CreateInstance<CharacterData>();
+            data.maxHp = 100;
+            Fort_Control fort = MakeInactive<Fort_Control>("fort");
+            Set(fort.gameObject.AddComponent<Fort_Data>(), "fortData", data);
+            fort.gameObject.AddComponent<Fort_Healthy>();
+            Fort_Display display = fort.gameObject.AddComponent<Fort_Display>();
+            GameObject bar = Child(fort, "blood bar");
+            SpriteRenderer body = Child(fort, "body").AddComponent<SpriteRenderer>();
+            Sprite dead = new Sprite { name = "dead" };
+            Set(display, "bloodBar", bar);
+            Set(display, "blood", Child(fort, "blood"));
+            Set(display, "body", body);
+            Set(display, "skinDie", dead);
+            GameObject wreck = Child(fort, "wreck", false);
+            Set(fort.gameObject.AddComponent<Fort_Die>(), "effDie", wreck);
+            Set(fort.gameObject.AddComponent<Fort_Receive>(), "fort", Child(fort, "flash", false));
+            GameObject part = Child(fort, "gate");
+            part.AddComponent<FortPart_Control>().fort_Control = fort;
+            part.AddComponent<FortPart_Receive>();
+            fort.gameObject.SetActive(true);
+            Engine.Tick(1 / 30f);
+            ICharacter_Receive gate = part.GetComponent<ICharacter_Receive>();
+
+            gate.Hit(60, null, 0);
+            Assert.Equal(0.4f, bar.transform.localScale.x, 3);
+            gate.Hit(40, null, 0);
+            Engine.Tick(1 / 30f);
+            Assert.False(archer.active);
+            Run(4.1f);
+            Assert.True(wreck.activeSelf);
+            Assert.Same(dead, body.sprite);
+            Assert.Equal(0, Control.Healthy);
+            Assert.Empty(land.listTower);
+            Assert.False(land.gameObject.activeSelf);
+            Assert.True(EndGame.endGame);
+        }
+
         // The land's value adds up every price paid on it (build, upgrades, branch steps); selling
         // refunds a third of it, rounded down.
         [Theory]

@@ -164,6 +164,11 @@ namespace Game.Tests.LevelItems
             Assert.Equal(4f, main.ranger);
             Assert.Equal("20000", cost.text);
             Assert.Equal("level2", body.GetComponent<Spine.Unity.SkeletonAnimation>().Skeleton.Skin.Name);
+            // 15000 is short of the 20000 that level 3 costs: the taps are refused.
+            Tap(MainCamera, itemObj.transform.position);
+            Tap(MainCamera, itemObj.transform.position);
+            Assert.Equal(15000, Control.Money);
+            Assert.Equal(2, main.Level);
 
             // A tap away from the ring closes it.
             Tap(MainCamera, new Vector3(4, 3));

@@ -28,6 +28,7 @@ namespace Game.Tests.Menu
             MenuManager.RestorePurchase(() => none++);
             Assert.Equal(1, none);
             Assert.False(StaticData.buyOpenPet);
+            Assert.False(processing.isOpen);
 
             // Bought on an earlier install: the store account keeps it.
             Store.Billing.PayNext("unlock_board_pets");

@@ -74,7 +74,8 @@ namespace Game.Tests.Menu
             board.AutoShow();
             Assert.True(board.gameObject.activeSelf);
             Assert.True(Get<GameObject[]>(board, "tabWeeks")[0].activeSelf);
-            board.Setup(); // the board's open event in the scene
+            gifts[1].ClickClaim();
+            Assert.Equal(0, StaticData.Gems);
             gifts[0].ClickClaim();
             gifts[0].ClickClaim();
             gifts[1].ClickClaim();
@@ -84,6 +85,13 @@ namespace Game.Tests.Menu
             Assert.False(badge.activeSelf);
             Assert.Equal(-1, gifts[0].Collect);
             Assert.Equal(1, gifts[1].Collect);
+
+            // A day later the board, opened again, pays the next day's gift once.
+            SaveNextClaim(DateTime.Now.AddDays(-1));
+            board.OnOpenBoard();
+            gifts[1].ClickClaim();
+            gifts[1].ClickClaim();
+            Assert.Equal(30, StaticData.Gems);
         }
 
         // A claim saves the next claim time as now + 1 day, and only the calendar date is compared.
@@ -98,7 +106,7 @@ namespace Game.Tests.Menu
             BoardDailyGift board = DailyGift(out GiftItem_Gems[] gifts, out _, 1);
 
             Assert.Equal(claimable, board.CanClaim());
-            board.Setup();
+            board.OnOpenBoard();
             gifts[0].ClickClaim();
             Assert.Equal(claimable ? 10 : 0, StaticData.Gems);
         }
@@ -115,7 +123,6 @@ namespace Game.Tests.Menu
             BoardDailyGift board = DailyGift(out GiftItem_Gems[] gifts, out _, 1, 8, 30);
 
             board.OnOpenBoard();
-            board.Setup();
 
             GameObject[] tabs = Get<GameObject[]>(board, "tabWeeks");
             for (int i = 0; i < tabs.Length; i++) Assert.Equal(i == tab - 1, tabs[i].activeSelf);

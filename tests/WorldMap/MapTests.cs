@@ -142,40 +142,30 @@ namespace Game.Tests.WorldMap
         }
 
         [Fact]
-        public void ChoosingAMapOpensItsBoardAndALockedMapShowsATip()
+        public void ChoosingAMapOpensItsBoardAndALockedMapIsHidden()
         {
             PlayerPrefs.SetInt("MapCurrent", 5);
+            // A map past the current one is hidden after its first frame, so it cannot be chosen.
+            TargetMap_Control locked = Make<TargetMap_Control>("map9");
+            locked.map = 9;
+            Engine.Tick();
+            Assert.False(locked.gameObject.activeSelf);
+
             RegisterMap(3);
             GameObject board = SelectMapBoard();
             GameObject[] buttons = { new GameObject("buttonHero"), new GameObject("buttonShop") };
             Menu_BoardManager menu = Make<Menu_BoardManager>();
             Set(menu, "boardSelectMap", board);
             Set(menu, "buttons", buttons);
-            TipsChooseMap tips = MakeInactive<TipsChooseMap>();
-            Camera camera = MapCamera();
-            camera.transform.position = new Vector3(0, 0, -10);
-            Set(tips, "cameraView", camera);
-            Set(tips, "bg", tips.gameObject.AddComponent<SpriteRenderer>());
-            TargetMap_Control open = Make<TargetMap_Control>("map3"), locked = Make<TargetMap_Control>("map9");
-            locked.transform.position = new Vector3(-10, 0, 0);
-            foreach (TargetMap_Control target in new[] { open, locked })
-            {
-                Set(target, "menu_BoardManager", menu);
-                Set(target, "tipsChooseMap", tips);
-            }
+            TargetMap_Control open = Make<TargetMap_Control>("map3");
+            Set(open, "menu_BoardManager", menu);
             open.map = 3;
-            locked.map = 9;
 
             open.OnChoose();
             Assert.True(board.activeSelf);
             Assert.False(buttons[0].activeSelf || buttons[1].activeSelf);
             Assert.StartsWith("3. ", TextOf(board.GetComponent<BoardSelectMap_Setup>(), "titleText"));
             Assert.Equal(3, GameSetup.map);
-
-            locked.OnChoose();
-            Assert.True(tips.gameObject.activeSelf);
-            Assert.Equal(new Vector3(-4, 0.5f, -1), tips.transform.position);
-            Assert.Equal(3, board.GetComponent<BoardSelectMap_Control>().GetMap());
         }
 
         [Fact]
