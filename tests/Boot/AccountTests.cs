@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -71,22 +73,39 @@ namespace Game.Tests.Boot
             Assert.Equal("p-3", StaticData.playerID);
         }
 
+        // The game never saves PlayerPrefs itself: quitting writes them, so the consent is there at the next start.
         [Fact]
-        public void EscapeOnTitleAsksToQuit()
+        public void EscapeOnTitleAsksToQuitAndTheNextStartKeepsTheConsent()
         {
-            BoardConfirm confirm = Confirm();
-            TitleScene(confirm);
-            Engine.Tick();
+            string folder = Path.Combine(Path.GetTempPath(), "GameData-" + Guid.NewGuid());
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
+            try
+            {
+                PlayerPrefs.SetInt("AcceptGame", 1);
+                BoardConfirm confirm = Confirm();
+                TitleScene(confirm);
+                Engine.Tick();
 
-            Input.PressKey(KeyCode.Escape);
-            Engine.Tick();
-            Input.ReleaseKey(KeyCode.Escape);
-            Engine.Tick();
+                Input.PressKey(KeyCode.Escape);
+                Engine.Tick();
+                Input.ReleaseKey(KeyCode.Escape);
+                Engine.Tick();
 
-            Assert.True(confirm.gameObject.activeSelf);
-            Assert.Equal("DO YOU WANT TO QUIT GAME?", TextOf(confirm, "textDescribe"));
-            confirm.OK();
-            Assert.True(Application.quitRequested);
+                Assert.True(confirm.gameObject.activeSelf);
+                Assert.Equal("DO YOU WANT TO QUIT GAME?", TextOf(confirm, "textDescribe"));
+                confirm.OK();
+                Assert.True(Application.quitRequested);
+
+                Engine.Restart();
+                GameData_Manager data = ConsentScene();
+                Engine.Tick();
+                Assert.False(Get<GameObject>(data, "privacy").activeSelf);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

@@ -6,17 +6,6 @@ namespace Game.Tests.Boot
 {
     public class TutorialTests : SceneTest
     {
-        static Hand MakeHand()
-        {
-            Hand hand = MakeInactive<Hand>();
-            Set(hand, "circle", Child(hand, "circle"));
-            Set(hand, "bg", Child(hand, "bg"));
-            Set(hand, "handAnimation", hand.gameObject.AddComponent<HandAnimation>());
-            Set(hand, "anim", hand.gameObject.AddComponent<Animator>());
-            Set(hand, "line", hand.gameObject.AddComponent<LineRenderer>());
-            return hand;
-        }
-
         static GameObject Clickable(string name, Vector3 position)
         {
             GameObject go = new GameObject(name);
@@ -72,9 +61,7 @@ namespace Game.Tests.Boot
                 camera.transform.position = new Vector3(0, 0, -10);
                 camera.gameObject.AddComponent<CameraManager>().nameCamera = name;
             }
-            CharacterTalk girl = MakeInactive<CharacterTalk>();
-            Set(girl, "anim", girl.gameObject.AddComponent<Animator>());
-            Set(girl, "describeText", Text(girl));
+            CharacterTalk girl = Talker();
             UIMenu uiMenu = MakeInactive<UIMenu>();
             Animator menuAnim = uiMenu.gameObject.AddComponent<Animator>();
             uiMenu.gameObject.SetActive(true);

@@ -71,5 +71,33 @@ namespace Game.Tests.Level
             Assert.True(RunUntil(() => OfKind(0).Length == 3, 15));
             Assert.Equal(new[] { 0, 1, 2 }, System.Array.ConvertAll(OfKind(0), e => e.GetComponent<Enemy_Movement>().IndexLand));
         }
+
+        // Every 10 s the lock-tower enemy looks for a land with towers on the "TowerLand" layer
+        // within 2 units and locks its towers on its animation's event.
+        [Fact]
+        public void LockTowerEnemyLocksTheTowersOfANearbyLand()
+        {
+            EnemyKind(0, speed: 0.05f, skeleton: Skeleton("lock", 0.5f, ("lockTower", 0.25f)));
+            GameObject go = Resources.Load<GameObject>("Enemies/Enemy0");
+            Object.DestroyImmediate(go.GetComponent<Enemy_Control>());
+            Object.DestroyImmediate(go.GetComponent<Enemy_Sub>());
+            Set(Set(go.AddComponent<Enemy_LockTower>(), "stateLockTower", "lock"), "eventLockTower", "lockTower");
+            go.AddComponent<EnemyLockTower_Control>();
+            go.AddComponent<Enemy_Sub>();
+            TowerKind(tower.TypeTower.towerArcher, new[] { TowerLevel(100) }, new[] { TowerLevel(300) }, new[] { TowerLevel(400) });
+            Waves(1, new[] { (0, 1) });
+            StartLevel(map: 1, waves: true);
+            towerLand.TowerLand land = Land(new Vector3(0, 1));
+            land.gameObject.layer = LayerMask.NameToLayer("TowerLand");
+            getTower.AdditionTowerManager tray = TowerTray(tower.TypeTower.towerArcher, 0, new Vector3(6, -4));
+            Engine.Tick();
+            Drag(UiCamera, tray.transform.position, MainCamera, land.position);
+            Assert.True(RunUntil(() => land.listTower.Count == 1, 3));
+
+            EnemyAt(Vector3.zero);
+            Run(9.5f);
+            Assert.True(land.listTower[0].active);
+            Assert.True(RunUntil(() => !land.listTower[0].active, 1.5f));
+        }
     }
 }

@@ -28,8 +28,8 @@ namespace Game.Tests.Level
         // The UI camera looks at (0, 20): a UI point (x, 20 + y) is over the map point (x, y).
         protected static readonly Vector3 UiOffset = new Vector3(0, 20);
 
-        protected static readonly int EnemyLayer = LayerMask.RegisterLayer("Enemy");
-        protected static readonly int ArmyLayer = LayerMask.RegisterLayer("Army");
+        protected static readonly int EnemyLayer = LayerMask.NameToLayer("Enemy");
+        protected static readonly int ArmyLayer = LayerMask.NameToLayer("Army");
         // Buttons on the map (the ring menu's items) block taps from reaching the land below.
         protected static readonly int UiLayer = LayerMask.NameToLayer("UI");
 

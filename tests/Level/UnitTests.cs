@@ -84,6 +84,53 @@ namespace Game.Tests.Level
             Assert.Equal(0, button2.GetComponent<HeroUI_ReloadSkill>().CountSkill);
         }
 
+        // Skipped after its first wave, map 2's tutorial calls the hero in: the hero gets its data a
+        // second after it is set, and the tutorial moves it a second after it sees it. Map 2 gives
+        // the archer, whose parts the knight's stand in for.
+        [Fact]
+        public void MapTwoTutorialSkippedAfterItsFirstWaveCallsTheHeroIn()
+        {
+            Resources.Register("heroArcher", Knight(HeroStats()));
+            EnemyKind(0);
+            Waves(2, new[] { (0, 1) }, new[] { (0, 1) });
+            foreach (tower.TypeTower type in new[] { tower.TypeTower.towerArcher, tower.TypeTower.towerWizart })
+                TowerKind(type, new[] { TowerLevel(100), TowerLevel(150), TowerLevel(200) }, new[] { TowerLevel(300) }, new[] { TowerLevel(400) });
+            SoldierTowerKind();
+            StaticData.mapCurrent = 3;
+            StartLevel(map: 2, waves: true);
+            Land(new Vector3(-3, 2)).name = "TowerLand1";
+            Land(new Vector3(3, 2)).name = "TowerLand4";
+            BuildHeroUi();
+            HeroUI_Setup heroUiSetup = HeroUi.gameObject.AddComponent<HeroUI_Setup>();
+            CharacterTalk girl = Talker(), boss = Talker();
+            GameObject skip = Obj("skip", null, false);
+            Tutorial_Map2 tutorial = Inactive("tutorial").AddComponent<Tutorial_Map2>();
+            Set(tutorial, "girlTalk", girl);
+            Set(tutorial, "bossTalk", boss);
+            Set(tutorial, "hand", MakeHand());
+            Set(tutorial, "camera_ZoomStart", Inactive("zoomStart").AddComponent<mainCamera.Camera_ZoomStart>());
+            Set(tutorial, "camera_Move", MainCamera.GetComponent<mainCamera.Camera_Move>());
+            Set(tutorial, "gamePlay_SpawnEnemy", Spawn);
+            Set(tutorial, "circleUpgradeTower_Setup", Circle.GetComponent<upgradeTowerInGame.CircleUpgradeTower_Setup>());
+            Set(tutorial, "additionTowerManagerArcher", TowerTray(tower.TypeTower.towerArcher, 0, new Vector3(0, -4)));
+            Set(tutorial, "additionTowerManagerWizart", TowerTray(tower.TypeTower.towerWizart, 1, new Vector3(2, -4)));
+            Set(tutorial, "additionTowerManagerSoldier", TowerTray(tower.TypeTower.towerSoldier, 2, new Vector3(4, -4)));
+            Set(tutorial, "heroUI_Setup", heroUiSetup);
+            Set(tutorial, "heroUI_Instantiate", HeroUi);
+            Set(tutorial, "skip", skip);
+            tutorial.gameObject.SetActive(true);
+
+            Assert.True(RunUntil(() => girl.gameObject.activeSelf, 6));
+            Assert.True(skip.activeSelf);
+            girl.OnContinue();
+            boss.OnContinue();
+            CallFirstWave();
+            Run(1);
+            tutorial.Skip();
+            Assert.True(RunUntil(() => HeroUi.hero != null && Near(HeroUi.hero, new Vector3(0, -1)) && Picker.Active, 5));
+            Assert.Equal(1000f, HeroUi.hero.GetComponent<Character_Control>().Hp);
+        }
+
         [Fact]
         public void PetSpawnsBesideTheHeroMovesWhereDroppedAndRespawnsAfterTenSeconds()
         {

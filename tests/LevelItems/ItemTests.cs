@@ -109,7 +109,7 @@ namespace Game.Tests.LevelItems
         public void MainTowerUpgradeIsConfirmedThenPaidAndRaisesItsRange()
         {
             StartLevel(map: 5);
-            int uiLayer = LayerMask.RegisterLayer("UIUpgrade");
+            int uiLayer = LayerMask.NameToLayer("UIUpgrade");
             GameObject go = Inactive("towerMain");
             go.transform.position = new Vector3(-4, -2);
             GameObject body = Obj("body", go);

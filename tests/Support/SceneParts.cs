@@ -30,6 +30,26 @@ namespace Game.Tests
             return confirm;
         }
 
+        /// <summary>The tutorials' pointing hand, inactive until it points.</summary>
+        protected static Hand MakeHand()
+        {
+            Hand hand = MakeInactive<Hand>();
+            Set(hand, "circle", Child(hand, "circle"));
+            Set(hand, "bg", Child(hand, "bg"));
+            Set(hand, "handAnimation", hand.gameObject.AddComponent<HandAnimation>());
+            Set(hand, "anim", hand.gameObject.AddComponent<Animator>());
+            Set(hand, "line", hand.gameObject.AddComponent<LineRenderer>());
+            return hand;
+        }
+
+        /// <summary>A tutorial's talking character (CharacterTalk), inactive until it talks.</summary>
+        protected static CharacterTalk Talker()
+        {
+            CharacterTalk talk = MakeInactive<CharacterTalk>();
+            Set(talk, "anim", talk.gameObject.AddComponent<Animator>());
+            return Set(talk, "describeText", Text(talk));
+        }
+
         /// <summary>A sprite-swapping button (ButtonAvatar) whose sprites have the given names, in order.</summary>
         protected static UIButton.ButtonAvatar Avatar(Component parent, string name, params string[] sprites)
         {

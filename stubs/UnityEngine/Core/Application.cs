@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application (with RuntimePlatform, SystemLanguage, NetworkReachability, ThreadPriority): fixed settings of this build; OpenURL and Quit are recorded, nothing opens or quits.
+// Stand-in for Unity's Application (with RuntimePlatform, SystemLanguage, NetworkReachability, ThreadPriority): fixed settings of this build; OpenURL and Quit are recorded (Quit writes PlayerPrefs, as the engine does), nothing opens or quits.
 using System;
 using System.Globalization;
 using System.IO;
@@ -59,7 +59,11 @@ namespace UnityEngine
         public static bool quitRequested { get; private set; }
 
         public static void OpenURL(string url) { lastOpenedURL = url; }
-        public static void Quit() { quitRequested = true; }
+        public static void Quit()
+        {
+            quitRequested = true;
+            PlayerPrefs.Save();
+        }
 
         internal static void ResetState()
         {

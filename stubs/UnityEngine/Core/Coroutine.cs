@@ -18,6 +18,7 @@ namespace UnityEngine
         internal int m_WaitFrame;          // Time.frameCount when the wait began
         internal bool m_WaitInEndOfFrame;  // the wait began during the end-of-frame step
         internal double m_ResumeAt;
+        internal long m_WaitOrder;         // when a WaitForSeconds began, counted across coroutines
         internal AsyncOperation m_Async;
         internal CustomYieldInstruction m_Custom;
         internal readonly List<Coroutine> m_Waiters = new List<Coroutine>();
@@ -76,6 +77,7 @@ namespace UnityEngine
     internal static class Coroutines
     {
         private static readonly List<Coroutine> s_All = new List<Coroutine>();
+        private static long s_WaitCount;
 
         internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
@@ -132,6 +134,7 @@ namespace UnityEngine
                 case WaitForSeconds w:
                     c.m_Wait = Coroutine.Wait.Seconds;
                     c.m_ResumeAt = Time.s_Time + w.m_Seconds;
+                    c.m_WaitOrder = ++s_WaitCount;
                     return false;
                 case WaitForEndOfFrame _:
                     c.m_Wait = Coroutine.Wait.EndOfFrame;
@@ -178,10 +181,12 @@ namespace UnityEngine
             c.m_Waiters.Clear();
         }
 
-        // After Update: yield null, due WaitForSeconds, finished AsyncOperations and custom yields.
+        // After Update: yield null, finished AsyncOperations and custom yields, then the due WaitForSeconds by due time
+        // and then in the order the waits began, as the engine resumes them.
         internal static void RunFrame()
         {
             int frame = Time.frameCount;
+            List<Coroutine> due = new List<Coroutine>();
             foreach (Coroutine c in s_All.ToArray())
             {
                 if (c.m_Finished || c.m_WaitFrame >= frame) continue;
@@ -191,7 +196,7 @@ namespace UnityEngine
                         Step(c);
                         break;
                     case Coroutine.Wait.Seconds:
-                        if (Time.s_Time + Time.Epsilon >= c.m_ResumeAt) Step(c);
+                        if (Time.s_Time + Time.Epsilon >= c.m_ResumeAt) due.Add(c);
                         break;
                     case Coroutine.Wait.Async:
                         if (c.m_Async.isDone) Step(c);
@@ -200,6 +205,11 @@ namespace UnityEngine
                         if (!c.m_Custom.keepWaiting) Step(c);
                         break;
                 }
+            }
+            due.Sort((a, b) => a.m_ResumeAt != b.m_ResumeAt ? a.m_ResumeAt.CompareTo(b.m_ResumeAt) : a.m_WaitOrder.CompareTo(b.m_WaitOrder));
+            foreach (Coroutine c in due)
+            {
+                if (!c.m_Finished && c.m_WaitFrame < frame && c.m_Wait == Coroutine.Wait.Seconds) Step(c);
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in only (no Unity counterpart): the frame loop that the example and the tests drive — Engine.Tick runs Start, FixedUpdate, Update, coroutines, Invokes, LateUpdate, end-of-frame yields, then destroys and scene loads.
+// Stand-in only (no Unity counterpart): the frame loop that the example and the tests drive — Engine.Tick runs Start, FixedUpdate, Update, coroutines, Invokes, LateUpdate, end-of-frame yields, then destroys and scene loads; Reset and Restart start afresh.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
@@ -128,6 +128,13 @@ namespace UnityEngine
             Application.ResetState();
             Random.InitState(0);
             OnReset?.Invoke();
+        }
+
+        // A new start of the program: as Reset, but PlayerPrefs are read again from Application.persistentDataPath on first use.
+        public static void Restart()
+        {
+            Reset();
+            PlayerPrefs.ResetState(true);
         }
 
         private static void SendToStarted(string message)

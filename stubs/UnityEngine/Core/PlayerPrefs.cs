@@ -1,4 +1,4 @@
-// Stand-in for Unity's PlayerPrefs: typed key/value pairs in memory, read on first use from and written on Save to PlayerPrefs.json under Application.persistentDataPath.
+// Stand-in for Unity's PlayerPrefs: typed key/value pairs in memory, read on first use from and written on Save (and Application.Quit) to PlayerPrefs.json under Application.persistentDataPath.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -84,7 +84,7 @@ namespace UnityEngine
             File.WriteAllText(FilePath, JsonConvert.SerializeObject(Data, Formatting.Indented));
         }
 
-        // Engine.Reset: empty, and the file is not read again.
-        internal static void ResetState() { s_Store = new Store(); }
+        // Engine.Reset: empty, and the file is not read again; Engine.Restart (reload): read again on first use.
+        internal static void ResetState(bool reload = false) { s_Store = reload ? null : new Store(); }
     }
 }

@@ -1,4 +1,9 @@
-// Stand-in for Unity's LayerMask: a 32-bit layer mask; layer names are Unity's built-in ones plus names registered at run time.
+// Stand-in for Unity's LayerMask: a 32-bit layer mask; layer names are Unity's built-in ones plus the project's user layers from its Tags and Layers settings (src/ProjectSettings/TagManager.json, copied to the output).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
 namespace UnityEngine
 {
     public struct LayerMask
@@ -26,6 +31,10 @@ namespace UnityEngine
             names[2] = "Ignore Raycast";
             names[4] = "Water";
             names[5] = "UI";
+            string file = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.json");
+            if (!File.Exists(file)) return names;
+            Dictionary<string, Dictionary<int, string>> settings = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<int, string>>>(File.ReadAllText(file));
+            foreach (KeyValuePair<int, string> layer in settings["layers"]) names[layer.Key] = layer.Value;
             return names;
         }
 
@@ -48,21 +57,6 @@ namespace UnityEngine
                 if (layer != -1) mask |= 1 << layer;
             }
             return mask;
-        }
-
-        // Stand-in only (the project's Tags and Layers settings): gives the name the first free user layer (8..31);
-        // returns that layer, or the existing one, or -1 when none is free.
-        internal static int RegisterLayer(string layerName)
-        {
-            int existing = NameToLayer(layerName);
-            if (existing != -1) return existing;
-            for (int i = 8; i < 32; i++)
-            {
-                if (layerNames[i] != null) continue;
-                layerNames[i] = layerName;
-                return i;
-            }
-            return -1;
         }
 
         public override string ToString() { return m_Mask.ToString(); }
