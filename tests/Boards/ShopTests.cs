@@ -73,15 +73,17 @@ namespace Game.Tests.Boards
         }
 
         [Fact]
-        public void ItemsAreBoughtWithGemsWhileTheyLast()
+        public void ItemsAreBoughtWithGemsWhileTheyLastAndTheBadgeShowsWhileOneIsAffordable()
         {
             Menu();
-            ItemData data = ScriptableObject.CreateInstance<ItemData>();
-            data.typeItem = TypeItem.bomb;
-            data.cost = 50;
-            ItemItemsShop item = Build<ItemItemsShop>(null, ("itemData", data));
+            // The shipped items cost 50 gems each.
+            ItemItemsShop item = Build<ItemItemsShop>(null, ("itemData", Resources.Load<ItemData>("Itembomb")));
             BoardShop shop = Build<BoardShop>();
+            GameObject badge = Get<GameObject>(Build<Notification_BoardShop>(), "noticeObj");
+            Engine.Tick();
+            Assert.False(badge.activeSelf);
             MenuManager.Gems = 120;
+            Assert.True(badge.activeSelf);
 
             shop.BuyItems(item);
             shop.BuyItems(item);
@@ -89,6 +91,7 @@ namespace Game.Tests.Boards
 
             Assert.Equal(20, PlayerPrefs.GetInt("Gems"));
             Assert.Equal(2, PlayerPrefs.GetInt("OwnItembomb"));
+            Assert.False(badge.activeSelf);
         }
     }
 }

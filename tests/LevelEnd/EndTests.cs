@@ -1,5 +1,4 @@
 using System.Linq;
-using reward;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,16 +12,6 @@ namespace Game.Tests.LevelEnd
         static string[] LoseTips()
         {
             return Enumerable.Range(1, 15).SelectMany(i => new[] { "describeOnLoseMap" + i, "tip " + i }).ToArray();
-        }
-
-        static RewardEndGame RewardMap(int map, int gems, TypeItem item, int count)
-        {
-            RewardEndGame reward = ScriptableObject.CreateInstance<RewardEndGame>();
-            Set(reward, "countGems", gems);
-            reward.itemReward = new reward.ItemReward { typeItem = item, countItem = count };
-            reward.itemRewardVideo = new reward.ItemReward { typeItem = TypeItem.bomb, countItem = 1 };
-            Resources.Register("RewardMap" + map, reward);
-            return reward;
         }
 
         /// <summary>A quest run on map 2, with the texts of its two notices.</summary>
@@ -57,7 +46,6 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void AWinAfterTheLossIsIgnored()
         {
-            RewardMap(5, 10, TypeItem.freeze, 1);
             BuildLevel();
             StartLevel();
 
@@ -74,7 +62,6 @@ namespace Game.Tests.LevelEnd
         public void WinSavesStarsGemsItemExpAndAdvancesMapCurrent()
         {
             StaticData.mapCurrent = 5;
-            RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             StartLevel();
 
@@ -85,8 +72,9 @@ namespace Game.Tests.LevelEnd
             Assert.Equal(GameState.endGame, control.gameState);
             Assert.Equal(6, StaticData.mapCurrent);
             Assert.Equal(3, PlayerPrefs.GetInt("StarsOfMap5Level1"));
+            // The shipped RewardMap5: 10 gems per difficulty level and 1 freeze for 3 stars on a new map.
             Assert.Equal(10, StaticData.Gems);
-            Assert.Equal(2, StaticData.GetOwnItem(TypeItem.freeze));
+            Assert.Equal(1, StaticData.GetOwnItem(TypeItem.freeze));
             // Hero exp: 300 + 5·250 + 1·500 = 2050 at 3 stars on a new map; 1000 makes level 2.
             Assert.Equal(2, StaticData.GetLevelHero(hero.TypeHero.heroArcher));
             Assert.Equal(1050, StaticData.GetExpExtra(hero.TypeHero.heroArcher));
@@ -96,7 +84,7 @@ namespace Game.Tests.LevelEnd
         // Stars: all lives 3, more than half 2, else 1; a map keeps its best count, and the bonus
         // item comes only with 3 stars on a map not passed before.
         [Theory]
-        [InlineData(20, 5, 0, 3, 2)]
+        [InlineData(20, 5, 0, 3, 1)]
         [InlineData(11, 5, 0, 2, 0)]
         [InlineData(10, 5, 0, 1, 0)]
         [InlineData(10, 5, 3, 3, 0)]
@@ -105,7 +93,6 @@ namespace Game.Tests.LevelEnd
         {
             StaticData.mapCurrent = mapCurrent;
             StaticData.SetStarOfMap(5, 1, starsBefore);
-            RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             StartLevel();
 
@@ -127,7 +114,6 @@ namespace Game.Tests.LevelEnd
         public void AReplayCutsTheHeroExp(int mapCurrent, int expAfter)
         {
             StaticData.mapCurrent = mapCurrent;
-            RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             StartLevel();
 
@@ -148,7 +134,6 @@ namespace Game.Tests.LevelEnd
         {
             GameSetup.level = difficulty;
             StaticData.SetExpExtraPlayer(expBefore);
-            RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             StartLevel();
 
@@ -162,21 +147,25 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void WinBoardVideoBonusAndShare()
         {
-            RewardEndGame reward = RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             BoardWin win = boardWin.GetComponent<BoardWin>();
             GiftBoxAnimation coffer = Child(win, "coffer").AddComponent<GiftBoxAnimation>();
             Set(coffer, "skeletonAnimation", coffer.gameObject.AddComponent<Spine.Unity.SkeletonAnimation>());
-            Set(coffer, "stateCloseAds", "close ads");
+            foreach (string state in new[] { "stateOpen", "stateOpenAds", "stateIdleAds", "stateCloseAds" }) Set(coffer, state, state);
             GameObject bonus = Child(win, "bonus", false), locked = Child(win, "lock"), mask = Child(win, "mask", false);
             Set(win, "coffer", coffer);
             Set(win, "bonusRewardObj", bonus);
             Set(win, "lockRewardObj", locked);
             Set(win, "mask", mask);
+            string[] counts = { "textCountItem", "textCountItemVideo", "textCountGems" };
+            foreach (string f in counts) Set(win, f, Text(win, f));
+            foreach (string f in new[] { "iconItem", "iconItemVideo" }) Set(win, f, Child(win, f).AddComponent<SpriteRenderer>());
             StartLevel();
             control.WinGame();
             Engine.Tick();
 
+            Call(win, "ShowReward"); // the board's animation event, on the shipped RewardMap5 and its items
+            Assert.Equal(new[] { "x1", "x1", "x10" }, counts.Select(f => Get<TextMeshPro>(win, f).text));
             win.GetBonusAds();
             Assert.Equal(1, StaticData.GetOwnItem(TypeItem.bomb));
             Assert.True(bonus.activeSelf);
@@ -197,7 +186,6 @@ namespace Game.Tests.LevelEnd
             archer.typeHero = hero.TypeHero.heroArcher;
             archer.nameHero = "Archer";
             Resources.Register("heroArcher", archer);
-            RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             TextMeshPro nameText = Text(boardExpHero, "name"), levelText = Text(boardExpHero, "level"), expText = Text(boardExpHero, "exp");
             GameObject bar = Child(boardExpHero, "bar");

@@ -23,12 +23,6 @@ namespace Game.Tests.Menu
                 data.typePet = type;
                 Resources.Register("Pet/" + type, data);
             }
-            foreach (TypeItem type in Enum.GetValues(typeof(TypeItem)))
-            {
-                ItemData data = ScriptableObject.CreateInstance<ItemData>();
-                data.typeItem = type;
-                Resources.Register("Item/Item" + type, data);
-            }
 
             BoardProfile board = ProfileBoard<BoardProfile>();
             foreach (string f in new[] { "textId", "textVersion" })

@@ -35,21 +35,25 @@ namespace Game.Tests.Menu
             gifts = new GiftItem_Gems[days.Length];
             for (int i = 0; i < days.Length; i++)
             {
-                GiftItem_Gems gift = Child(board, "day" + days[i]).AddComponent<GiftItem_Gems>();
                 GiftData data = ScriptableObject.CreateInstance<GiftData>();
                 data.count = 10 * days[i];
-                gift.day = days[i];
-                Set(gift, "giftData", data);
-                Set(gift, "dayText", Text(gift, "day"));
-                Set(gift, "countText", Text(gift, "count"));
-                Set(gift, "hintObj", Child(gift, "hint"));
-                Set(gift, "collectedObj", Child(gift, "collected"));
-                Set(gift, "boardDaily", board);
-                Set(gift, "boardNotice", notice);
-                gifts[i] = gift;
+                gifts[i] = Gift<GiftItem_Gems>(board, notice, days[i], data);
             }
             Set(board, "giftItems", (GiftItem_Base[])gifts);
             return board;
+        }
+
+        static T Gift<T>(BoardDailyGift board, BoardNotice notice, int day, GiftData data) where T : GiftItem_HasNumber
+        {
+            T gift = Child(board, "day" + day).AddComponent<T>();
+            gift.day = day;
+            Set(gift, "giftData", data);
+            Set(gift, "dayText", Text(gift, "day"));
+            Set(gift, "countText", Text(gift, "count"));
+            Set(gift, "hintObj", Child(gift, "hint"));
+            Set(gift, "collectedObj", Child(gift, "collected"));
+            Set(gift, "boardDaily", board);
+            return Set(gift, "boardNotice", notice);
         }
 
         static void SaveNextClaim(DateTime time)
@@ -124,7 +128,26 @@ namespace Game.Tests.Menu
                 Assert.Equal(i == claimable ? 0 : gifts[i].day < dayClaim ? -1 : 1, gifts[i].Collect);
         }
 
-        // Quest board: one page listing the quests under Resources "Quest/Battle" as pooled rows.
+        [Fact]
+        public void ItemGiftLoadsItsItemAndAddsItOnClaim()
+        {
+            BoardDailyGift board = DailyGift(out _, out _);
+            GiftData data = ScriptableObject.CreateInstance<GiftData>();
+            data.typeItem = TypeItem.bomb;
+            data.count = 2;
+            GiftItem_Items gift = Gift<GiftItem_Items>(board, Notice(), 1, data);
+            Set(gift, "icon", Renderer(gift));
+            Set(board, "giftItems", new GiftItem_Base[] { gift });
+
+            Call(gift, "Start"); // as the engine does, but a missing "Itembomb" asset throws here instead of being logged
+            Assert.Equal("2", Get<TextMeshPro>(gift, "countText").text);
+            board.Setup();
+            gift.ClickClaim();
+            Assert.Equal(2, StaticData.GetOwnItem(TypeItem.bomb));
+        }
+
+        // Quest board: its first page, listing the shipped quests under Resources "Quest/Page1" as pooled rows
+        // (kill 100 enemies for 20 gems, then the hero, map and item quests).
         BoardQuest QuestBoard(out Transform list, out GameObject pageBadge)
         {
             BoardQuest board = MakeInactive<BoardQuest>();
@@ -145,7 +168,7 @@ namespace Game.Tests.Menu
             QuestPage page = tabs[0].AddComponent<QuestPage>();
             list = Child(page, "list").transform;
             pageBadge = Child(page, "badge", false);
-            Set(page, "path", "Quest/Battle");
+            Set(page, "path", "Quest/Page1");
             Set(page, "listItemObj", list);
             Set(page, "itemQuestSource", row.gameObject);
             Set(page, "content", Child(page, "content"));
@@ -153,18 +176,6 @@ namespace Game.Tests.Menu
             Set(page, "boardQuest", board);
             Set(board, "questPages", new[] { page });
             return board;
-        }
-
-        static void Quest(string name, string keyFollow, int max, int bonus, string typeBonus)
-        {
-            QuestDataBattle quest = ScriptableObject.CreateInstance<QuestDataBattle>();
-            quest.name = name;
-            quest.questKey = "quest" + keyFollow;
-            quest.max = max;
-            quest.typeBonus = typeBonus;
-            Set(quest, "bonus", bonus);
-            Set(quest, "keyFollow", keyFollow);
-            Resources.Register("Quest/Battle/" + name, quest);
         }
 
         static List<ItemQuest> Rows(Transform list)
@@ -182,9 +193,7 @@ namespace Game.Tests.Menu
         public void CompletedQuestPaysItsBonusThenTheVideoBonusAndLeavesTheList()
         {
             Menu();
-            Quest("Quest1", "KillCount", 10, 20, "gem");
-            Quest("Quest2", "WinCount", 5, 30, "crystal");
-            SavePrefs.SetInt("KillCount", 10);
+            SavePrefs.SetInt("CountKillEnemies", 100);
             BoardQuest board = QuestBoard(out Transform list, out GameObject pageBadge);
             Menu_BoardManager manager = MakeInactive<Menu_BoardManager>();
             Set(manager, "boardQuest", board.gameObject);
@@ -192,7 +201,7 @@ namespace Game.Tests.Menu
 
             manager.OpenBoardQuest();
             List<ItemQuest> rows = Rows(list);
-            Assert.Equal(2, rows.Count);
+            Assert.Equal(4, rows.Count);
             Assert.True(pageBadge.activeSelf);
             Assert.True(rows[0].CanClaim);
             rows[0].Claim();
@@ -201,30 +210,29 @@ namespace Game.Tests.Menu
             Assert.Equal(40, StaticData.Gems);
 
             rows = Rows(list);
-            Assert.Single(rows);
-            Assert.Equal("0/5", Get<TextMeshPro>(rows[0], "progressText").text);
+            Assert.Equal(3, rows.Count);
+            Assert.Equal("1/3", Get<TextMeshPro>(rows[0], "progressText").text); // the archer of 3 heroes
             Assert.False(pageBadge.activeSelf);
             Assert.False(Get<GameObject>(board, "noticeObj").activeSelf);
         }
 
         [Theory]
-        [InlineData(10, false, true, true)]
-        [InlineData(25, false, true, true)]
-        [InlineData(9, false, true, false)]
-        [InlineData(10, true, false, false)]
+        [InlineData(100, false, true, true)]
+        [InlineData(250, false, true, true)]
+        [InlineData(99, false, true, false)]
+        [InlineData(100, true, false, false)]
         public void QuestIsOfferedUntilClaimedAndPaysOnlyAtItsTarget(int progress, bool claimed, bool listed, bool claimable)
         {
             Menu();
-            Quest("Quest1", "KillCount", 10, 20, "gem");
-            SavePrefs.SetInt("KillCount", progress);
-            if (claimed) SavePrefs.SetInt("questKillCountCount10Claim", 1);
+            SavePrefs.SetInt("CountKillEnemies", progress);
+            if (claimed) SavePrefs.SetInt("questKillEnemiesCount100Claim", 1);
             BoardQuest board = QuestBoard(out Transform list, out _);
             board.gameObject.SetActive(true);
 
             board.OnOpenBoardQuest();
             List<ItemQuest> rows = Rows(list);
-            Assert.Equal(listed ? 1 : 0, rows.Count);
-            if (listed) rows[0].Claim();
+            Assert.Equal(listed ? 4 : 3, rows.Count);
+            rows[0].Claim();
             Assert.Equal(claimable ? 20 : 0, StaticData.Gems);
         }
     }

@@ -65,14 +65,6 @@ namespace Game.Tests.WorldMap
             return camera;
         }
 
-        static void RegisterMap(int map)
-        {
-            MapDatabase data = ScriptableObject.CreateInstance<MapDatabase>();
-            data.mapPreview = new Sprite { name = "preview" + map };
-            Set(data, "describeIndex", map);
-            Resources.Register("Map" + map, data);
-        }
-
         /// <summary>The select-map board: three difficulties with their locks, stars and buttons.</summary>
         static GameObject SelectMapBoard()
         {
@@ -145,7 +137,6 @@ namespace Game.Tests.WorldMap
         public void ChoosingAMapOpensItsBoardAndALockedMapShowsATip()
         {
             PlayerPrefs.SetInt("MapCurrent", 5);
-            RegisterMap(3);
             GameObject board = SelectMapBoard();
             GameObject[] buttons = { new GameObject("buttonHero"), new GameObject("buttonShop") };
             Menu_BoardManager menu = Make<Menu_BoardManager>();
@@ -183,10 +174,10 @@ namespace Game.Tests.WorldMap
         {
             PlayerPrefs.SetInt("MapCurrent", 5);
             StaticData.SetStarOfMap(3, 1, 2);
-            RegisterMap(3);
             GameObject board = SelectMapBoard();
             board.SetActive(true);
             BoardSelectMap_Setup setup = board.GetComponent<BoardSelectMap_Setup>();
+            for (int map = 1; map <= StaticData.maxMap; map++) setup.Setup(map); // each map ships its MapDatabase
             board.GetComponent<BoardSelectMap_Control>().SelectMap(3);
             GameObject[] locks = Get<GameObject[]>(setup, "lockLevels");
             // Normal has stars, so hard is open; very hard waits for stars on hard.
