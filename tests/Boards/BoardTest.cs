@@ -91,19 +91,5 @@ namespace Game.Tests.Boards
             }
             return go.AddComponent(type);
         }
-
-        /// <summary>A rune asset of one kind and level whose only stat is stat (e.g. "damage").</summary>
-        protected static rune.RuneData Rune(rune.RuneType type, int level, string stat = "damage", int count = 0, int price = 0, int costUpgrade = 0)
-        {
-            rune.RuneData r = ScriptableObject.CreateInstance<rune.RuneData>();
-            r.typeRune = type;
-            r.levelRun = level;
-            r.price = price;
-            r.costUpgrade = costUpgrade;
-            Set(r, "countDefault", count);
-            Set(r, stat, 5f);
-            Resources.Register("Rune/" + type + level + stat, r);
-            return r;
-        }
     }
 }

@@ -8,18 +8,18 @@ namespace Game.Tests.Boards
     public class HeroBoardTests : BoardTest
     {
         BoardHero_ShowHero board;
+        HeroItem[] slots;
         HeroItem archer, wizard;
 
-        /// <summary>The menu's hero board with an archer and a wizard slot, opened from the menu.</summary>
-        void OpenHeroBoard()
+        /// <summary>The menu's hero board with count slots (the shipped heroes by indexShop: archer, wizard, ...), opened from the menu.</summary>
+        void OpenHeroBoard(int count = 2)
         {
-            Hero(TypeHero.heroArcher, 0, 0);
-            Hero(TypeHero.heroWizart, 1, 300);
-            archer = Build<HeroItem>();
-            wizard = Build<HeroItem>();
+            slots = new HeroItem[count];
+            for (int i = 0; i < count; i++) slots[i] = Build<HeroItem>();
+            (archer, wizard) = (slots[0], slots[1]);
             GameObject go = new GameObject("boardHero");
             go.SetActive(false);
-            Set(go.AddComponent<BoardHero_Setup>(), "heroItems", new[] { archer, wizard });
+            Set(go.AddComponent<BoardHero_Setup>(), "heroItems", slots);
             board = go.AddComponent<BoardHero_ShowHero>();
             Set(board, "skillDisplays", new[] { Child(board).transform, Child(board).transform, Child(board).transform });
             Wire(board);
@@ -29,27 +29,13 @@ namespace Game.Tests.Boards
             Build<Menu_BoardManager>(null, ("boardHero", go)).OpenBoardHero();
         }
 
-        static void Hero(TypeHero type, int indexShop, int cost)
-        {
-            HeroDatabase db = ScriptableObject.CreateInstance<HeroDatabase>();
-            db.typeHero = type;
-            db.indexShop = indexShop;
-            db.costHero = cost;
-            db.nameHero = type.ToString();
-            Resources.Register(type.ToString(), db);
-            HeroData data = ScriptableObject.CreateInstance<HeroData>();
-            data.damage = 100;
-            data.maxHp = 500;
-            Resources.Register(type + "/Level1", data);
-        }
-
         [Fact]
         public void UnlockHeroForCrystalsThenUseIt()
         {
             Menu();
             MenuManager.Crystals = 500;
             OpenHeroBoard();
-            Assert.Equal(TypeHero.heroArcher.ToString(), Get<TMPro.TextMeshPro>(board, "textNameHero").text);
+            Assert.Equal("Archer", Get<TMPro.TextMeshPro>(board, "textNameHero").text);
 
             board.ShowHero(wizard);
             Assert.True(Get<GameObject>(board, "buttonUnlockHero").activeSelf);
@@ -107,6 +93,44 @@ namespace Game.Tests.Boards
             board.ResetSkill();
             Assert.Equal("4", points.text);
             Assert.Equal(0, StaticData.GetLevelSkillHero(TypeHero.heroArcher, 1));
+            PopupShowInfo_Skill_HasIntrinsic popup = Get<PopupShowInfo_Skill_HasIntrinsic>(board, "popupShowInfo_Skill");
+            Set(popup, "posArrows", new[] { popup.transform, popup.transform, popup.transform });
+            board.ShowInfoSkill(2); // reads the hero's third large skill icon
+            Assert.True(popup.gameObject.activeSelf);
+        }
+
+        // The fire hero is sold in the store under PurchaseID's hero product, not for crystals.
+        [Fact]
+        public void StoreHeroUnlocksOnlyWhenTheStorePays()
+        {
+            Menu();
+            Make<Purchaser>();
+            MenuManager.Crystals = 5000;
+            OpenHeroBoard(3);
+            board.ShowHero(slots[2]);
+            Assert.Equal("$2.99", Get<TMPro.TextMeshPro>(board, "textCostHero").text);
+
+            board.UnlockHero();
+            Assert.False(StaticData.IsUnlockHero(TypeHero.heroFire));
+            Store.Billing.PayNext(PurchaseID.id_unlock_heroes_scorch_blaze);
+            board.UnlockHero();
+
+            Assert.True(StaticData.IsUnlockHero(TypeHero.heroFire));
+            Assert.Equal(5000, MenuManager.Crystals);
+        }
+
+        // The devil (a hidden hero) takes a slot only once a level has opened it; the last slot stays empty till then.
+        [Theory]
+        [InlineData(0, TypeHero.heroKnight)]
+        [InlineData(1, TypeHero.heroDevil)]
+        public void DevilJoinsTheBoardOnlyOnceOpened(int open, TypeHero fourth)
+        {
+            SavePrefs.SetInt("OpenheroDevil", open);
+            Menu();
+            OpenHeroBoard(6);
+
+            Assert.Equal(fourth, slots[3].heroDatabase.typeHero);
+            Assert.Equal(open == 1, slots[5].Active);
         }
     }
 }

@@ -8,18 +8,17 @@ namespace Game.Tests.Boards
     {
         BoardPet_Control control;
         BoardPet_Handle handle;
-        PetItem dog, dragon;
+        PetItem dog, dragon, machine;
 
-        /// <summary>The menu's pet board with a dog and a dragon slot, opened from the menu.</summary>
+        /// <summary>The menu's pet board with a slot for each shipped pet (dog, dragon, machine), opened from the menu.</summary>
         void OpenPetBoard()
         {
-            Pet(TypePet.petDog, 100);
-            Pet(TypePet.petDragon, 400);
             dog = Build<PetItem>();
             dragon = Build<PetItem>();
+            machine = Build<PetItem>();
             GameObject go = new GameObject("boardPet");
             go.SetActive(false);
-            Set(go.AddComponent<BoardPet_SetupListPet>(), "petItems", new[] { dog, dragon });
+            Set(go.AddComponent<BoardPet_SetupListPet>(), "petItems", new[] { dog, dragon, machine });
             Wire(go.AddComponent<BoardPet_ShowPet>());
             Wire(go.AddComponent<BoardPet_SetupUI>());
             handle = go.AddComponent<BoardPet_Handle>();
@@ -27,15 +26,6 @@ namespace Game.Tests.Boards
             control = go.AddComponent<BoardPet_Control>();
             control.RunCache(); // the scene's RunCache object calls it while the board is still hidden
             Build<Menu_BoardManager>(null, ("boardPet", go)).OpenBoardPet();
-        }
-
-        static void Pet(TypePet type, int price)
-        {
-            PetDatabase db = ScriptableObject.CreateInstance<PetDatabase>();
-            db.typePet = type;
-            db.price = price;
-            db.petName = type.ToString();
-            Resources.Register(type.ToString(), db);
         }
 
         [Fact]
@@ -71,7 +61,9 @@ namespace Game.Tests.Boards
         {
             Menu();
             OpenPetBoard();
-            Assert.True(Get<BoardNotice>(Menu_BoardManager.Instance, "boardNotice").gameObject.activeSelf);
+            BoardNotice notice = Get<BoardNotice>(Menu_BoardManager.Instance, "boardNotice");
+            Assert.True(notice.gameObject.activeSelf);
+            Assert.Equal("18", Get<TMPro.TextMeshPro>(notice, "describeText").text); // "noticeRequestMap" is "@"
             Assert.False(Get<GameObject>(Menu_BoardManager.Instance, "boardPet").activeSelf);
         }
 
@@ -112,6 +104,26 @@ namespace Game.Tests.Boards
             Assert.Equal(899, MenuManager.Gems);
             Assert.Equal(1, StaticData.GetLevelPet(TypePet.petDog));
             Assert.True(Get<GameObject>(Menu_BoardManager.Instance, "boardShop").activeSelf);
+        }
+
+        // The machine is sold in the store (unlock_pet_machine), not for crystals.
+        [Fact]
+        public void StorePetUnlocksOnlyWhenTheStorePays()
+        {
+            Menu();
+            Make<Purchaser>();
+            SavePrefs.SetInt("MapCurrent", 19);
+            MenuManager.Crystals = 5000;
+            OpenPetBoard();
+            control.SelectPet(machine);
+
+            handle.UnlockPet();
+            Assert.False(StaticData.IsUnlockPet(TypePet.petMachine));
+            Store.Billing.PayNext(PurchaseID.id_unlock_pet_machine);
+            handle.UnlockPet();
+
+            Assert.True(StaticData.IsUnlockPet(TypePet.petMachine));
+            Assert.Equal(5000, MenuManager.Crystals);
         }
     }
 }

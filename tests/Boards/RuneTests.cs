@@ -12,6 +12,14 @@ namespace Game.Tests.Boards
             return Build<RuneBox>(null, ("runeType", RuneType.attack), ("runeIndex", index));
         }
 
+        /// <summary>The shipped attack rune of level 1 (Damage, price 100, merge 100 gems), of which the player owns own copies.</summary>
+        static RuneData Red(int own = 0)
+        {
+            RuneData red = Resources.Load<RuneData>("Rune/attack1");
+            red.SetOwnRune(own);
+            return red;
+        }
+
         static T Card<T>(Component list, int index = 0)
         {
             return Get<List<GameObject>>(list, "listRune")[index].GetComponent<T>();
@@ -20,7 +28,7 @@ namespace Game.Tests.Boards
         [Fact]
         public void EquipRemoveAndClearRunesOnTheBoard()
         {
-            RuneData red = Rune(RuneType.attack, 1, count: 3);
+            RuneData red = Red(own: 3);
             RuneBox box1 = Box(1), box2 = Box(2);
             GameObject go = new GameObject("settingsRune");
             go.SetActive(false);
@@ -74,8 +82,7 @@ namespace Game.Tests.Boards
         public void FiveRunesMergeIntoOneOfTheNextLevelForGems()
         {
             Menu();
-            Rune(RuneType.attack, 1, count: 6, costUpgrade: 100);
-            Rune(RuneType.attack, 2);
+            Red(own: 6);
             ApplyRune apply = MergeTab(out _);
             MenuManager.Gems = 150;
 
@@ -100,8 +107,7 @@ namespace Game.Tests.Boards
         public void MergeNeedsFiveFreeRunesAndTheGems(int own, int equipped, int gems, bool merged)
         {
             Menu();
-            RuneData red = Rune(RuneType.attack, 1, count: own, costUpgrade: 100);
-            Rune(RuneType.attack, 2);
+            RuneData red = Red(own);
             for (int i = 1; i <= equipped; i++) red.AddRune(i);
             ApplyRune apply = MergeTab(out ShowRuneApply show);
             MenuManager.Gems = gems;
@@ -120,7 +126,7 @@ namespace Game.Tests.Boards
         {
             Menu();
             SavePrefs.SetInt("MapCurrent", 6); // runes open after map 5
-            RuneData red = Rune(RuneType.attack, 1, count: 3, price: 10);
+            RuneData red = Red(own: 3);
             red.AddRune(1);
             GameObject bagObj = new GameObject("boardBag");
             bagObj.SetActive(false);
@@ -141,7 +147,7 @@ namespace Game.Tests.Boards
             popup.ChangeCount(5); // only the 2 free copies can be sold
             popup.SellRune();
 
-            Assert.Equal(6, PlayerPrefs.GetInt("Gems")); // 10 / 3 = 3 gems a copy
+            Assert.Equal(66, PlayerPrefs.GetInt("Gems")); // 100 / 3 = 33 gems a copy
             Assert.Equal(1, PlayerPrefs.GetInt("OwnRuneattack I Damage"));
             Assert.False(popup.gameObject.activeSelf);
             // the refreshed bag shows the equipped copy alone, in a card from the same pool
@@ -153,8 +159,7 @@ namespace Game.Tests.Boards
         public void ShopSellsRunesForCrystals()
         {
             Menu();
-            RuneData red = Rune(RuneType.attack, 1, price: 100);
-            Rune(RuneType.attack, 2, price: 500);
+            RuneData red = Red();
             GameObject go = new GameObject("tabRune");
             go.SetActive(false);
             BoardShop_TabRune tab = go.AddComponent<BoardShop_TabRune>();
@@ -165,7 +170,7 @@ namespace Game.Tests.Boards
             Wire(tab);
             go.SetActive(true);
             tab.RunCache();
-            Assert.Single(Get<List<GameObject>>(tab, "listRune")); // level 1 runes only
+            Assert.Equal(3, Get<List<GameObject>>(tab, "listRune").Count); // the level 1 rune of each kind
             MenuManager.Crystals = 500;
 
             tab.ClickBuy(Card<ItemRuneShop>(tab));

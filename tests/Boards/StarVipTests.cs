@@ -47,6 +47,8 @@ namespace Game.Tests.Boards
             Assert.True(Get<GameObject>(cards[1], "nodeObj").activeSelf);
             Assert.False(Get<GameObject>(cards[2], "nodeObj").activeSelf);
             Assert.True(Get<GameObject>(cards[2], "achievementRequire").activeSelf);
+            // the default language's "nameVip" and "describeVip-<field>" are "@", filled with the level and each cut above 0
+            Assert.Equal(("2", "4\n1\n2"), (Get<TMPro.TextMeshPro>(cards[1], "vipNameText").text, Get<TMPro.TextMeshPro>(cards[1], "describeText").text));
         }
     }
 }

@@ -7,12 +7,9 @@ namespace Game.Tests.Boards
 {
     public class TowerResearchTests : BoardTest
     {
+        /// <summary>A tower's research row (its three levels); Setup loads the tower's shipped DataTowerUpgrade.</summary>
         static UpgradeTower_Setup TowerRow(TypeTower type)
         {
-            DataTowerUpgrade data = ScriptableObject.CreateInstance<DataTowerUpgrade>();
-            data.typeTower = type;
-            data.iconLevels = new Sprite[3];
-            Resources.Register(type.ToString(), data);
             UpgradeTower_Level_Setup[] levels = new UpgradeTower_Level_Setup[3];
             for (int i = 0; i < 3; i++) levels[i] = Build<UpgradeTower_Level_Setup>(null, ("states", new[] { new GameObject(), new GameObject() }));
             return Build<UpgradeTower_Setup>(null, ("upgradeTower_Level_Setup", levels));

@@ -193,10 +193,6 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void ExpBoardCountsTheHeroUpToItsLevelThenGoesToTheMap()
         {
-            HeroDatabase archer = ScriptableObject.CreateInstance<HeroDatabase>();
-            archer.typeHero = hero.TypeHero.heroArcher;
-            archer.nameHero = "Archer";
-            Resources.Register("heroArcher", archer);
             RewardMap(5, 10, TypeItem.freeze, 2);
             BuildLevel();
             TextMeshPro nameText = Text(boardExpHero, "name"), levelText = Text(boardExpHero, "level"), expText = Text(boardExpHero, "exp");

@@ -164,10 +164,6 @@ namespace Game.Tests.LevelItems
         public void NewHeroNoticePausesShowsTheHeroAndResumesOnClose()
         {
             Texts("story-heroDevil", "Out of the fire");
-            HeroDatabase devil = ScriptableObject.CreateInstance<HeroDatabase>();
-            devil.typeHero = hero.TypeHero.heroDevil;
-            devil.nameHero = "Devil";
-            Resources.Register("heroDevil", devil);
             BuildLevel();
             GamePlay_NoticeNewHero notice = level.AddComponent<GamePlay_NoticeNewHero>();
             BoardNoticeNewHero board = MakeInactive<BoardNoticeNewHero>();

@@ -11,18 +11,6 @@ namespace Game.Tests.Menu
         /// <summary>The menu's profile board with its flag board, processing, confirm and notice boards.</summary>
         BoardProfile Profile(out BoardConfirm confirm, out BoardNotice notice, out ProfileDisplay display)
         {
-            foreach (hero.TypeHero type in Enum.GetValues(typeof(hero.TypeHero)))
-            {
-                HeroDatabase data = ScriptableObject.CreateInstance<HeroDatabase>();
-                data.typeHero = type;
-                Resources.Register("Hero/" + type, data);
-            }
-            foreach (pet.TypePet type in Enum.GetValues(typeof(pet.TypePet)))
-            {
-                PetDatabase data = ScriptableObject.CreateInstance<PetDatabase>();
-                data.typePet = type;
-                Resources.Register("Pet/" + type, data);
-            }
             foreach (TypeItem type in Enum.GetValues(typeof(TypeItem)))
             {
                 ItemData data = ScriptableObject.CreateInstance<ItemData>();

@@ -11,10 +11,6 @@ namespace Game.Tests.WorldMap
         [Fact]
         public void AnotherPlayersProfileShowsAndSharesAPicture()
         {
-            HeroDatabase archer = ScriptableObject.CreateInstance<HeroDatabase>();
-            archer.typeHero = hero.TypeHero.heroArcher;
-            archer.iconHero = new Sprite { name = "archer" };
-            Resources.Register("Heroes/Archer", archer);
             Database();
             Upload("ProfileInfo/ann", new ProfileInfo
             {
@@ -30,7 +26,7 @@ namespace Game.Tests.WorldMap
             Assert.Equal(("Ann", "14/37", "30", "12", "3"), (TextOf(board, "nameText"), TextOf(board, "countMap"),
                 TextOf(board, "countStartNormal"), TextOf(board, "countStarHard"), TextOf(board, "countStarVeryHard")));
             BoardProfile_Character heroRow = Get<Transform>(board, "heroParent").GetComponentInChildren<BoardProfile_Character>();
-            Assert.Equal(("5", "archer"), (TextOf(heroRow, "levelText"), Get<SpriteRenderer>(heroRow, "icon").sprite.name));
+            Assert.Equal("5", TextOf(heroRow, "levelText"));
             Assert.Equal("<sprite=1> 500/2500", TextOf(Get<ExpPlayer>(board, "expPlayer"), "countExpText"));
 
             board.ShareScreenShot();

@@ -29,9 +29,6 @@ namespace Game.Tests.WorldMap
         /// <summary>The menu with its rank board, as the GameMenu scene holds them.</summary>
         static Menu_BoardManager RankMenu(out RankEndLess rank)
         {
-            HeroDatabase archer = ScriptableObject.CreateInstance<HeroDatabase>();
-            archer.typeHero = hero.TypeHero.heroArcher;
-            Resources.Register("Heroes/Archer", archer);
             Make<MenuManager>();
             GameObject boardRank = new GameObject("boardRank");
             boardRank.SetActive(false);
