@@ -182,10 +182,6 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void ExpBoardCountsTheHeroUpToItsLevelThenGoesToTheMap()
         {
-            HeroDatabase archer = ScriptableObject.CreateInstance<HeroDatabase>();
-            archer.typeHero = hero.TypeHero.heroArcher;
-            archer.nameHero = "Archer";
-            Resources.Register("heroArcher", archer);
             BuildLevel();
             TextMeshPro nameText = Text(boardExpHero, "name"), levelText = Text(boardExpHero, "level"), expText = Text(boardExpHero, "exp");
             GameObject bar = Child(boardExpHero, "bar");
