@@ -42,7 +42,7 @@ public class Army_Data : Character_Data
     virtual public void Init()
     {
         posStand = transform.position;
-        SetDataWithLevel(1);
+        Level = 1;
     }
 
     private void OnDrawGizmos()
