@@ -61,7 +61,7 @@ public class Arrow : MonoBehaviour, IWeapon
                 }
                 // Runs whether the arrow hit or missed.
                 onCollision?.Invoke();
-            }, 0);
+            }, delay);
         }
         else
             Fire(pos, delay);
@@ -96,7 +96,7 @@ public class Arrow : MonoBehaviour, IWeapon
                 Invoke(nameof(Off), 1);
             }
             onCollision?.Invoke();
-        }, 0);
+        }, delay);
     }
     /// <summary>
     /// Also the name used with Invoke, so keep this name if it is refactored.
