@@ -56,9 +56,9 @@ public class BoardCommentTacticsRoom : MonoBehaviour
         TouchScreenKeyboard screenKeyboard = TouchScreenKeyboard.Open(textDefault);
         textComment = _textComment;
 
-        // Copies the keyboard text every frame until Done, so the board mirrors typing live; a
-        // keyboard closed any other way keeps this loop running.
-        while (screenKeyboard.status != TouchScreenKeyboard.Status.Done)
+        // Copies the keyboard text every frame while the keyboard is visible, so the board mirrors
+        // typing live; the loop ends however the keyboard closes.
+        while (screenKeyboard.status == TouchScreenKeyboard.Status.Visible)
         {
             textComment = screenKeyboard.text;
             yield return null;
