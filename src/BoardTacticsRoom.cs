@@ -154,13 +154,11 @@ public class BoardTacticsRoom : MonoBehaviour
             string id = StaticData.playerID;
             string playerName = StaticData.playerName;
             string path = "TacticsRoom/" + gameMode.ToString() + "/Map" + map.ToString() + "/" + id;
-            TacticsComment tacticsComment = new TacticsComment()
-            {
-                id = id,
-                playerName = playerName,
-                comment = comment,
-                timeComment = System.DateTime.Now
-            };
+            TacticsComment tacticsComment = listTacticsComments.Find(x => x.id == id) ?? new TacticsComment();
+            tacticsComment.id = id;
+            tacticsComment.playerName = playerName;
+            tacticsComment.comment = comment;
+            tacticsComment.timeComment = System.DateTime.Now;
             string json = JsonParse.ToJson(tacticsComment) ;
             if (FirebaseDatabaseManager.Instance)
             {

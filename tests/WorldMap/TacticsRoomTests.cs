@@ -38,6 +38,7 @@ namespace Game.Tests.WorldMap
             Database();
             Upload("TacticsRoom/normal/Map3/ann", Comment("ann", "Archers at the gate", 1, "x"));
             Upload("TacticsRoom/normal/Map3/bob", Comment("bob", "Wizards on the bend", 2, "x", "y"));
+            Upload("TacticsRoom/normal/Map3/me", Comment("me", "Our plan", 3, "ann"));
             BoardTacticsRoom room = MakeInactive<BoardTacticsRoom>();
             BoardCommentTacticsRoom writer = MakeInactive<BoardCommentTacticsRoom>();
             Set(writer, "commentText", Text(writer));
@@ -52,8 +53,14 @@ namespace Game.Tests.WorldMap
             Set(room, "boardCommentTacticsRoom", writer);
 
             room.LoadComment(GameMode.normal, 3);
-            Assert.Equal(new[] { "Wizards on the bend", "Archers at the gate" }, Rows(room).Select(r => r.comment));
+            Assert.Equal(new[] { "Our plan", "Wizards on the bend", "Archers at the gate" }, Rows(room).Select(r => r.comment));
 
+            // A keyboard closed with cancel stops copying its text.
+            room.WriteComment();
+            TouchScreenKeyboard.current.text = "Scrap";
+            Engine.Tick();
+            TouchScreenKeyboard.current.status = TouchScreenKeyboard.Status.Canceled;
+            Engine.Tick();
             room.WriteComment();
             TouchScreenKeyboard.current.text = "Hold the bridge";
             Engine.Tick();
@@ -61,6 +68,8 @@ namespace Game.Tests.WorldMap
             Engine.Tick();
             writer.SendComment();
             Assert.Equal("Hold the bridge", Rows(room)[0].comment);
+            // The edited comment keeps its likes.
+            Assert.Equal(new[] { "ann" }, Fetch<TacticsComment>("TacticsRoom/normal/Map3/me").listUserLike);
 
             room.LikeComment(Rows(room).First(r => r.comment == "Archers at the gate"));
             // Two likes each now: the older comment goes first, after the player's own.
