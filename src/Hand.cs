@@ -40,6 +40,8 @@ public class Hand : MonoBehaviour
     {
         gameObject.SetActive(true);
         StopAllCoroutines();
+        anim.speed = 1;
+        anim.PlayInFixedTime("hand", 0);
 
         circle.SetActive(true);
         bg.SetActive(true);
