@@ -61,6 +61,7 @@ public class Ranger : MonoBehaviour
             var p = GetPos(i, ranger);
             vector3s.Add(p);
         }
+        lineRenderer.positionCount = vector3s.Count;
         lineRenderer.SetPositions(vector3s.ToArray());
     }
     private Vector3 GetPos(float angle, float ranger)
