@@ -109,9 +109,11 @@ public class RuneItem : MonoBehaviour
             {
                 equipedObj.SetActive(value);
             }
-            // Active's setter overwrites the active flag, so after equipping, unequipping does not
-            // restore it to true.
-            this.Active = this.active && !value;
+            // Active's setter overwrites the active flag, so the stored flag is kept and put back
+            // afterwards.
+            bool storedActive = this.active;
+            this.Active = storedActive && !value;
+            this.active = storedActive;
         }
     }
 
