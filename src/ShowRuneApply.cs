@@ -161,6 +161,7 @@ public class ShowRuneApply : MonoBehaviour
 
     private IEnumerator ShowEff()
     {
+        rune.RuneData upgradedRune = runeData;
         isShowing = true;
         for (int i = 0; i < runeBoxes.Length; i++)
         {
@@ -178,6 +179,6 @@ public class ShowRuneApply : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         detailAllRune.Active = true;
         isShowing = false;
-        applyRune.ShowRunes(rune.RuneType.all, runeData.GetIdRuneLevelHigh());
+        applyRune.ShowRunes(rune.RuneType.all, upgradedRune.GetIdRuneLevelHigh());
     }
 }

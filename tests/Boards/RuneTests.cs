@@ -78,8 +78,11 @@ namespace Game.Tests.Boards
             return apply;
         }
 
-        [Fact]
-        public void FiveRunesMergeIntoOneOfTheNextLevelForGems()
+        // Deselecting the rune while the merge effect plays still shows the merged rune.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void FiveRunesMergeIntoOneOfTheNextLevelForGems(bool deselectDuringTheEffect)
         {
             Menu();
             Red(own: 6);
@@ -88,6 +91,8 @@ namespace Game.Tests.Boards
 
             apply.SelectRune(Card<RuneItem>(apply));
             apply.Apply();
+            if (deselectDuringTheEffect)
+                apply.SelectRune(null);
             Engine.Run(1);
 
             Assert.Equal(50, PlayerPrefs.GetInt("Gems"));
