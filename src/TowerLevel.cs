@@ -46,7 +46,7 @@ public class TowerLevel : MonoBehaviour
             soldierData = database.towerSource.GetComponent<TowerSoldier_DataSoldier>().GetDataSoldierWithLevel(level);
             // Soldier towers only hit running targets; the list is rebuilt here rather than read
             // from an attack component.
-            listCanAttack.Clear();
+            listCanAttack = new List<TypeCharacterMove>();
             listCanAttack.Add(TypeCharacterMove.run);
             return;
         }
