@@ -133,10 +133,10 @@ public class Tutorial_Map1 : MonoBehaviour
 
     public void Skip()
     {
-        // Win watcher starts before the tutorial coroutine is stopped, so skipping mid-sequence
-        // still reaches the win dialogue.
+        // Tutorial coroutines, including any running step, are stopped before the win watcher
+        // starts, so skipping mid-sequence still reaches the win dialogue.
+        StopAllCoroutines();
         StartCoroutine(CheckWin());
-        StopCoroutine(actionControl);
         GetObject.Instance.Active = true;
         // Self-assignment is kept so the property setter runs again after Active is restored.
         GetObject.Instance.iAdditionManager = GetObject.Instance.iAdditionManager;
