@@ -49,7 +49,7 @@ namespace mainCamera
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
-                dCurrent = Vector2.Distance(posCenter, GetPosTouch(touch));
+                dCurrent = Vector2.Distance(posCenter, GetPosTouch(touch)) / cameraView.orthographicSize;
                 dCurrentMax += dCurrent;
 
             }

@@ -232,10 +232,10 @@ namespace Game.Tests.LevelItems
 
             Input.SetTouches(At(-100), At(100));
             Engine.Tick();
-            // Spread is measured in world units, which shrink as the camera zooms in.
+            // The size follows the pinch ratio: fingers spread from 200 to 300 pixels take 5 to 10/3.
             Input.SetTouches(At(-150), At(150));
             Engine.Run(3f);
-            Assert.InRange(mainCam.orthographicSize, 3.5f, 4.5f);
+            Assert.Equal(10f / 3, mainCam.orthographicSize, 2);
 
             Input.SetTouches(At(-1000), At(1000));
             Engine.Run(3f);
