@@ -46,7 +46,7 @@ namespace soldier
 
         void OnEvent(TrackEntry trackEntry, Spine.Event e)
         {
-            if (e.Data.Name == eventAttack)
+            if (e.Data.Name == eventAttack && this.opponent != null)
             {
                 var opponent = this.opponent.GetComponent<ICharacter_Receive>();
                 opponent.Hit(damage, gameObject, timeAttack);
