@@ -134,7 +134,7 @@ namespace soldier
 
         void OnEvent(TrackEntry trackEntry, Spine.Event e)
         {
-            if (e.Data.Name == eventAttack)
+            if (e.Data.Name == eventAttack && opponent != null)
             {
                 ICharacter_Receive character_Receive = opponent.GetComponent<ICharacter_Receive>();
                 // A critical hit deals 5 times the damage, stacking with the fire shield's 9.
