@@ -365,10 +365,9 @@ public class Tutorial_Map2 : MonoBehaviour
     /// </summary>
     public void Skip()
     {
-        if (actionControl != null)
-        {
-            StopCoroutine(actionControl);
-        }
+        // Stops the tutorial coroutine together with the step it is running, so no step undoes
+        // what skip restores.
+        StopAllCoroutines();
         // Calling the hero here starts a coroutine on this component, so it still runs after the
         // tutorial coroutine is stopped.
         if (!heroUI_Instantiate.hero)

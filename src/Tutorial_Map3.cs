@@ -198,10 +198,9 @@ public class Tutorial_Map3 : MonoBehaviour
     /// </summary>
     public void Skip()
     {
-        if (actionControl != null)
-        {
-            StopCoroutine(actionControl);
-        }
+        // Stops the tutorial coroutine together with the step it is running, so no step undoes
+        // what skip restores.
+        StopAllCoroutines();
         hand.Off();
         girlTalk.Off();
         bossTalk.Off();

@@ -84,11 +84,14 @@ namespace Game.Tests.Level
             Assert.Equal(0, button2.GetComponent<HeroUI_ReloadSkill>().CountSkill);
         }
 
-        // Skipped after its first wave, map 2's tutorial calls the hero in: the hero gets its data a
+        // Skipped after its first wave, or while it points at the first wave's marker, map 2's
+        // tutorial calls the hero in and leaves the waves free to come: the hero gets its data a
         // second after it is set, and the tutorial moves it a second after it sees it. Map 2 gives
         // the archer, whose parts the knight's stand in for.
-        [Fact]
-        public void MapTwoTutorialSkippedAfterItsFirstWaveCallsTheHeroIn()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void MapTwoTutorialSkippedAroundItsFirstWaveCallsTheHeroIn(bool skipWhilePointing)
         {
             Resources.Register("heroArcher", Knight(HeroStats()));
             EnemyKind(0);
@@ -124,11 +127,18 @@ namespace Game.Tests.Level
             Assert.True(skip.activeSelf);
             girl.OnContinue();
             boss.OnContinue();
+            if (skipWhilePointing)
+            {
+                Assert.True(RunUntil(() => Spawn.fistNextWave != null && Spawn.fistNextWave.activeSelf));
+                tutorial.Skip();
+            }
             CallFirstWave();
             Run(1);
-            tutorial.Skip();
+            if (!skipWhilePointing)
+                tutorial.Skip();
             Assert.True(RunUntil(() => HeroUi.hero != null && Near(HeroUi.hero, new Vector3(0, -1)) && Picker.Active, 5));
             Assert.Equal(1000f, HeroUi.hero.GetComponent<Character_Control>().Hp);
+            Assert.True(Spawn.canCallEnemies);
         }
 
         [Fact]
