@@ -77,9 +77,8 @@ public class BoardProfile :BoardProfileOther
         TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open(
         StaticData.playerName, TouchScreenKeyboardType.NamePhonePad);
 
-        // Waits only for Done, so the Canceled check below is reached only if the status changes
-        // after Done.
-        yield return new WaitUntil(() => keyboard.status == TouchScreenKeyboard.Status.Done);
+        // Waits until the keyboard closes, however it closes; a cancelled name is not taken.
+        yield return new WaitUntil(() => keyboard.status != TouchScreenKeyboard.Status.Visible);
 
         if (keyboard.status != TouchScreenKeyboard.Status.Canceled
                )
