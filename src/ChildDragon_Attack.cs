@@ -68,7 +68,7 @@ public class ChildDragon_Attack : Army_Attack
     /// </summary>
     void OnEvent(TrackEntry trackEntry, Spine.Event e)
     {
-        if(e.Data.Name == eventAttack)
+        if(e.Data.Name == eventAttack && opponent != null)
         {
             opponent.GetComponent<ICharacter_Receive>().Hit(damage, gameObject, timeAttack);
             // Integer Random.Range excludes the upper bound, so this plays sound variant 1 or 2.

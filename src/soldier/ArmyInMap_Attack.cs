@@ -49,7 +49,7 @@ namespace soldier
 
         void OnEvent(TrackEntry trackEntry, Spine.Event e)
         {
-            if (e.Data.Name == eventAttack)
+            if (e.Data.Name == eventAttack && opponent != null)
             {
                 opponent.GetComponent<ICharacter_Receive>().Hit(damage, gameObject, timeAttack);
             }

@@ -47,7 +47,7 @@ namespace soldier
 
         void OnEvent(TrackEntry trackEntry, Spine.Event e)
         {
-            if (e.Data.Name == eventAttack)
+            if (e.Data.Name == eventAttack && opponent != null)
             {
                 // Damage is dealt on the animation event rather than when the animation starts, so
                 // the hit matches the visible strike.

@@ -43,7 +43,7 @@ namespace soldier
 
         void OnEvent(TrackEntry trackEntry, Spine.Event e)
         {
-            if (e.Data.Name == eventAttack)
+            if (e.Data.Name == eventAttack && opponent != null)
             {
                 opponent.GetComponent<ICharacter_Receive>().Hit(damage, gameObject, timeAttack);
                 // Picks sound 1 or 2, since the integer maximum is excluded.
