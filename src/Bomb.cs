@@ -34,6 +34,7 @@ public class Bomb : MonoBehaviour
     {
         ICharacter_Body iCharacter_Body = opponent.GetComponent<ICharacter_Body>();
         ICharacter_Receive iCharacter_Receive = opponent.GetComponent<ICharacter_Receive>();
-        iCharacter_Receive.Hit(damage,gameObject,0);
+        if (iCharacter_Receive != null)
+            iCharacter_Receive.Hit(damage,gameObject,0);
     }
 }
