@@ -79,11 +79,11 @@ namespace tower {
                     if (receive != null && tower_Control.LevelInit > 2) {
                         receive.Pain (5);
                     }
-                    if (hasHeadShot) {
+                    if (receive != null && hasHeadShot) {
                         receive.PopTextEff(0);
                     }
 
-                    if (hasRope) {
+                    if (receive != null && hasRope) {
                         receive.Rope (5);
                     }
                 });
