@@ -104,7 +104,7 @@ public class AdditionSoldierGirlDefense : MonoBehaviour, IAddition
             if (Vector3.Distance(transform.position, opponents[i].transform.position) < 0.5f)
             {
                 // Delay 0 so the landing hit applies at once.
-                opponents[i].GetComponent<ICharacter_Receive>().Hit(damage, gameObject, 0);
+                opponents[i].GetComponent<ICharacter_Receive>()?.Hit(damage, gameObject, 0);
             }
         }
     }

@@ -79,7 +79,7 @@ public class DragonBossBodyPartLeg_Attack : DragonBossBodyPart_Attack
                 // centre of the target's transform.
                 if (Vector3.Distance(contactColliders[i].transform.position, rocket.transform.position) < 0.5f)
                 {
-                    contactColliders[i].GetComponent<ICharacter_Receive>().Hit(dam, gameObject, 0f);
+                    contactColliders[i].GetComponent<ICharacter_Receive>()?.Hit(dam, gameObject, 0f);
                 }
             }
         });

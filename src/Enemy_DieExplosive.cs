@@ -33,8 +33,7 @@ public class Enemy_DieExplosive : MonoBehaviour
             {
                 if (Vector3.Distance(posExplosive, cols[i].transform.position) < ranger)
                 {
-                    // Every opponent in the layer must have an ICharacter_Receive, or this throws.
-                    cols[i].GetComponent<ICharacter_Receive>().Hit(damage, gameObject,0);
+                    cols[i].GetComponent<ICharacter_Receive>()?.Hit(damage, gameObject,0);
                 }
             }
         }

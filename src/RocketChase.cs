@@ -12,14 +12,14 @@ public class RocketChase : MonoBehaviour
     public void Fire(GameObject opponent, float damage, LayerMask layerMask)
     {
         ICharacter_Body _ICharacter_Body = opponent.GetComponent<ICharacter_Body>();
-        // Explodes at the rocket's own position with radius 0.5. Every collider on layerMask needs
-        // ICharacter_Receive, or the Hit call throws.
+        // Explodes at the rocket's own position with radius 0.5; a collider without
+        // ICharacter_Receive is skipped.
         chaseMove.ChaseFollow(_ICharacter_Body.center, layerMask, delegate
         {
             Collider2D[] opponents = Physics2D.OverlapCircleAll(transform.position, 0.5f, layerMask);
             foreach (var item in opponents)
             {
-                item.GetComponent<ICharacter_Receive>().Hit(damage, gameObject, 0f);
+                item.GetComponent<ICharacter_Receive>()?.Hit(damage, gameObject, 0f);
             }
             GameObject eff = CallEffect.Call(25);
             eff.SetActive(true);
