@@ -25,7 +25,6 @@ public class Tutorial_Map1 : MonoBehaviour
     [SerializeField] GamePlay_MusicBG gamePlay_MusicBG;
     [SerializeField] CircleUpgradeTower_Setup circleUpgradeTower_Setup;
     [SerializeField] Intro intro;
-    Coroutine actionControl;
     [SerializeField] GameObject sceneBossCallWave;
     [SerializeField] BossCallWave bossCallWave;
     [SerializeField] List<GameObject> listObjectActive = new List<GameObject>();
@@ -50,7 +49,7 @@ public class Tutorial_Map1 : MonoBehaviour
             {
                 loading.SetActive(false);
             }
-            actionControl = StartCoroutine(ActionControl());
+            StartCoroutine(ActionControl());
             buttonRecover.SetActive(StaticData.mapCurrent == 1);
         }
         else

@@ -26,7 +26,6 @@ public class Tutorial_Map2 : MonoBehaviour
     [SerializeField]
     CircleUpgradeTower_Setup circleUpgradeTower_Setup;
 
-    Coroutine actionControl;
     ITower iTowerWizart; [SerializeField]
     getTower.AdditionTowerManager additionTowerManagerArcher;
     [SerializeField]
@@ -52,7 +51,7 @@ public class Tutorial_Map2 : MonoBehaviour
         // On any other map or mode the component disables itself and does nothing.
         if (GameSetup.gameMode == GameMode.normal && GameSetup.map == 2)
         {
-            actionControl = StartCoroutine(ActionControl());
+            StartCoroutine(ActionControl());
             return;
         }
         enabled = false;

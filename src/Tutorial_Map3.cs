@@ -21,7 +21,6 @@ public class Tutorial_Map3 : MonoBehaviour
     [SerializeField]
     HeroUI_Instantiate heroUI_Instantiate;
 
-    Coroutine actionControl;
 
     [SerializeField]
     getTower.AdditionTowerManager additionTowerManagerCannon;
@@ -39,7 +38,7 @@ public class Tutorial_Map3 : MonoBehaviour
     {
         if (GameSetup.gameMode == GameMode.normal && GameSetup.map == 3)
         {
-            actionControl = StartCoroutine(ActionControl());
+            StartCoroutine(ActionControl());
             return;
         }
         enabled = false;
