@@ -24,8 +24,7 @@ namespace hero {
             if (attacker && hasIntrinsic2)
             {
                 var receive = attacker.GetComponent<ICharacter_Receive>();
-                // Sends back 10 percent of the incoming loss with no attacker, so the counter
-                // cannot trigger another counter.
+                // Sends back 10 percent of the incoming loss as a hit from this hero.
                 receive?.Hit(loss * ratioCounter, gameObject, 0);
             }
         }
