@@ -48,9 +48,6 @@ public class Ranger : MonoBehaviour
         // Point count is the circumference divided by lengthNode; with r 1 and lengthNode 0.1 that
         // gives about 62 points.
         float numNode = 2 * ranger*Mathf.PI / lengthNode;
-        // SetPositions on an array larger than positionCount only uses the first positionCount
-        // points.
-        lineRenderer.positionCount = (int)numNode;
         lineRenderer.widthMultiplier = width;
         // Texture tiling grows with the radius so dashes keep the same length.
         lineRenderer.material.mainTextureScale = new Vector2(ranger * seed, 1);
