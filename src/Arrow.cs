@@ -44,8 +44,7 @@ public class Arrow : MonoBehaviour, IWeapon
                 if (iCharacter_Healthy.isLife())
                 {
                     iCharacter_Receive.Hit(damage,gameObject,0);
-                    // The arrow switches off at once only when there is an effect; otherwise it
-                    // stays visible where it landed.
+                    // A hit switches the arrow off at once, after its effect when there is one.
                     if(effIndex > -1)
                     {
                         GameObject eff = CallEffect.Call(effIndex);
@@ -53,6 +52,7 @@ public class Arrow : MonoBehaviour, IWeapon
                         eff.transform.position = transform.position + new Vector3(0, 0, -0.001f);
                         Off();
                     }
+                    Off();
                 }
                 else
                 {

@@ -158,7 +158,7 @@ public class GamePlay_EndGame : MonoBehaviour {
         // Game set to ended before the board is filled, for wins and losses alike.
         gamePlay_Control.gameState = GamePlay_GameState.GameState.endGame;
 
-        if (SavePrefs.GetInt("CountKillEnemiesInQuestMap" + GameSetup.map, 0) < GameSetup.countKillEnemies)
+        if (SavePrefs.GetInt("CountKillEnemiesInQuestMap" + GameSetup.map, 0) < gamePlay_Control.countKillEnemies)
         {
             SavePrefs.SetInt("CountKillEnemiesInQuestMap" + GameSetup.map, gamePlay_Control.countKillEnemies);
         }

@@ -48,7 +48,7 @@ public class ItemSpin : MonoBehaviour
         }
     }
     /// <summary>
-    /// Adds the reward to saved data; freeze has no case here and grants nothing.
+    /// Adds the reward to saved data.
     /// </summary>
     public void Claim()
     {
@@ -79,6 +79,12 @@ public class ItemSpin : MonoBehaviour
                 {
                     int count = StaticData.GetOwnItem(TypeItem.bomb);
                     StaticData.SetOwnItem(TypeItem.bomb, count + countItem);
+                }
+                break;
+            case TypeSpinItem.freeze:
+                {
+                    int count = StaticData.GetOwnItem(TypeItem.freeze);
+                    StaticData.SetOwnItem(TypeItem.freeze, count + countItem);
                 }
                 break;
             case TypeSpinItem.airBaloon:

@@ -27,10 +27,7 @@ public class LandMove : MonoBehaviour
         }
         else
         {
-            index += dir;
-
-
-            // The direction turns back at both ends of the array.
+            // The direction turns back at both ends of the array, before the next flag is taken.
             if (index == flags.Length - 1)
             {
                 dir = -1;
@@ -39,6 +36,7 @@ public class LandMove : MonoBehaviour
             {
                 dir = 1;
             }
+            index += dir;
         }
     }
 }

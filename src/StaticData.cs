@@ -564,8 +564,8 @@ public class StaticData {
     }
 
     public static int GetExpForLevelPlayer(int level) {
-        // Level must be 0 to 11; level 12 or more throws.
-        return new int[]{300, 1000, 2500, 5000, 10000, 20000, 40000, 80000, 1000000, 100000, 1000000, 1000000}[level];
+        // Levels 0 to 11 have their own step; the top level, 12, reads level 11's.
+        return new int[]{300, 1000, 2500, 5000, 10000, 20000, 40000, 80000, 100000, 100000, 1000000, 1000000}[Mathf.Min(level, 11)];
     }
 
     public static int GetExpExtraPlayer() {
@@ -574,8 +574,8 @@ public class StaticData {
     public static void SetExpExtraPlayer(int value) {
         int lvl = GetLevelPlayer();
         int maxExpCorresspondLevel = GetExpForLevelPlayer(lvl);
-        // Unlike heroes there is no cap, so overflow past the table throws.
-        while(value > maxExpCorresspondLevel) {
+        // Levels stop at 12, the top VIP level; exp past it stays as extra.
+        while(lvl < 12 && value > maxExpCorresspondLevel) {
             value -= maxExpCorresspondLevel;
             lvl++;
             maxExpCorresspondLevel = GetExpForLevelPlayer(lvl);

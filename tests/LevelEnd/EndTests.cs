@@ -125,11 +125,12 @@ namespace Game.Tests.LevelEnd
         }
 
         // Player exp for a win by difficulty (5, 10, 15); past the level's need (300 at level 0)
-        // the player levels up and keeps the rest.
+        // the player levels up and keeps the rest, up to the top level, 12.
         [Theory]
         [InlineData(1, 0, 0, 5)]
         [InlineData(2, 0, 0, 10)]
         [InlineData(3, 290, 1, 5)]
+        [InlineData(1, 2358796, 12, 1)]
         public void AWinGivesPlayerExpByDifficultyAndLevelsUp(int difficulty, int expBefore, int levelAfter, int expAfter)
         {
             GameSetup.level = difficulty;
@@ -238,6 +239,7 @@ namespace Game.Tests.LevelEnd
         public void QuestRunCompletedShowsTheNoticeAndGoesBackToMap()
         {
             StartQuestRun();
+            Set(level.GetComponent<GamePlay_SpawnEnemy>(), "countKillEnemies", GameSetup.countKillEnemies);
 
             control.CallStatisticsQuestKillEnemies();
             Assert.False(boardQuest.gameObject.activeSelf);
@@ -246,7 +248,7 @@ namespace Game.Tests.LevelEnd
             Assert.True(boardQuest.gameObject.activeSelf);
             Assert.Equal("Mission completed", questText.text);
             Assert.Equal(GameState.endGame, control.gameState);
-            Assert.True(PlayerPrefs.HasKey("CountKillEnemiesInQuestMap2"));
+            Assert.Equal(GameSetup.countKillEnemies, PlayerPrefs.GetInt("CountKillEnemiesInQuestMap2"));
 
             boardQuest.BackToMap();
             Engine.Tick();
@@ -256,6 +258,7 @@ namespace Game.Tests.LevelEnd
         [Fact]
         public void AQuestLostOnLivesShowsTheFailedNoticeNotTheLoseBoard()
         {
+            PlayerPrefs.SetInt("CountKillEnemiesInQuestMap2", 30);
             StartQuestRun();
             Assert.Equal(5, control.Healthy);
 
@@ -264,6 +267,7 @@ namespace Game.Tests.LevelEnd
 
             Assert.Equal("Mission failed", questText.text);
             Assert.False(boardLose.isOpen);
+            Assert.Equal(30, PlayerPrefs.GetInt("CountKillEnemiesInQuestMap2"));
         }
     }
 }
