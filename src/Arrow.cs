@@ -50,7 +50,6 @@ public class Arrow : MonoBehaviour, IWeapon
                         GameObject eff = CallEffect.Call(effIndex);
                         eff.SetActive(true);
                         eff.transform.position = transform.position + new Vector3(0, 0, -0.001f);
-                        Off();
                     }
                     Off();
                 }
